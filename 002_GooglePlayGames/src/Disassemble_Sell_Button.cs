@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts a sell from the reward screen. It needs SetItemInfo first, because the item is forwarded
+/// to the sell popup.
+/// </summary>
+public class Disassemble_Sell_Button : MonoBehaviour 
+{
+    private ItemManager.ItemDto m_ItemInfo;
+
+    private void OnClick()
+    {
+        Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_LISTCLICK, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+
+        Disassemble_Manager.instance.ProcessDisassemble( Disassemble_Manager.DISASSEMBLE_STEP.DISASSEMBLE_SELL_INIT, m_ItemInfo ); 
+    }
+
+    public void SetItemInfo(ItemManager.ItemDto _ItemInfo)
+    {
+        m_ItemInfo = _ItemInfo;
+    }
+}
