@@ -1,6 +1,5 @@
 using UnityEngine;
 using JsonFx.Json;
-using UnityEngine.SceneManagement;
 
 public class AlivePacket : MonoBehaviour {
 

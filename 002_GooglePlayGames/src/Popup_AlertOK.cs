@@ -224,7 +224,7 @@ public class Popup_AlertOK : MonoBehaviour
 						StoryMapManager.instance.EnterScenarioScrollSelected(StoryMapManager.STORY_STAGE_TYPE.STORY_MODE, System.Convert.ToInt32(clickUnit.szUnitMap));
 						
 						// Cleared after use so a later 3211 confirm cannot replay this unit.
-						SysComManager.instance.SetPopupStaticId();
+						SysComManager.instance.SetPopupStaticId(0);
 					}
 				}
 				break;

@@ -46,9 +46,9 @@ public partial class Popup_UI_Controller : MonoBehaviour {
                 Unit_Card.name = "Temp_Card";
 
 
-                Transform[] Delete_child = Unit_Card.GetComponentsInChildren<Transform>();
+                Transform[] Card_child = Unit_Card.GetComponentsInChildren<Transform>();
 
-                foreach (Transform child in Delete_child)
+                foreach (Transform child in Card_child)
                 {
                     // The tutorial markers and the info icon are removed from the copy only.
                     // "_Script" is switched off rather than destroyed.

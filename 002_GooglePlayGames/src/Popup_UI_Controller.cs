@@ -57,6 +57,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 	private GameObject m_objRankImg;
 	
 	
+#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.12.cs
 	/// <summary>
 	/// Values 0 to 7 are info pop-ups; 100 and above are action and confirm pop-ups. The numbers
 	/// are explicit and have gaps, so a new member needs an unused number.
@@ -161,6 +162,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 
 		ZODIAC_BIG_SUCCESS	= 200,
 	}
+#endif
 	
 	private Popup_Mode_Style m_Mode_Style;
 
@@ -173,6 +175,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 
 	private bool		m_bHubWebClick;
 
+#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.12.cs
 	enum POPUPBACKSTYLE
 	{
 		NONE		= -1,
@@ -192,6 +195,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 		TWO_BUTTON_CANCEL_CANCEL	= 6,
 		THREE_BUTTON_OK_CANCEL_OK	= 7,
 	}
+#endif
 	
 	private POPUPBACKSTYLE	m_PopupBack_Style = POPUPBACKSTYLE.NONE;
 

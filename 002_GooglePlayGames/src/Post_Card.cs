@@ -251,9 +251,9 @@ public class Post_Card : MonoBehaviour {
 				// Passing true includes inactive children, so icons hidden by an earlier mail can
 				// be shown again. Species 1 to 5 show icon_attribute0 to icon_attribute4
 				// respectively, one icon each. Any other species leaves every icon as it was.
-				Transform[] AddChildList =  m_Post_Unit_Attribute.GetComponentsInChildren<Transform>(true);
+				Transform[] AttributeChildList =  m_Post_Unit_Attribute.GetComponentsInChildren<Transform>(true);
 
-				foreach(Transform children in AddChildList)
+				foreach(Transform children in AttributeChildList)
 				{
 					
 					if(findUnitInfo.iSpeciesType == 1)

@@ -160,8 +160,8 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		iPrimer_Att = iPrimer_Att + (int)Item_Dept.fAttack;
 		iPrimer_HP = iPrimer_HP + (int)Item_Dept.fHP;
 		
-		Transform[] childs1 = m_obj_Out_Menu.GetComponentsInChildren<Transform>() ;
-		foreach( Transform child0 in childs1 )
+		Transform[] childs0 = m_obj_Out_Menu.GetComponentsInChildren<Transform>() ;
+		foreach( Transform child0 in childs0 )
 		{					
 			if( child0.name == "[Out] Soldier_Setting" )
 			{
@@ -387,8 +387,8 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		iPrimer_Att = iPrimer_Att + (int)Item_Dept.fAttack;
 		iPrimer_HP = iPrimer_HP + (int)Item_Dept.fHP;
 		
-		Transform[] childs1 = m_obj_Out_Menu.GetComponentsInChildren<Transform>(true) ;
-		foreach( Transform child0 in childs1 )
+		Transform[] childs0 = m_obj_Out_Menu.GetComponentsInChildren<Transform>(true) ;
+		foreach( Transform child0 in childs0 )
 		{					
 			if( child0.name == "[Out] Soldier_Setting" )
 			{
