@@ -13,7 +13,11 @@ namespace Player
 		/// <summary>Each scene's roots: the scripts whose own Awake/Start begin that scene's work.</summary>
 		public static void RegisterScenes()
 		{
-			Engine.RegisterScene(0);
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.SPLASH, typeof(SysComManager), typeof(IntroManager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.MODULES, typeof(MainTitle_Controller));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME, typeof(WorldManager), typeof(BuildResourceManager), typeof(StoryMapManager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI, typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Popup_UI_Controller), typeof(Total_Scroll_Manager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.BATTLE, typeof(BattlePlayerManager), typeof(BattleFieldNumberManager));
 		}
 
 		/// <summary>prefsFile: where PlayerPrefs live between runs (the Player's); null in tests.</summary>
@@ -24,7 +28,13 @@ namespace Player
 			Application.isEditor = editor;
 			PlayerPrefs.FilePath = prefsFile;
 			PlayerPrefs.Load();
+			Android.JavaClasses.Register();
 			RegisterScenes();
+			if (serverUrl != null)
+			{
+				SettingManager.instance.m_strConnectURL = serverUrl;
+				SettingManager.instance.m_strCDNURL = new System.Uri(new System.Uri(serverUrl), "/cdn/").ToString();
+			}
 			Engine.LoadScene(0);
 		}
 	}

@@ -76,7 +76,12 @@ namespace Player
 				case "click":
 					GameObject target = Engine.Find(arg);
 					if ((object)target == null) Console.WriteLine("nothing active named " + arg);
-					else target.SendMessage("OnClick");
+					else
+					{
+						// A tap: the touch is mouse button 0 for this frame, and NGUI sends OnClick.
+						Input.PressMouseButton(0);
+						target.SendMessage("OnClick");
+					}
 					break;
 				case "wait":
 					if (!double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out wait)) Console.WriteLine(Usage);

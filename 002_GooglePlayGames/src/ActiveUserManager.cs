@@ -110,7 +110,7 @@ public class ActiveUserManager : MonoBehaviour
 		if(System.Convert.ToInt32(msg) == 0)
 		{
 			// CDN 미실시
-			if(SettingManager.instance.m_eAllowCDN == CDN_ALLOW.NO)
+			if(SettingManager.instance.m_eAllowCDN == SettingManager.CURRENT_CDN_TYPE.NONE)
 			{
 				StartGame();
 			}
@@ -121,7 +121,7 @@ public class ActiveUserManager : MonoBehaviour
 		}
 	}
 	
-	void StartGame()
+	public void StartGame()
 	{
 		Debug.Log ( "Intro_Controller : Game Start!!!" );
 		SysComManager.instance.ViewDelayFrame("Intro_Controller.Start()",false);

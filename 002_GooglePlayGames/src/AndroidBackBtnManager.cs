@@ -598,7 +598,7 @@ public class AndroidBackBtnManager : MonoBehaviour
                 // only responds while its tutorial type is NONE.
                 if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_ITEMENCHANT)    // 장비제작 모드
                 {
-                    if(ItemEnchantManager.instance.GetTutorialType() == ItemEnchantManager.ItemEnchantTutorialStep.NONE)
+                    if(ItemEnchantManager.instance.GetTutorialType() == TutorialQuickInfo.TUTORIAL_TYPE.NONE)
                     {
                         //장비 튜토리얼 안돌고 있으면 발동
                         this.ItemEnchantBackBtn.OnClick();

@@ -142,7 +142,7 @@ public class BattlePlayerManager : MonoBehaviour
 	GameObject LoadBattleBGImage(string strBGName)
 	{
 		GameObject loadGameObject;
-		if(SettingManager.instance.m_eAllowCDN == LocalAssetInstance.ON)
+		if(SettingManager.instance.m_eAllowCDN == SettingManager.CURRENT_CDN_TYPE.NONE)
 		{
 			loadGameObject = Resources.Load("AssetBundle/battlebg/" + strBGName) as GameObject;
 		} else		loadGameObject = AssetManager.instance.GetAssetBundle("battlebg").Load (strBGName, typeof(GameObject)) as GameObject;

@@ -151,7 +151,7 @@ public class BattleStartPacket : MonoBehaviour
 		SendPacket sendPacket = new SendPacket();
 
 		sendPacket.iCommandTime                 = UserManager.instance.GetCommandTime();
-		sendPacket.iBattleType                  = (int) BattleManager.BATTLE_TYPE.BATTLE_TYPE_MAP;
+		sendPacket.iBattleType                  = (int) BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP;
 		sendPacket.bBattleBoostEnable           = Boost_Item_Manager.instance.GetUseBoostCheck();
         sendPacket.battleGround.iEnemyUserId    = (int)iEnemyUserId;
         sendPacket.battleGround.alliesUnit_map  = listAlliesUnit;
@@ -474,7 +474,7 @@ public class BattleStartPacket : MonoBehaviour
 
                     #endregion
                 }
-                else if (BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_MAP ||
+                else if (BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP ||
                          BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA)
                 {                
                     Total_Scroll_Manager.instance.Destroy_Card();

@@ -91,7 +91,7 @@ public class BattleTabButton : MonoBehaviour
 					for( int ii = 0; ii  <TableManager.instance.GetBirthStoneTableMap().Count; ii++ )
 					{
 						tempTableDto = TableManager.instance.GetBirthStoneTableMap()[ii];
-						if( tempTableDto.iMonth == UserManager.instance.GetUserBattleInfo().iBirthStoneMonth )
+						if( tempTableDto.iMonth == UserManager.instance.UserInfoValue.iBirthStoneMonth )
 						{
 							tf.GetComponent<UILabel>().text = tempTableDto.szName;
 							LocalizeManager.instance.SetLaocalizeFont(tf.gameObject);
@@ -118,7 +118,7 @@ public class BattleTabButton : MonoBehaviour
 
 						foreach (Transform tf2 in tfParticle2)
 						{
-							if (tf2.name == "jewel_" + (i + 1).ToString("d2") && (i + 1) != UserManager.instance.GetUserBattleInfo().iBirthStoneMonth)
+							if (tf2.name == "jewel_" + (i + 1).ToString("d2") && (i + 1) != UserManager.instance.UserInfoValue.iBirthStoneMonth)
 							{
 								tf2.gameObject.SetActive(false);
 							}

@@ -7,7 +7,7 @@ public class Collection_Controller : MonoBehaviour {
 	/// Ignored outside the lobby, so the collection scene only loads from there.
 	/// </summary>
 	private void OnClick(){
-		if ( GameStateManager.instance.GetGameState() != GameStateManager.GAMESTATE.LOBBY )
+		if ( GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.NORMAL )
 			return;
 
 		EnterHeroCollection ();
@@ -28,6 +28,6 @@ public class Collection_Controller : MonoBehaviour {
 		SysComManager.instance.ViewDelayFrame("EnterHeroCollection()", false);
 		yield return new WaitForSeconds(0.001f);
 		GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.HERO_COLLECTION);
-		Application.LoadLevel((int)GameLoopManager.ENVIROMENT.COLLECTIONHERO);
+		Application.LoadLevel((int)GameLoopManager.GAME_SCENE.COLLECTION);
 	}
 }

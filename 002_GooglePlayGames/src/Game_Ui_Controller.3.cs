@@ -29,7 +29,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     return false;
                 }
             }
-            else if (Type == (int)Game_Ui_Controller.SCROLL_TYPE.MENU_SOLDIER_CREATE)
+            else if (Type == (int)Game_Ui_Controller.SCROLL_TYPE.MENU_MAKESOLDIER)
             {
                 // Same resume rule as the build menu: the pending scroll resumes, the timer is
                 // cleared and false is returned before any panel state changes.
@@ -80,9 +80,9 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 		{ 			
 			if( child.name == "_title" )
 			{
-				// For these three types Index is a building static id, and the title is that
+				// For these two types Index is a building static id, and the title is that
 				// building's name from the build table.
-				if( Type == (int)SCROLL_TYPE.MENU_BUILD || Type == (int)SCROLL_TYPE.MENU_MAKESOLDIER || Type == (int)SCROLL_TYPE.MENU_SOLDIER_CREATE )
+				if( Type == (int)SCROLL_TYPE.MENU_BUILD || Type == (int)SCROLL_TYPE.MENU_MAKESOLDIER )
 				{
 					// The text is replaced first and the localized font is applied after it. This
 					// keeps the font matched to the new string.

@@ -210,7 +210,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                 m_N_In_Item_Bar.gameObject.SetActive(true);
                 // The return value is used as an item count. Zero or less shows the "no card" text
                 // in place of the list.
-                int Item_Have_Flag = Total_Scroll_Manager.instance.Create_Inven_Item_Scroll_Frame((int)ItemManager.EQUIP_ITEM_TYPE.TOTAL_ITEM);
+                int Item_Have_Flag = Total_Scroll_Manager.instance.Create_Inven_Item_Scroll_Frame((int)ITEM_TAB.ITEM_TAB_ALL);
                 Reset_Item_Scroll();
 
                 if (Item_Have_Flag <= 0)
@@ -224,7 +224,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                 }
 
                 // Marks the "all items" tab as pressed, to match the list built above.
-                Set_Item_Tab_Push_Number((int)ItemManager.EQUIP_ITEM_TYPE.TOTAL_ITEM);    
+                Set_Item_Tab_Push_Number((int)ITEM_TAB.ITEM_TAB_ALL);    
                 GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY);
                 break;
 
@@ -557,7 +557,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                             {
                                 BirthStoneTable table_data = TableManager.instance.GetBirthStoneTableMap()[i];
 
-                                if (table_data.iMonth == UserManager.instance.GetUserBattleInfo().iBirthStoneMonth)
+                                if (table_data.iMonth == UserManager.instance.UserInfoValue.iBirthStoneMonth)
                                 {
                                     tm.GetComponent<UILabel>().text = table_data.szName;
                                     LocalizeManager.instance.SetLaocalizeFont(tm.gameObject);
@@ -589,7 +589,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                                 foreach (Transform tr in jewel_transform)
                                 {
 
-                                    if (tr.name == "jewel_" + (i + 1).ToString("d2") && i + 1 != UserManager.instance.GetUserBattleInfo().iBirthStoneMonth)
+                                    if (tr.name == "jewel_" + (i + 1).ToString("d2") && i + 1 != UserManager.instance.UserInfoValue.iBirthStoneMonth)
                                     {
                                         tr.gameObject.SetActive(false);
                                     }

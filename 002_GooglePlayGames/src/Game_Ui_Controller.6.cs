@@ -891,8 +891,8 @@ public partial class Game_Ui_Controller : MonoBehaviour
             }
         }
 
-        // Finished quests are checked here only while the game is in its INIT state.
-        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_MAIN_STATE.INIT)
+        // Finished quests are checked here only while the town is idle (NORMAL).
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
         {
             CheckFinishQuest();
         }

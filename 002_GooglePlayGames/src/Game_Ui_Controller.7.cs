@@ -36,6 +36,8 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 		MENU_CASH_SHOP						    = 28,
 		MENU_POWER_UP_BUILD					    = 29,
 		MENU_STAGE_TOWER					    = 30,
+		MENU_SOLDIER_STAMINA_GAUGE			    = 31,
+		MENU_STORY_FADE						    = 32,
 	};
 	
 	/// <summary>

@@ -550,7 +550,7 @@ public class ItemEnchantManager : MonoBehaviour {
 				if (GetController () != null) {
 					GetController ().DestoryScroll ();
 				}
-				TakeTutorialRewardPacket.instance.TakeTutorialRewardSendMessage ((int)GetTutorialType (), (int)TakeTutorialRewardPacket.TUTORIAL_TAKEREWARD_STEP.ACTIONSUCCESS);
+				TakeTutorialRewardPacket.instance.TakeTutorialRewardSendMessage ((int)GetTutorialType (), (int)TutorialQuickInfo.TUTORIAL_STATUS.CLEAR);
 				break;	
 			case ITEM_ENCHANT_STATE.JEWEL_ENCHANT_TUTORIAL_START :
 				// Only the tutorial controller is checked here, but GetController() is also
@@ -582,7 +582,7 @@ public class ItemEnchantManager : MonoBehaviour {
 				if (GetController () != null) {
 					GetController ().DestoryScroll ();
 				}
-				TakeTutorialRewardPacket.instance.TakeTutorialRewardSendMessage ((int)GetTutorialType (), (int)TakeTutorialRewardPacket.TUTORIAL_TAKEREWARD_STEP.ACTIONSUCCESS);
+				TakeTutorialRewardPacket.instance.TakeTutorialRewardSendMessage ((int)GetTutorialType (), (int)TutorialQuickInfo.TUTORIAL_STATUS.CLEAR);
 				break;			
 			case ITEM_ENCHANT_STATE.NORMAL_ENCHANT_LOADING :				
 				if (GetTutorialController () != null) {

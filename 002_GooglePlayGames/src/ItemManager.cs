@@ -261,7 +261,7 @@ public class ItemManager : MonoBehaviour
 
         // With CDN off, icons come from Resources. Otherwise they come from the "item" asset
         // bundle, which must already be loaded.
-        if (SettingManager.instance.m_eAllowCDN == SettingManager.eAllowCDN.OFF)
+        if (SettingManager.instance.m_eAllowCDN == SettingManager.CURRENT_CDN_TYPE.NONE)
         {
             texture = Resources.Load("AssetBundle/item/" + strImageName, typeof(Texture2D)) as Texture2D;
         }

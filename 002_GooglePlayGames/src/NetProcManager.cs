@@ -301,7 +301,7 @@ public class NetProcManager : MonoBehaviour
 		// On the login level the delay frame is always hidden. Elsewhere it stays up while the
 		// in-app switch flag is set.
 		if (SysComManager.instance.m_DelayFrameNet.activeSelf) {
-			if (Application.loadedLevel == (int)SysComManager.LEVEL_STEP.LEVEL_STEP_LOGIN) {
+			if (Application.loadedLevel == (int)GameLoopManager.GAME_SCENE.SPLASH) {
 				SysComManager.instance.HideNetDelayFrame("NetProcManager.setWaitStatus");
 			}
 			else if(ModuleManager.instance.CallDRATADEXGetInAppSwitchFlag() == false) {
@@ -785,17 +785,17 @@ public class NetProcManager : MonoBehaviour
 					// on every tick until setInit or setWaitStatus changes it.
 					if (m_iResendCount > m_iResendMaxCount) {
 						
-						if (Application.loadedLevel != (int)SysComManager.LEVEL_STEP.LEVEL_STEP_LOGIN) {
+						if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.SPLASH) {
 							if (ModuleManager.instance.CallDRATADEXGetInAppSwitchFlag()) {
 								ModuleManager.instance.CallDRATADEXInAppResendProcess(false);
 								ModuleManager.instance.CallDRATADEXInAppSwitchProcess(false);
 							}
 						}
-						SysComManager.instance.ViewErrorCheck( (int)SysComManager.ERROR_CODE.ERROR_3001);
+						SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_PACKET_RESEND_COUNTOVER);
 						AndroidBackBtnManager.instance.AndroidBackBtnInit();
 						
 						//	mopub 숨김.
-						if (Application.loadedLevel >= (int)SysComManager.LEVEL_STEP.LEVEL_STEP_PLAY) {
+						if (Application.loadedLevel >= (int)GameLoopManager.GAME_SCENE.GAME_INGAME) {
 							ModuleManager.instance.CallDRATADEXMopubHiddenSize( );
 						}
 						
@@ -807,13 +807,13 @@ public class NetProcManager : MonoBehaviour
 						// shows from the second on.
 						if (m_bVeiewNetError) {
 							if (m_iResendCount != 0) {
-								if (Application.loadedLevel != (int)SysComManager.LEVEL_STEP.LEVEL_STEP_LOGIN) {
+								if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.SPLASH) {
 									if (ModuleManager.instance.CallDRATADEXGetInAppSwitchFlag()) {
 										ModuleManager.instance.CallDRATADEXInAppResendProcess(false);
 										ModuleManager.instance.CallDRATADEXInAppSwitchProcess(false);
 									}
 								}
-								SysComManager.instance.ViewErrorCheck((int)SysComManager.ERROR_CODE.ERROR_3000);
+								SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_PACKET_ERROR);
 							}
 						}
 						if (SettingManager.instance.GetPostUse() == false) {
@@ -1053,9 +1053,9 @@ public class NetProcManager : MonoBehaviour
 
 	/// <summary>
 	/// Only command, echo and iErrorCode are read here. The full reply text goes to the matching
-	/// handler.
+	/// handler. PackPacket routes each reply of a pack through here as well.
 	/// </summary>
-	void ReceivePacketProcess(NetMessageType eReceiveMessageType, string strReceiveMessage)
+	public void ReceivePacketProcess(NetMessageType eReceiveMessageType, string strReceiveMessage)
 	{
 		SysComManager.instance.CheckNetworkErrorFrame();
 

@@ -803,7 +803,7 @@ public class PopupOK : MonoBehaviour
 			}
 			if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.UNIT_DELETE || m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.HERO_DELETE)
 			{
-				RemoveArmyPacket.instance.RemoveArmyPacketSendMessage(Popup_UI_Controller.instance.GetStaticNumber(), false);
+				RemoveArmyPacket.instance.RemoveArmyPacketSendMessage(Popup_UI_Controller.instance.GetUnitInfo().iStaticUnitId, false);
 			}
 			if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.HUMAN_SHORTAGE)
 			{

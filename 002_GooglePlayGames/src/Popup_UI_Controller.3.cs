@@ -136,6 +136,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
         // Keeps the shown card's data on the controller. User_ID is 0 when the caller passes none.
         m_Popup_Unit_Info = UnitInfo;
         m_Popup_Unit_UserID = User_ID;
+        m_Static_Number = UnitInfo.iStaticUnitId;
         SetModeStyle(Popup_Mode);
 
         GameObject Standard_Info_Scroll;

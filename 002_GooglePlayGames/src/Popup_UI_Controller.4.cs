@@ -84,6 +84,8 @@ public partial class Popup_UI_Controller : MonoBehaviour
 		m_Popup_Item_Info.m_Item_Static_Number = ItemInfo.iStaticItemId ;
 		m_Popup_Item_Info.m_Item_ID = ItemInfo.iItemId;
 		m_Popup_Item_Info.m_Item_Mastery = ItemInfo.iItemMastery ;			
+		m_Static_Number = ItemInfo.iStaticItemId;
+		m_long_Static_Number = ItemInfo.iItemId;
 		
 		SetModeStyle(Popup_Mode ) ;			
 		

@@ -518,7 +518,7 @@ public class SysComManager : MonoBehaviour
         // Outside the village scene the back button is switched out of village handling while an
         // overlay is up. The matching Hide call restores it, so View and Hide calls must be
         // paired.
-        if (Application.loadedLevel != (int)GameLoopManager.SCENE_TYPE.VILLAGE)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
         {
             AndroidBackBtnManager.instance.OutOfVillage();
         }
@@ -528,7 +528,7 @@ public class SysComManager : MonoBehaviour
 
     public void HideNetDelayFrame( string strFuncName = null )
     {
-        if (Application.loadedLevel != (int)GameLoopManager.SCENE_TYPE.VILLAGE)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
         {
             AndroidBackBtnManager.instance.InitVillage();
         }
@@ -538,7 +538,7 @@ public class SysComManager : MonoBehaviour
     
     public void ViewDelayFrame(string strFuncName = null, bool bBlackFrameEnable = false )
     {
-        if (Application.loadedLevel != (int)GameLoopManager.SCENE_TYPE.VILLAGE)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
         {
             AndroidBackBtnManager.instance.OutOfVillage();
         }
@@ -553,7 +553,7 @@ public class SysComManager : MonoBehaviour
 
     public void HideDelayFrame(string strFuncName = null, bool bBlackFrameEnable = false)
     {
-        if (Application.loadedLevel != (int)GameLoopManager.SCENE_TYPE.VILLAGE)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
         {
             AndroidBackBtnManager.instance.InitVillage();
         }
@@ -1440,7 +1440,7 @@ public class SysComManager : MonoBehaviour
                 // reset after the load is requested.
                 GameLoopManager.instance.SetGameLoadedFlag(false);
                 GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.GAME_START_WAIT);
-                Application.LoadLevel((int)GameLoopManager.SCENE_TYPE.GAMESTART);
+                Application.LoadLevel((int)GameLoopManager.GAME_SCENE.SPLASH);
                 NetProcManager.instance.setInit();
                 break;
                 
@@ -1452,7 +1452,7 @@ public class SysComManager : MonoBehaviour
             case SYSTEM_ERROR.SERVER_ERROR_RESTRICTION_PRESENT:
                 GameLoopManager.instance.SetGameLoadedFlag(false);
                 GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.GAME_START_WAIT);
-                Application.LoadLevel((int)GameLoopManager.SCENE_TYPE.GAMESTART);
+                Application.LoadLevel((int)GameLoopManager.GAME_SCENE.SPLASH);
                 NetProcManager.instance.setInit();
                 break;
 
@@ -1526,7 +1526,7 @@ public class SysComManager : MonoBehaviour
             case SYSTEM_ERROR.CLIENT_PACKET_RESEND_COUNTOVER:
                 GameLoopManager.instance.SetGameLoadedFlag(false);
                 GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.GAME_START_WAIT);
-                Application.LoadLevel((int)GameLoopManager.SCENE_TYPE.GAMESTART);
+                Application.LoadLevel((int)GameLoopManager.GAME_SCENE.SPLASH);
                 NetProcManager.instance.setInit();
                 break;
 

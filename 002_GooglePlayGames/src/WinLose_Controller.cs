@@ -21,6 +21,14 @@ public class WinLose_Controller : MonoBehaviour
 		DRAW
 	};
 	
+	/// <summary>
+	/// The story reward popup's OK, passed to SetRewardResult, which reads the box index only for the tower.
+	/// </summary>
+	public enum SETREWARD
+	{
+		OK
+	};
+	
 	BATTLE_POPUP_MODE m_Popup_Mode;
 	//문구 팝업
 	public GameObject   m_Battle_Result_Frame;
@@ -1064,7 +1072,7 @@ public class WinLose_Controller : MonoBehaviour
 								}
 								if(trans_Box.name == "Label_(User_jewelcount)")
 								{
-									trans_Box.GetComponent<UILabel>().text = UserManager.instance.GetUserBattleInfo().iBirthStoneNumber.ToString();
+									trans_Box.GetComponent<UILabel>().text = UserManager.instance.UserInfoValue.iBirthStoneNumber.ToString();
 								}
 								if(trans_Box.name == "Label_(Jewel_Title)")
 								{
@@ -1359,7 +1367,7 @@ public class WinLose_Controller : MonoBehaviour
 								}
 								if(trans_Box.name == "Label_(User_jewelcount)")
 								{
-									trans_Box.GetComponent<UILabel>().text = UserManager.instance.GetUserBattleInfo().iBirthStoneNumber.ToString();
+									trans_Box.GetComponent<UILabel>().text = UserManager.instance.UserInfoValue.iBirthStoneNumber.ToString();
 								}
 								if(trans_Box.name == "Label_(info)")
 								{

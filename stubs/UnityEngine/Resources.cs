@@ -62,7 +62,7 @@ namespace UnityEngine
 			return asset;
 		}
 
-		static Object Placeholder(string path, Type type)
+		internal static Object Placeholder(string path, Type type)
 		{
 			if (type == typeof(Object)) type = typeof(GameObject);
 			string key = path + "|" + type.Name;

@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// Placement of a new building in the town: SetBuildStart puts the chosen building in the player's
+/// hand, the cancel calls drop it. BuildingDto is one placed building as the server sends it.
+/// </summary>
+public class BuildingManager : MonoBehaviour
+{
+	#region Singleton:BuildingManager
+	private static BuildingManager s_Instance = null;
+	public static BuildingManager instance
+	{
+		get
+		{
+			if(s_Instance == null)
+			{
+				s_Instance = FindObjectOfType(typeof(BuildingManager)) as BuildingManager;
+				if(s_Instance == null)
+				{
+					GameObject obj = new GameObject("BuildingManager");
+					s_Instance = obj.AddComponent(typeof(BuildingManager)) as BuildingManager;
+				}
+			}
+			return s_Instance;
+		}
+	}
+
+	void OnApplicationQuit()
+	{
+		s_Instance = null;
+	}
+	#endregion
+
+	/// <summary>
+	/// One placed building (full_synchronize building_list). Times are command times in seconds;
+	/// a building that produces nothing has iProduceStaticId 0.
+	/// </summary>
+	public class BuildingDto
+	{
+		public long		iBuildingId;			// 건물 고유 번호
+		public int		iStaticBuildingId;		// tb_build id
+		public int		iPosX;					// 맵 위치
+		public int		iPosY;
+		public int		iProduceStaticId;		// 생산 중인 작물(tb_grain) 또는 유닛(tb_unit) id
+		public int		iProduceNumber;			// 생산 수량
+		public long		iProduceStartTime;		// 생산 시작 시간
+		public long		iProduceEndTime;		// 생산 완료 시간
+	}
+
+	private int			m_iBuildStaticId;
+	private GameObject	m_objBuildObject;
+
+	public int GetBuildStaticId()
+	{
+		return m_iBuildStaticId;
+	}
+
+	/// <summary>
+	/// Puts the building in hand at the map origin (under this manager, not the world root), then lets the town UI check the caps of its kind
+	/// (houses 2, business 3, convenience 6, mana crystal 7, deco 17); a full cap cancels again.
+	/// </summary>
+	public void SetBuildStart(int iStaticBuildId)
+	{
+		SetBuildCancleNoCorsor();
+
+		BuildingDto stBuilding = new BuildingDto();
+		stBuilding.iStaticBuildingId = iStaticBuildId;
+
+		m_iBuildStaticId	= iStaticBuildId;
+		m_objBuildObject	= WorldManager.instance.CreateBuildObject(stBuilding, transform);
+
+		switch(TableManager.instance.GetBuildTableOnStaticId(iStaticBuildId).iBuildingType)
+		{
+		case 2:		Game_Ui_Controller.instance.CheckPopul(iStaticBuildId);		break;
+		case 3:		Game_Ui_Controller.instance.CheckBusiness(iStaticBuildId);	break;
+		case 4:		Game_Ui_Controller.instance.CheckFarm();					break;
+		case 6:		Game_Ui_Controller.instance.CheckMilitary(iStaticBuildId);	break;
+		case 7:		Game_Ui_Controller.instance.CheckCircle(iStaticBuildId);	break;
+		case 17:	Game_Ui_Controller.instance.CheckDeco(iStaticBuildId);		break;
+		}
+	}
+
+	/// <summary>
+	/// Drops the building in hand, back to the normal town screen.
+	/// </summary>
+	public void SetBuildCancle()
+	{
+		SetBuildCancleNoCorsor();
+
+		Game_Ui_Controller.instance.MainBar_Up_Button();
+		Game_Ui_Controller.instance.TopBar_Down_Button();
+		Game_Ui_Controller.instance.LMainBar_View();
+		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
+	}
+
+	/// <summary>
+	/// Drops the building in hand only; the caller puts the screen back.
+	/// </summary>
+	public void SetBuildCancleNoCorsor()
+	{
+		if(m_objBuildObject)
+		{
+			Destroy(m_objBuildObject);
+		}
+		m_objBuildObject	= null;
+		m_iBuildStaticId	= 0;
+	}
+}
