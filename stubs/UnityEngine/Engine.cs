@@ -17,6 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly List<string[]> s_UnityMessages = new List<string[]>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+		static readonly HashSet<string> s_Printed = new HashSet<string>();
 
 		/// <summary>Every exception a script threw; the engine logs it and goes on, as Unity does.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -122,6 +123,7 @@ namespace UnityEngine.StandIn
 			s_Scenes.Clear();
 			lock (s_UnityMessages) s_UnityMessages.Clear();
 			Exceptions.Clear();
+			s_Printed.Clear();
 			FrameCount = 0;
 			QuitRequested = false;
 			Application.s_iLoadedLevel = 0;
@@ -147,11 +149,12 @@ namespace UnityEngine.StandIn
 			return found;
 		}
 
+		/// <summary>Logs a script's exception; one that repeats (same place, same message) is printed once.</summary>
 		public static void LogException(Exception e)
 		{
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			Exceptions.Add(e);
-			Console.WriteLine("Exception: " + e);
+			if (s_Printed.Add(e.GetType().Name + e.Message + e.StackTrace)) Console.WriteLine("Exception: " + e);
 		}
 
 		// ---- objects and components ----

@@ -11,8 +11,8 @@ namespace UnityEngine.StandIn
 {
 	/// <summary>
 	/// A view: one object a line, indented two spaces a level: <c>Name Component Component</c>. A name
-	/// with spaces is written in double quotes; a component may set fields, <c>Type(field=value,...)</c>;
-	/// <c>(inactive)</c> makes the object start inactive.
+	/// with spaces is written in double quotes; a component may set fields, <c>Type(field=value,...)</c>
+	/// (a value with spaces or commas in double quotes); <c>(inactive)</c> makes the object start inactive.
 	/// </summary>
 	public static class ViewLoader
 	{
@@ -45,20 +45,25 @@ namespace UnityEngine.StandIn
 			return root;
 		}
 
-		static List<string> Tokens(string line)
+		/// <summary>Splits on spaces (or on the separator given) outside double quotes; quotes are dropped.</summary>
+		static List<string> Tokens(string line, char separator = ' ')
 		{
 			List<string> tokens = new List<string>();
-			int i = 0;
-			while (i < line.Length)
+			System.Text.StringBuilder token = new System.Text.StringBuilder();
+			bool quoted = false, any = false;
+			foreach (char c in line)
 			{
-				if (line[i] == ' ') { i++; continue; }
-				int end;
-				if (line[i] == '"') { end = line.IndexOf('"', i + 1); tokens.Add(line.Substring(i + 1, end - i - 1)); i = end + 1; continue; }
-				end = line.IndexOf(' ', i);
-				if (end < 0) end = line.Length;
-				tokens.Add(line.Substring(i, end - i));
-				i = end;
+				if (c == '"') { quoted = !quoted; any = true; continue; }
+				if (c == separator && !quoted)
+				{
+					if (any || token.Length > 0) tokens.Add(token.ToString());
+					token.Clear();
+					any = false;
+					continue;
+				}
+				token.Append(c);
 			}
+			if (any || token.Length > 0) tokens.Add(token.ToString());
 			return tokens;
 		}
 
@@ -70,11 +75,11 @@ namespace UnityEngine.StandIn
 			if (type == null) throw new InvalidOperationException("view names an unknown component: " + typeName);
 			Component c = go.GetComponent(type) ?? Engine.AddComponentNoAwake(go, type);
 			if (open < 0) return;
-			foreach (string pair in token.Substring(open + 1, token.Length - open - 2).Split(','))
+			foreach (string pair in Tokens(token.Substring(open + 1, token.Length - open - 2), ','))
 			{
-				string[] kv = pair.Split('=');
-				FieldInfo f = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				f.SetValue(c, Parse(kv[1], f.FieldType));
+				int eq = pair.IndexOf('=');
+				FieldInfo f = type.GetField(pair.Substring(0, eq), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				f.SetValue(c, Parse(pair.Substring(eq + 1), f.FieldType));
 			}
 		}
 
