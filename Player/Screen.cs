@@ -16,9 +16,29 @@ namespace Player
 				if ((object)go.transform.parent == null && go.activeSelf) Write(go.transform, 0, sb);
 			List<string> popups = new List<string>();
 			foreach (GameObject go in Engine.SceneObjects())
-				if (go.activeInHierarchy && go.name.ToLowerInvariant().Contains("popup")) popups.Add(go.name);
+				if ((object)go.transform.parent == null && go.activeSelf) FindPopups(go.transform, popups);
 			if (popups.Count > 0) sb.AppendLine("popups: " + string.Join(", ", popups));
 			return sb.ToString();
+		}
+
+		/// <summary>A popup: the innermost active object named as a popup or an alert that shows some
+		/// text; returns whether one was found at or below t.</summary>
+		static bool FindPopups(Transform t, List<string> popups)
+		{
+			bool found = false;
+			foreach (Transform child in t)
+				if (child.gameObject.activeSelf) found |= FindPopups(child, popups);
+			string name = t.name.ToLowerInvariant();
+			if (found || !(name.Contains("popup") || name.Contains("alert")) || !ShowsText(t)) return found;
+			popups.Add(t.name);
+			return true;
+		}
+
+		static bool ShowsText(Transform t)
+		{
+			foreach (UILabel label in t.GetComponentsInChildren<UILabel>())
+				if (label.text.Length > 0) return true;
+			return false;
 		}
 
 		/// <summary>Writes the object if a label lies at or below it; returns whether one did.</summary>

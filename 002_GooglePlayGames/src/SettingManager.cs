@@ -45,6 +45,7 @@ public class SettingManager : MonoBehaviour {
 	public enum C2SHUB_PASS_ID
 	{
 		NONE,
+		PASS_1,
 	}
 
 	/// <summary>
@@ -70,9 +71,13 @@ public class SettingManager : MonoBehaviour {
 	public CURRENT_CDN_TYPE	m_eAllowCDN				= CURRENT_CDN_TYPE.NONE;
 
 	// Login
-	public SWITCH			m_eDRATADEXHub			= SWITCH.ON;
+	/// <summary>
+	/// The sign-in SDK is an Android plugin the editor does not have, so the editor runs with the hub
+	/// off and logs in as the emulator.
+	/// </summary>
+	public SWITCH			m_eDRATADEXHub			= Application.isEditor ? SWITCH.OFF : SWITCH.ON;
 	public C2SHUB_PASS_ID	m_eDRATADEXPassID		= C2SHUB_PASS_ID.NONE;
-	public long[]			m_lHubUid				= new long[0];
+	public long[]			m_lHubUid				= { 0, 2000001 };
 	public string			m_strTestUDID			= "1000001";
 
 	// Test mode (ts_mod_user_info after login)

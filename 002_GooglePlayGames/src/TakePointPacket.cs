@@ -55,7 +55,9 @@ public class TakePointPacket : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The summary popup is shown only when something was earned.
+	/// The summary popup is shown only when something was earned; its buttons bring the town bars
+	/// back. The town load hid the bars for this summary while the account's flag was unset, so with
+	/// nothing earned they come back at once.
 	/// </summary>
 	public void ReceiveMessage(string strMessage)
 	{
@@ -66,6 +68,14 @@ public class TakePointPacket : MonoBehaviour {
 			{
 				GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
 				Popup_UI_Controller.instance.Set_Popup_First(Popup_UI_Controller.Popup_Mode_Style.FIRST_FRIENDPOINT_INFO, Msgpkt.battleSocialPoint);
+			}
+			else if(!GameLoopManager.instance.GetViewAccountSocialPoint())
+			{
+				Game_Ui_Controller.instance.TopBar_Down_Button();
+				Game_Ui_Controller.instance.MainBar_Up_Button();
+				Game_Ui_Controller.instance.LMainBar_View();
+				Game_Ui_Controller.instance.SetPostBarView(true);
+				Game_Ui_Controller.instance.SetBarView(true);
 			}
 		}else{
 			SysComManager.instance.ViewErrorCheck(Msgpkt.iErrorCode);

@@ -134,13 +134,14 @@ namespace UnityEngine.StandIn
 			Random.InitState(0);
 		}
 
-		/// <summary>The active object of that name, or failing that the one holding a component of that
-		/// class; the newest wins, as the topmost popup would.</summary>
+		/// <summary>The active object of that name (a clone also answers to its template's name), or
+		/// failing that the one holding a component of that class; the newest wins, as the topmost popup
+		/// would.</summary>
 		public static GameObject Find(string nameOrComponent)
 		{
 			GameObject found = null;
 			foreach (GameObject go in s_Objects)
-				if (go.name == nameOrComponent && go.activeInHierarchy) found = go;
+				if ((go.name == nameOrComponent || go.name == nameOrComponent + "(Clone)") && go.activeInHierarchy) found = go;
 			if ((object)found != null) return found;
 			foreach (GameObject go in s_Objects)
 				if (go.activeInHierarchy)
@@ -237,12 +238,13 @@ namespace UnityEngine.StandIn
 				GameObject view = Resources.Load("Scene/" + type.Name, typeof(GameObject)) as GameObject;
 				GameObject go = (object)view != null ? Cloner.CloneHierarchy(view, false) : new GameObject(type.Name);
 				go.name = type.Name;
-				if ((object)go.GetComponent(type) == null)
-				{
-					AddComponentNoAwake(go, type);
-					Binder.BindHierarchy(go);
-				}
 				made.Add(go);
+			}
+			for (int i = 0; i < roots.Length; i++)
+			{
+				if ((object)made[i].GetComponent(roots[i]) != null) continue;
+				AddComponentNoAwake(made[i], roots[i]);
+				Binder.BindHierarchy(made[i], made.ToArray());
 			}
 			foreach (GameObject go in made) AwakeHierarchy(go);
 		}

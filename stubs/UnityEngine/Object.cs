@@ -101,6 +101,7 @@ namespace UnityEngine
 		internal bool m_bActiveSelf = true;
 		internal bool m_bAsset;
 		internal bool m_bKeepOnLoad;
+		internal readonly List<string> m_Aliases = new List<string>();
 		Transform m_Transform;
 
 		public string tag = "Untagged";

@@ -12,7 +12,8 @@ namespace UnityEngine.StandIn
 	/// <summary>
 	/// A view: one object a line, indented two spaces a level: <c>Name Component Component</c>. A name
 	/// with spaces is written in double quotes; a component may set fields, <c>Type(field=value,...)</c>
-	/// (a value with spaces or commas in double quotes); <c>(inactive)</c> makes the object start inactive.
+	/// (a value with spaces or commas in double quotes); <c>(inactive)</c> makes the object start inactive;
+	/// <c>=name</c> lets fields of that name bind to this object too.
 	/// </summary>
 	public static class ViewLoader
 	{
@@ -36,6 +37,7 @@ namespace UnityEngine.StandIn
 				for (int i = 1; i < tokens.Count; i++)
 				{
 					if (tokens[i] == "(inactive)") { go.m_bActiveSelf = false; continue; }
+					if (tokens[i].StartsWith("=")) { go.m_Aliases.Add(tokens[i].Substring(1)); continue; }
 					AddConfigured(go, tokens[i]);
 				}
 			}
@@ -96,10 +98,19 @@ namespace UnityEngine.StandIn
 	/// that name, else to a new blank child named after the field. Arrays take children field[0], ...</summary>
 	internal static class Binder
 	{
-		internal static void BindHierarchy(GameObject root)
+		static GameObject[] s_SceneRoots = new GameObject[0];
+
+		/// <summary>sceneRoots: the other roots loaded with this one; a scene's objects may be bound
+		/// to one another's descendants, as one scene file would have them.</summary>
+		internal static void BindHierarchy(GameObject root, params GameObject[] sceneRoots)
 		{
-			foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
-				Bind(mb, root, new HashSet<Type>());
+			s_SceneRoots = sceneRoots;
+			try
+			{
+				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+					Bind(mb, root, new HashSet<Type>());
+			}
+			finally { s_SceneRoots = new GameObject[0]; }
 		}
 
 		static bool IsScript(Type t)
@@ -166,12 +177,15 @@ namespace UnityEngine.StandIn
 			return c;
 		}
 
-		/// <summary>The first object of that name below the script's object, else below the root.</summary>
+		/// <summary>The first object of that name (or alias) below the script's object, else below the
+		/// root, else below the scene's other roots.</summary>
 		static GameObject Descendant(GameObject owner, GameObject root, string name)
 		{
-			foreach (GameObject top in new[] { owner, root })
+			List<GameObject> tops = new List<GameObject> { owner, root };
+			tops.AddRange(s_SceneRoots);
+			foreach (GameObject top in tops)
 				foreach (Transform t in top.GetComponentsInChildren<Transform>(true))
-					if ((object)t.gameObject != owner && t.name == name) return t.gameObject;
+					if ((object)t.gameObject != owner && (t.name == name || t.gameObject.m_Aliases.Contains(name))) return t.gameObject;
 			return null;
 		}
 	}
@@ -220,6 +234,7 @@ namespace UnityEngine.StandIn
 			GameObject go = new GameObject(src.name);
 			go.m_bActiveSelf = src.gameObject.m_bActiveSelf;
 			go.tag = src.gameObject.tag;
+			go.m_Aliases.AddRange(src.gameObject.m_Aliases);
 			go.transform.localPosition = src.localPosition;
 			go.transform.localScale = src.localScale;
 			go.transform.localRotation = src.localRotation;
