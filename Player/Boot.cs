@@ -13,7 +13,7 @@ namespace Player
 		/// <summary>Each scene's roots: the scripts whose own Awake/Start begin that scene's work.</summary>
 		public static void RegisterScenes()
 		{
-			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.SPLASH, typeof(SysComManager), typeof(IntroManager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.SPLASH, typeof(SysComManager), typeof(TableManager), typeof(IntroManager));
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.MODULES, typeof(MainTitle_Controller));
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME, typeof(WorldManager), typeof(BuildResourceManager), typeof(StoryMapManager));
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI, typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Popup_UI_Controller), typeof(Total_Scroll_Manager));

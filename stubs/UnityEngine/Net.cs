@@ -13,6 +13,10 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_Client = new HttpClient();
+		static int s_iPending;
+
+		/// <summary>Host side: how many requests are still on their way.</summary>
+		public static int pendingCount { get { return s_iPending; } }
 		readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
 		readonly Task m_Task;
 		byte[] m_Bytes = new byte[0];
@@ -34,6 +38,7 @@ namespace UnityEngine
 					if (!request.Headers.TryAddWithoutValidation(key, value) && request.Content != null)
 						request.Content.Headers.TryAddWithoutValidation(key, value);
 				}
+			Interlocked.Increment(ref s_iPending);
 			m_Task = Send(request);
 		}
 
@@ -55,6 +60,10 @@ namespace UnityEngine
 			catch (Exception e)
 			{
 				m_szError = e.Message;
+			}
+			finally
+			{
+				Interlocked.Decrement(ref s_iPending);
 			}
 		}
 

@@ -11,14 +11,39 @@ public sealed class GameHost : IDisposable
 {
 	public readonly GameServer.Server Server;
 
+	/// <summary>The seed's player well into the game (emulator UDID).</summary>
+	public const string VETERAN = "2000001";
+
 	/// <summary>post: POST with SecretManager's encryption, else GET; hub: the HUB2 sign-in on the
-	/// title, else the editor's emulator login.</summary>
-	public GameHost(bool post = true, bool hub = false)
+	/// title (the device), else the editor's emulator login with that UDID.</summary>
+	public GameHost(bool post = true, bool hub = false, string udid = VETERAN)
 	{
 		Server = GameServer.Server.Start("http://127.0.0.1:0/game/");
 		Player.Boot.Start(Server.Url, !hub);
 		SettingManager.instance.m_ePostUse = post ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
-		SettingManager.instance.m_eDRATADEXHub = hub ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
+		SettingManager.instance.m_strTestUDID = udid;
+	}
+
+	/// <summary>A tap, as the Player's click: mouse button 0 this frame and OnClick to the object.</summary>
+	public void Click(string name)
+	{
+		UnityEngine.GameObject target = Engine.Find(name);
+		Assert.True((object)target != null, "nothing active named " + name);
+		UnityEngine.Input.PressMouseButton(0);
+		target.SendMessage("OnClick");
+		Engine.Step(1f / 30f);
+	}
+
+	/// <summary>From the start to the town: the title, a touch, login, sync, the town scenes.</summary>
+	public void StartToTown()
+	{
+		Assert.True(RunUntil(() =>
+		{
+			MainTitle_Controller title = UnityEngine.Object.FindObjectOfType(typeof(MainTitle_Controller)) as MainTitle_Controller;
+			return title != null && title.m_objTouchStart.activeSelf;
+		}));
+		Click("MainTitle_Controller");
+		Assert.True(RunUntil(() => GameLoopManager.instance.GetGameState() == GameLoopManager.INIT_STEP.INGAME), GameLoopManager.instance.GetGameState() + " " + string.Join(" | ", Engine.Exceptions));
 	}
 
 	public GameServer.Account Account
@@ -26,14 +51,15 @@ public sealed class GameHost : IDisposable
 		get { lock (Server.State) return Server.State.FindAccount(UserManager.instance.GetAccountKey()); }
 	}
 
-	/// <summary>Runs frames until done answers true, for at most that many game seconds.</summary>
+	/// <summary>Runs frames until done answers true, for at most that many game seconds. The game's
+	/// clock waits while a request is on its way, as on a fast phone with a fast network.</summary>
 	public bool RunUntil(Func<bool> done, float seconds = 20f)
 	{
 		for (int i = 0; i < seconds * 30; i++)
 		{
 			if (done()) return true;
+			for (int ms = 0; UnityEngine.WWW.pendingCount > 0 && ms < 10000; ms++) Thread.Sleep(1);
 			Engine.Step(1f / 30f);
-			Thread.Sleep(1);
 		}
 		return done();
 	}

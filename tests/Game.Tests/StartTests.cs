@@ -1,0 +1,56 @@
+using UnityEngine.StandIn;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void TheEditorsLoginReachesTheTownWithTheAccountOnTheBars()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToTown();
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_First_Frame")));
+			host.Click("bt_Cancel");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text")));
+
+			GameServer.UserDto user = host.Account.user;
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_N_Coin_Text: " + user.iUserCoin, screen);
+			Assert.Contains("m_N_Gem_Text: " + user.iUserGem, screen);
+			Assert.Contains("m_N_Level_Text: " + user.iUserLevel, screen);
+			Assert.Contains("m_N_Exp_Text: " + user.iUserExp + "/", screen);
+			Assert.Contains("m_N_Mana_Text: " + user.iUserEnergy + "/", screen);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void ANewDeviceUserSignsInAsAHubGuestAndTheIntroStoryPlays()
+	{
+		using (GameHost host = new GameHost(hub: true))
+		{
+			host.StartToTown();
+			Assert.True(host.Account.lGuestUid > 0);
+			Assert.True(StoryManager.instance.GetStoryPlay());
+			Assert.Contains("Story: ", Player.Screen.Render());
+		}
+	}
+
+	[Fact]
+	public void WithTheServerGoneTheResendsEndInAnAlertThatReturnsToTheStart()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToTown();
+			host.Server.Dispose();
+			UserInfoPacket.instance.UserInfoPacketSendMessage();
+
+			Assert.True(host.RunUntil(() => SysComManager.instance.m_AlertFrame.activeSelf, 30));
+			Assert.Contains("error_code: 3000", Player.Screen.Render());
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("error_code: 3001"), 30));
+			host.Click("OK_Button");
+			Assert.True(host.RunUntil(() => UnityEngine.Application.loadedLevel == 0 && (object)Engine.Find("Touch to start") == null && (object)UnityEngine.Object.FindObjectOfType(typeof(Game_Ui_Controller)) == null));
+			Assert.True(host.RunUntil(() => (object)UnityEngine.Object.FindObjectOfType(typeof(MainTitle_Controller)) != null));
+		}
+	}
+}
