@@ -53,4 +53,22 @@ public class StartTests
 			Assert.True(host.RunUntil(() => (object)UnityEngine.Object.FindObjectOfType(typeof(MainTitle_Controller)) != null));
 		}
 	}
+
+	[Fact]
+	public void AnErrorCodeInAReplyShowsItsMessageAndConfirmingQuits()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToTown();
+			UserManager.instance.SetLoginKey("stale");
+			UserInfoPacket.instance.UserInfoPacketSendMessage();
+
+			Assert.True(host.RunUntil(() => SysComManager.instance.m_AlertFrame.activeSelf));
+			string screen = Player.Screen.Render();
+			Assert.Contains("error_code: 5", screen);
+			Assert.Contains("_Title_Contents: " + TableManager.instance.GetSystemMessageTableOnStaticId((int)SysComManager.SYSTEM_ERROR_MESSAGE.NETWORKDISCONNECT), screen);
+			host.Click("OK_Button");
+			Assert.True(Engine.QuitRequested);
+		}
+	}
 }
