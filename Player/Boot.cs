@@ -17,7 +17,8 @@ namespace Player
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.MODULES, typeof(MainTitle_Controller));
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME, typeof(WorldManager), typeof(BuildResourceManager), typeof(StoryMapManager));
 			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI, typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Popup_UI_Controller), typeof(Total_Scroll_Manager));
-			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.BATTLE, typeof(BattlePlayerManager), typeof(BattleFieldNumberManager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.BATTLE, typeof(BattlePlayerManager), typeof(WinLose_Controller), typeof(BattleFieldNumberManager));
+			Engine.RegisterScene((int)GameLoopManager.GAME_SCENE.COLLECTION, typeof(HeroCollectionManager));
 		}
 
 		/// <summary>prefsFile: where PlayerPrefs live between runs (the Player's); null in tests.</summary>
