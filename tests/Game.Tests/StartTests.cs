@@ -71,4 +71,23 @@ public class StartTests
 			Assert.True(Engine.QuitRequested);
 		}
 	}
+
+	[Fact]
+	public void ANewPlayersIntroStorySummonsAHeroAndBringsTheBarsBack()
+	{
+		using (GameHost host = new GameHost(udid: "3000001"))
+		{
+			host.StartToTown();
+			int iUnits = host.Account.units.Count;
+			for (int i = 0; i < 3; i++)
+				host.Click("Story_Scene");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
+			host.Click("bt_call_booster");
+
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text"), 30));
+			Assert.False(StoryManager.instance.GetStoryPlay());
+			Assert.Equal(iUnits + 1, host.Account.units.Count);
+			Assert.Empty(UnityEngine.StandIn.Engine.Exceptions);
+		}
+	}
 }
