@@ -29,7 +29,7 @@ namespace Player
 			foreach (Transform child in t)
 				if (child.gameObject.activeSelf) found |= FindPopups(child, popups);
 			string name = t.name.ToLowerInvariant();
-			if (found || !(name.Contains("popup") || name.Contains("alert")) || !ShowsText(t)) return found;
+			if (found || !(name.Contains("popup") || name.Contains("alert")) || name.Contains("button") || !ShowsText(t)) return found;
 			popups.Add(t.name);
 			return true;
 		}

@@ -551,7 +551,7 @@ public class AndroidBackBtnManager : MonoBehaviour
 
                 // 게임 스테이트를 체크해서 해당 화면의 백버튼을 처리함
                 // 해당하는 화면이 없고 메인 모드이면 종료팝업띄우기
-                if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.LOBBY_NOTICE)      //메인 모드
+                if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)      //메인 모드
                 {
                     GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
                     Popup_UI_Controller.instance.GameExitPopup();

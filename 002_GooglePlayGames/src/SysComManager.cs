@@ -518,7 +518,7 @@ public class SysComManager : MonoBehaviour
         // Outside the village scene the back button is switched out of village handling while an
         // overlay is up. The matching Hide call restores it, so View and Hide calls must be
         // paired.
-        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI)
         {
             AndroidBackBtnManager.instance.OutOfVillage();
         }
@@ -528,7 +528,7 @@ public class SysComManager : MonoBehaviour
 
     public void HideNetDelayFrame( string strFuncName = null )
     {
-        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI)
         {
             AndroidBackBtnManager.instance.InitVillage();
         }
@@ -538,7 +538,7 @@ public class SysComManager : MonoBehaviour
     
     public void ViewDelayFrame(string strFuncName = null, bool bBlackFrameEnable = false )
     {
-        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI)
         {
             AndroidBackBtnManager.instance.OutOfVillage();
         }
@@ -553,7 +553,7 @@ public class SysComManager : MonoBehaviour
 
     public void HideDelayFrame(string strFuncName = null, bool bBlackFrameEnable = false)
     {
-        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME)
+        if (Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.GAME_INGAME_UI)
         {
             AndroidBackBtnManager.instance.InitVillage();
         }
