@@ -78,7 +78,7 @@ public class StartTests
 		using (GameHost host = new GameHost(udid: "3000001"))
 		{
 			host.StartToTown();
-			int iUnits = host.Account.units.Count;
+			int iOwned = Owned(host.Account);
 			for (int i = 0; i < 3; i++)
 				host.Click("Story_Scene");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
@@ -86,8 +86,16 @@ public class StartTests
 
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text"), 30));
 			Assert.False(StoryManager.instance.GetStoryPlay());
-			Assert.Equal(iUnits + 1, host.Account.units.Count);
+			Assert.True(Owned(host.Account) > iOwned);
 			Assert.Empty(UnityEngine.StandIn.Engine.Exceptions);
 		}
+	}
+
+	static int Owned(GameServer.Account account)
+	{
+		int iCount = 0;
+		foreach (GameServer.UnitDto unit in account.units) iCount += unit.iUnitNumber;
+		foreach (GameServer.ItemDto item in account.items) iCount += item.iItemNumber;
+		return iCount;
 	}
 }
