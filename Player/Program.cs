@@ -16,13 +16,14 @@ namespace Player
 
 		public static int Main(string[] args)
 		{
-			string server = null;
+			string server = null, udid = null;
 			bool editor = false;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--server" && i + 1 < args.Length) server = args[++i];
 				else if (args[i] == "--editor") editor = true;
-				else { Console.WriteLine("usage: Player [--server URL] [--editor]"); return 2; }
+				else if (args[i] == "--udid" && i + 1 < args.Length) udid = args[++i];
+				else { Console.WriteLine("usage: Player [--server URL] [--editor [--udid N]]"); return 2; }
 			}
 
 			BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -35,6 +36,8 @@ namespace Player
 			reader.IsBackground = true;
 
 			Boot.Start(server, editor, System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
+			// The inspector's test UDID, which the editor's emulator login reads.
+			if (udid != null) SettingManager.instance.m_strTestUDID = udid;
 			reader.Start();
 
 			Stopwatch clock = Stopwatch.StartNew();
@@ -74,14 +77,7 @@ namespace Player
 				case "screen": Console.Write(Screen.Render()); Console.WriteLine("--"); break;
 				case "back": Input.Press(KeyCode.Escape); break;
 				case "click":
-					GameObject target = Engine.Find(arg);
-					if ((object)target == null) Console.WriteLine("nothing active named " + arg);
-					else
-					{
-						// A tap: the touch is mouse button 0 for this frame, and NGUI sends OnClick.
-						Input.PressMouseButton(0);
-						target.SendMessage("OnClick");
-					}
+					if (!Engine.Click(arg)) Console.WriteLine("nothing active named " + arg);
 					break;
 				case "wait":
 					if (!double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out wait)) Console.WriteLine(Usage);

@@ -54,6 +54,19 @@ public class UIRoot : MonoBehaviour
 
 public class UIButtonScale : MonoBehaviour { }
 
+/// <summary>NGUI's button message: a click sends functionName to target (this object when none).</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		if (string.IsNullOrEmpty(functionName)) return;
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject);
+	}
+}
+
 public class UIDraggablePanel : MonoBehaviour { }
 
 public class UIDragPanelContents : MonoBehaviour

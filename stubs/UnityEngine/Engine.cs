@@ -150,6 +150,27 @@ namespace UnityEngine.StandIn
 			return found;
 		}
 
+		/// <summary>A tap on the active object of that name (OnClick to its scripts), else on the active
+		/// component of that name (OnClick to it alone): mouse button 0 is down for the frame. False
+		/// when nothing answers to the name.</summary>
+		public static bool Click(string nameOrComponent)
+		{
+			GameObject target = null;
+			foreach (GameObject go in s_Objects)
+				if ((go.name == nameOrComponent || go.name == nameOrComponent + "(Clone)") && go.activeInHierarchy) target = go;
+			Component component = null;
+			if ((object)target == null)
+				foreach (GameObject go in s_Objects)
+					if (go.activeInHierarchy)
+						foreach (Component c in go.m_Components)
+							if (c.GetType().Name == nameOrComponent) component = c;
+			if ((object)target == null && (object)component == null) return false;
+			Input.PressMouseButton(0);
+			if ((object)target != null) target.SendMessage("OnClick");
+			else Invoke(component, "OnClick", null);
+			return true;
+		}
+
 		/// <summary>Logs a script's exception; one that repeats (same place, same message) is printed once.</summary>
 		public static void LogException(Exception e)
 		{

@@ -102,6 +102,9 @@ namespace UnityEngine
 		internal bool m_bAsset;
 		internal bool m_bKeepOnLoad;
 		internal readonly List<string> m_Aliases = new List<string>();
+		/// <summary>A view's <c>field=Name</c> for an object-typed field of a component here: the
+		/// component's type, the field, and the name of the object it binds to.</summary>
+		internal readonly List<KeyValuePair<System.Reflection.FieldInfo, string>> m_FieldRefs = new List<KeyValuePair<System.Reflection.FieldInfo, string>>();
 		Transform m_Transform;
 
 		public string tag = "Untagged";

@@ -13,7 +13,8 @@ namespace UnityEngine.StandIn
 	/// A view: one object a line, indented two spaces a level: <c>Name Component Component</c>. A name
 	/// with spaces is written in double quotes; a component may set fields, <c>Type(field=value,...)</c>
 	/// (a value with spaces or commas in double quotes); <c>(inactive)</c> makes the object start inactive;
-	/// <c>=name</c> lets fields of that name bind to this object too.
+	/// <c>=name</c> lets fields of that name bind to this object too. A field of an object type given
+	/// as <c>field=Name</c> binds to the object of that name, as the binder finds it.
 	/// </summary>
 	public static class ViewLoader
 	{
@@ -81,7 +82,8 @@ namespace UnityEngine.StandIn
 			{
 				int eq = pair.IndexOf('=');
 				FieldInfo f = type.GetField(pair.Substring(0, eq), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				f.SetValue(c, Parse(pair.Substring(eq + 1), f.FieldType));
+				if (typeof(Object).IsAssignableFrom(f.FieldType)) go.m_FieldRefs.Add(new KeyValuePair<FieldInfo, string>(f, pair.Substring(eq + 1)));
+				else f.SetValue(c, Parse(pair.Substring(eq + 1), f.FieldType));
 			}
 		}
 
@@ -107,6 +109,13 @@ namespace UnityEngine.StandIn
 			s_SceneRoots = sceneRoots;
 			try
 			{
+				foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+					foreach (KeyValuePair<FieldInfo, string> r in t.gameObject.m_FieldRefs)
+					{
+						Component c = t.gameObject.GetComponent(r.Key.DeclaringType);
+						GameObject found = (object)c != null && (Object)r.Key.GetValue(c) == null ? Descendant(t.gameObject, root, r.Value) : null;
+						if ((object)found != null) r.Key.SetValue(c, As(found, r.Key.FieldType, root, new HashSet<Type>()));
+					}
 				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 					Bind(mb, root, new HashSet<Type>());
 			}
@@ -235,6 +244,7 @@ namespace UnityEngine.StandIn
 			go.m_bActiveSelf = src.gameObject.m_bActiveSelf;
 			go.tag = src.gameObject.tag;
 			go.m_Aliases.AddRange(src.gameObject.m_Aliases);
+			go.m_FieldRefs.AddRange(src.gameObject.m_FieldRefs);
 			go.transform.localPosition = src.localPosition;
 			go.transform.localScale = src.localScale;
 			go.transform.localRotation = src.localRotation;

@@ -27,10 +27,7 @@ public sealed class GameHost : IDisposable
 	/// <summary>A tap, as the Player's click: mouse button 0 this frame and OnClick to the object.</summary>
 	public void Click(string name)
 	{
-		UnityEngine.GameObject target = Engine.Find(name);
-		Assert.True((object)target != null, "nothing active named " + name);
-		UnityEngine.Input.PressMouseButton(0);
-		target.SendMessage("OnClick");
+		Assert.True(Engine.Click(name), "nothing active named " + name);
 		Engine.Step(1f / 30f);
 	}
 
@@ -44,6 +41,15 @@ public sealed class GameHost : IDisposable
 		}));
 		Click("MainTitle_Controller");
 		Assert.True(RunUntil(() => GameLoopManager.instance.GetGameState() == GameLoopManager.INIT_STEP.INGAME), GameLoopManager.instance.GetGameState() + " " + string.Join(" | ", Engine.Exceptions));
+	}
+
+	/// <summary>StartToTown, then the start-up social-point summary closed: the idle town.</summary>
+	public void StartToIdleTown()
+	{
+		StartToTown();
+		Assert.True(RunUntil(() => Player.Screen.Render().Contains("m_Popup_First_Frame")));
+		Click("bt_Cancel");
+		Assert.True(RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL && Ui_Link.instance.m_Top_Frame.activeSelf));
 	}
 
 	public GameServer.Account Account

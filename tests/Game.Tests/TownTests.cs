@@ -1,0 +1,33 @@
+using UnityEngine.StandIn;
+using Xunit;
+
+public class TownTests
+{
+	[Fact]
+	public void TheMenuButtonOpensTheSubBarsAndAMenuOpensAndClosesOverTheTownsBars()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_N_Human_Text: " + account.user.iTotalUnitsNumber + "/" + account.user.iMaxUnitsNumber, screen);
+			Assert.Contains("m_Mail_Count_Text: " + account.mails.Count, screen);
+			Assert.True(Game_Ui_Controller.instance.m_Quest_Main.transform.childCount > 0);
+
+			host.Click("MenuTouch");
+			Assert.Equal(GameStateManager.GAME_STATE.SUB_MENU, GameStateManager.instance.GetGameState());
+			Assert.Equal("SM_UP", Game_Ui_Controller.instance.m_Sub_Bar.animation.m_szPlaying);
+			host.Click("MenuTouch");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+
+			host.Click("Build_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_BUILD_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			Assert.True(Game_Ui_Controller.instance.m_N_In_Building_Bar.activeInHierarchy);
+			host.Click("Menu_Bar_Back_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.False(Game_Ui_Controller.instance.m_N_In_Main_Frame.activeSelf);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
