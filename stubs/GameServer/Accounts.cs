@@ -501,7 +501,11 @@ namespace GameServer
 		}
 
 		/// <summary>Server time: Unix seconds, the clock of iServerTime and every time field.</summary>
-		public static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+		public static long Now() { return Clock(); }
+
+		/// <summary>The wall clock; a host that runs the game on a clock of its own (the tests) keeps
+		/// the server on that clock too.</summary>
+		public static Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
 		public Random Random { get { return m_Random; } }
 

@@ -87,6 +87,8 @@ namespace GameServer
 		public string CdnUrl { get; private set; }
 		/// <summary>The accounts, for a test that looks at what the game changed.</summary>
 		public GameState State { get; private set; }
+		/// <summary>The commands answered, in order (under the lock of State).</summary>
+		public readonly List<string> CommandLog = new List<string>();
 
 		/// <summary>
 		/// Starts listening on a loopback URL whose path is the game endpoint, e.g.
@@ -339,6 +341,7 @@ namespace GameServer
 			{
 				lock (State)
 				{
+					CommandLog.Add(command);
 					call = new Call { szCommand = command, data = data ?? new JObject(), state = State, tables = State.tables, lNow = GameState.Now(), szHubUid = request.hub_uid };
 					if (!handler.Key.bNoLogin)
 					{

@@ -20,6 +20,9 @@ public sealed class GameHost : IDisposable
 	{
 		Server = GameServer.Server.Start("http://127.0.0.1:0/game/");
 		Player.Boot.Start(Server.Url, !hub);
+		// The server's clock runs with the game's, as both run with the wall clock on a phone.
+		long lStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		GameServer.GameState.Clock = () => lStart + (long)UnityEngine.Time.realtimeSinceStartup;
 		SettingManager.instance.m_ePostUse = post ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
 		SettingManager.instance.m_strTestUDID = udid;
 	}
@@ -72,6 +75,7 @@ public sealed class GameHost : IDisposable
 
 	public void Dispose()
 	{
+		GameServer.GameState.Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		Engine.Reset();
 		Server.Dispose();
 	}

@@ -30,4 +30,21 @@ public class TownTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void WhenTheRefillTimerRunsOutTheEnergyRisesByOneHereAndOnTheServer()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(900).user.iUserEnergy = 25;
+			host.StartToIdleTown();
+			Assert.Contains("m_N_Mana_Text: 25/30", Player.Screen.Render());
+			Assert.Contains("m_N_Energy_Time_Text: 0", Player.Screen.Render());
+
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Mana_Text: 26/30"), SettingManager.instance.m_iRecoveryEnergyTime + 5));
+			Assert.True(host.RunUntil(() => { lock (host.Server.State) return host.Server.CommandLog.Contains("add_turn"); }));
+			Assert.Equal(26, host.Account.user.iUserEnergy);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
