@@ -47,4 +47,33 @@ public class TownTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void ExpPastTheMarkLevelsUpOnTheServerAndTheShortcutOpensTheMenuTheLevelNames()
+	{
+		using (GameHost host = new GameHost())
+		{
+			// Level 14 to 15: tb_levelup's row of level 15 names the build menu (8) as its shortcut.
+			// No social points wait, so no summary opens over the town.
+			lock (host.Server.State)
+			{
+				GameServer.Account account = host.Server.State.FindAccount(900);
+				account.user.iUserLevel = 14;
+				account.user.iUserExp = host.Server.State.tables.Level(14).Int(1) + 5;
+				account.socialPoint = new GameServer.BattleSocialPointDto();
+			}
+			host.StartToTown();
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Level_Up_Frame(Clone)")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("_num: 15", screen);
+			Assert.Contains("text_gem: +" + TableManager.instance.GetUserLevelTableList()[14].iGiftGemNum, screen);
+			Assert.True(host.RunUntil(() => host.Account.user.iUserLevel == 15));
+			Assert.Equal(5, host.Account.user.iUserExp);
+
+			host.Click("ShortCut");
+			Assert.DoesNotContain("m_Level_Up_Frame", Player.Screen.Render());
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_BUILD_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
