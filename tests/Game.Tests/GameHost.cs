@@ -34,6 +34,15 @@ public sealed class GameHost : IDisposable
 		Engine.Step(1f / 30f);
 	}
 
+	/// <summary>The phone's back key, pressed for one frame, half a real second after the last (the
+	/// game ignores quicker presses by the wall clock).</summary>
+	public void Back()
+	{
+		Thread.Sleep(510);
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Escape);
+		Engine.Step(1f / 30f);
+	}
+
 	/// <summary>From the start to the town: the title, a touch, login, sync, the town scenes.</summary>
 	public void StartToTown()
 	{
