@@ -78,4 +78,32 @@ public class OptionTests
 			Assert.True(Engine.QuitRequested);
 		}
 	}
+
+	[Fact]
+	public void TheBackKeyClosesTheSubBarsAMenuTheCreditsAndTheOptions()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("MenuTouch");
+			host.Back();
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+
+			host.Click("Build_Button");
+			host.Back();
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.False(Game_Ui_Controller.instance.m_N_In_Main_Frame.activeSelf);
+
+			host.Click("Option_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Option(Clone)")));
+			host.Click("Credit_Button");
+			host.Back();
+			Assert.DoesNotContain("m_Popup_Credit", Player.Screen.Render());
+			Assert.Contains("m_Popup_Option(Clone)", Player.Screen.Render());
+			host.Back();
+			Assert.True(host.RunUntil(() => !Player.Screen.Render().Contains("m_Popup_Option")));
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
