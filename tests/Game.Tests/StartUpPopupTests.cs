@@ -37,12 +37,12 @@ public class StartUpPopupTests
 			}
 			host.StartToTown();
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Level_Up_Frame(Clone)")));
-			host.Click("Level_Up_Back_Button");
+			Assert.True(host.RunUntil(() => host.Account.user.iUserLevel == 11 && !SysComManager.instance.m_DelayFrameNet.activeSelf));
+			host.Back();
 			Assert.DoesNotContain("m_Level_Up_Frame", Player.Screen.Render());
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Write a review")));
 
 			host.Click("bt_OK");
-			Assert.True(host.RunUntil(() => host.Account.user.iUserLevel == 11));
 			int iGem = host.Account.user.iUserGem;
 			// Back to the town as a battle's end does: the full sync, then the start-up popups.
 			GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.FULLSYNC_RECOME_TOWN);
