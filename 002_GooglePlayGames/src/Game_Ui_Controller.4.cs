@@ -614,6 +614,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
     public void Set_Open_GaCha_Menu_Bar()
     {
         m_N_GaCha_Frame.gameObject.SetActive(true);
+        ComeInGachaPacket.instance.ComeInGachaPacketSendMessage(ComeInGachaPacket.GACHPROCESS.GACHABUTTON);
     }
 
     // 메뉴 문을 닫는다.
