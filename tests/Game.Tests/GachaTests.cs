@@ -110,6 +110,73 @@ public class GachaTests
 		}
 	}
 
+	[Fact]
+	public void TheCollectionBookShowsOwnedAndMissingUnitsAHerosInfoAndCreditsACompleteSetsRewardThenGoesBackToTheTown()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			int iCoin = account.user.iUserCoin, iGem = account.user.iUserGem;
+			Assert.True(Game_Ui_Controller.instance.m_Collection_Count_Frame.activeSelf);
+
+			host.Click("Collection_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_objCollection_Grid") && !SysComManager.instance.m_DelayFrame.activeSelf));
+			string screen = Player.Screen.Render();
+			int iMissing = 0;
+			CollectionTable complete = null;
+			foreach (CollectionTable table in TableManager.instance.GetCollectionTableMap().Values)
+			{
+				int[] units = table.iUnitID.Split(';').Select(int.Parse).ToArray();
+				int iOwned = units.Count(id => account.ownedUnitIds.Contains(id));
+				iMissing += units.Length - iOwned;
+				Assert.Matches("_name: " + table.szName + @"\s+_count: " + iOwned + "/" + table.iUnitCountMax, screen);
+				if (iOwned >= table.iUnitCountMax) complete = table;
+			}
+			Collection_Hero_Info_Button[] slots = HeroCollectionManager.instance.gameObject.GetComponentsInChildren<Collection_Hero_Info_Button>();
+			Assert.Equal(iMissing, slots.Count(slot => slot.gameObject.GetComponentsInChildren<UITexture>()[0].color.r < 1f));
+			Assert.NotNull(complete);
+
+			host.Click("m_objHero_Slot");
+			Assert.Matches(@"Collection_Hero_Info\(Clone\)\s+_name: \S", Player.Screen.Render());
+			host.Click("bt_Close");
+			host.RunUntil(() => false, 0.1f);
+			Assert.DoesNotContain("Collection_Hero_Info", Player.Screen.Render());
+
+			host.Click("bt_Reward");
+			int iRewardCoin = Reward(complete, 'c'), iRewardGem = Reward(complete, 'g');
+			Assert.True(host.RunUntil(() => host.Account.user.iUserCoin == iCoin + iRewardCoin));
+			Assert.Equal(iGem + iRewardGem, host.Account.user.iUserGem);
+			Assert.DoesNotContain("bt_Reward", Player.Screen.Render());
+
+			host.Click("bt_Back");
+			Assert.True(host.RunUntil(() => GameLoopManager.instance.GetGameState() == GameLoopManager.INIT_STEP.INGAME && Player.Screen.Render().Contains("m_N_Coin_Text: " + (iCoin + iRewardCoin))));
+			Assert.False(Game_Ui_Controller.instance.m_Collection_Count_Frame.activeSelf);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void ACompleteCollectionWhoseRewardWasTakenShowsNoRewardButton()
+	{
+		using (GameHost host = new GameHost())
+		{
+			// The seed's Veteran has owned every unit of collection 2 (Living Flames, 3 to complete).
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).collectionRewards.Add(2);
+			host.StartToIdleTown();
+			Assert.False(Game_Ui_Controller.instance.m_Collection_Count_Frame.activeSelf);
+			host.Click("Collection_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_count: 3/3")));
+			Assert.DoesNotContain("bt_Reward", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	static int Reward(CollectionTable table, char cKind)
+	{
+		return table.iReward.Split(';').Where(s => s[0] == cKind).Sum(s => int.Parse(s.Substring(1)));
+	}
+
 	static void OpenSummons(GameHost host)
 	{
 		host.Click("GaCha_Button");
