@@ -29,6 +29,11 @@ public class EquipUnitPacket : MonoBehaviour {
 		DontDestroyOnLoad(this);
 	}
 
+	/// <summary>
+	/// The slots of the last request; a second send before the reply overwrites them.
+	/// </summary>
+	List<ArmyManager.EquipUnitSlotDto> m_listSendEquipUnitSlot = new List<ArmyManager.EquipUnitSlotDto>();
+
 	private sealed class SendPacket
 	{
 		public long iCommandTime = 0;
@@ -47,6 +52,7 @@ public class EquipUnitPacket : MonoBehaviour {
 		SendPacket sendData = new SendPacket();
 		sendData.iCommandTime = UserManager.instance.GetCommandTime();
 		sendData.equipUnitSlot_list = listEquipUnitSlot;
+		m_listSendEquipUnitSlot = listEquipUnitSlot;
 
 		if(SettingManager.instance.GetPostUse() == false)
 		{
@@ -65,6 +71,8 @@ public class EquipUnitPacket : MonoBehaviour {
 
 		if(receivePacket.iErrorCode == 0)
 		{
+			// The server keeps the team as sent; the screens build the next line-up from it.
+			ArmyManager.instance.SetUnitInfoReceiveOnServer(m_listSendEquipUnitSlot);
 			if(NetProcManager.instance.QuestRunStateValue == true)
 			{
 				QuestManager.instance.Setting_AllQuest(receivePacket.quest_list);

@@ -274,6 +274,14 @@ public partial class Game_Ui_Controller : MonoBehaviour
                     }
                 }
 
+                // The hero list and the team bar, as the item menu builds its list above.
+                GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY);
+                Set_Unit_Hero_Tab(UNIT_TAB.HERO_6_TAB);
+                Set_Unit_Button_Setting(UNIT_TAB.HERO_6_TAB);
+                Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
+                Total_Scroll_Manager.instance.Create_Inven_Unit_Setting_Equip_Frame(4);
+                Total_Scroll_Manager.instance.Create_Hero_Scroll_Frame(UNIT_TAB.HERO_6_TAB);
+                Reset_Hero_Scroll();
                 break;
 
             case SCROLL_TYPE.MENU_BUILD:

@@ -1,0 +1,50 @@
+using System.Linq;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class HeroTests
+{
+	static bool IsHero(int iStaticUnitId)
+	{
+		return TableManager.instance.GetUnitTableOnStaticId(iStaticUnitId).bHero == 1;
+	}
+
+	[Fact]
+	public void TheHeroMenuListsTheHeroesAndTheLeaderAndTeamChosenThereAreKeptOnLeaving()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Hero_Button");
+			string screen = Player.Screen.Render();
+			foreach (GameServer.UnitDto unit in host.Account.units.Where(u => IsHero(u.iStaticUnitId)))
+			{
+				UnitTable table = TableManager.instance.GetUnitTableOnStaticId(unit.iStaticUnitId);
+				Assert.Contains("m_Hero_Name: " + table.szName + "\n", screen);
+			}
+			Assert.Contains("m_Add_Item_Count: " + host.Account.units.Count(u => IsHero(u.iStaticUnitId)) + "/" + host.Account.iUnitSlotNumber, screen);
+
+			host.Click("m_Info_Inven_Hero");
+			Assert.Contains("Hero skill", Player.Screen.Render());
+			host.Click("bt_Cancel");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY, GameStateManager.instance.GetGameState());
+
+			// The last hero card's hero leads; the first troop leaves the team.
+			host.Click("m_Script_Inven_Hero");
+			long lLeader = Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iUnitId;
+			Assert.NotEqual(host.Account.equipUnitSlots[0].iUnitId, lLeader);
+			long lTroop = Total_Scroll_Manager.instance.GetUnitEquipList()[0].UnitInfo.iUnitId;
+			host.Click("_slot_2");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => ArmyManager.instance.GetUnitInfoEquipList()[0].iUnitId == lLeader));
+			Assert.Equal(lLeader, host.Account.equipUnitSlots[0].iUnitId);
+			Assert.DoesNotContain(host.Account.equipUnitSlots, s => s.iUnitId == lTroop);
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("m_Hero_Name", Player.Screen.Render());
+
+			host.Click("Hero_Button");
+			Assert.Equal(lLeader, Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iUnitId);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
