@@ -47,4 +47,26 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void LeavingTheHeroMenuTakesTheServersUserValuesAndItemsAgain()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Hero_Button");
+			lock (host.Server.State)
+			{
+				host.Account.user.iUserCoin += 1234;
+				host.Account.user.iUserGem -= 7;
+				host.Account.items[0].iItemNumber += 4;
+			}
+			GameServer.Account account = host.Account;
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + account.user.iUserCoin + "\n")));
+			Assert.Contains("m_N_Gem_Text: " + account.user.iUserGem + "\n", Player.Screen.Render());
+			Assert.Equal(account.items[0].iItemNumber, ItemManager.instance.m_AllItemInfoList.First(i => i.iItemId == account.items[0].iItemId).iItemNumber);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
