@@ -69,4 +69,42 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	/// <summary>The screen's lines of the hero card that shows this hero's name.</summary>
+	static string Card(string szScreen, string szName)
+	{
+		int iStart = szScreen.IndexOf("m_Hero_Name: " + szName + "\n");
+		Assert.True(iStart >= 0, szName + " has no card");
+		int iEnd = szScreen.IndexOf("m_Card_Resize(Clone)", iStart);
+		return szScreen.Substring(iStart, (iEnd < 0 ? szScreen.Length : iEnd) - iStart);
+	}
+
+	[Fact]
+	public void ALockedHeroShowsItsLockAndNoDisassembleButtonAndTheServerKeepsTheLockFromLeaving()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Hero_Button");
+			host.Click("m_Hero_Lock_Button");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => host.Account.units.Any(u => u.bLock) && ArmyManager.instance.GetHeroLockInfo().Count == 0));
+			GameServer.UnitDto locked = host.Account.units.Single(u => u.bLock);
+
+			host.Click("Hero_Button");
+			string szName = TableManager.instance.GetUnitTableOnStaticId(locked.iStaticUnitId).szName;
+			string card = Card(Player.Screen.Render(), szName);
+			Assert.Contains("Locked", card);
+			Assert.DoesNotContain("Disassemble", card);
+
+			// The same button unlocks it; the disassemble button is back.
+			host.Click("m_Hero_Lock_Button");
+			card = Card(Player.Screen.Render(), szName);
+			Assert.DoesNotContain("Locked", card);
+			Assert.Contains("Disassemble", card);
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => !host.Account.FindUnit(locked.iUnitId).bLock));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
