@@ -290,6 +290,9 @@ public class Disassemble_Manager : MonoBehaviour
                     ArmyManager.instance.DeleteArmyUnit(HeroDisassembleID); 
 
                     Ui_Link.instance.Destroy_Popup_Card();
+                    // The hero list is rebuilt without the hero, as the item paths rebuild theirs.
+                    Total_Scroll_Manager.instance.Destroy_Card();
+                    Total_Scroll_Manager.instance.Create_Hero_Scroll_Frame(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB);
 
                     AndroidBackBtnManager.instance.SetAndroidBackState(AndroidBackBtnManager.ANDROIDBACKINDEX.INIT);
                     GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY);
@@ -416,6 +419,8 @@ public class Disassemble_Manager : MonoBehaviour
                     InitDisassemble();
 
                     Ui_Link.instance.Destroy_Popup_Card();
+                    Total_Scroll_Manager.instance.Destroy_Card();
+                    Total_Scroll_Manager.instance.Create_Hero_Scroll_Frame(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB);
 
                     Game_Ui_Controller.instance.Set_Unit_Button_Setting(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB);
 

@@ -107,4 +107,77 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	/// <summary>The reward of a disassembled hero (ArmyHandlers: Mithril Ore).</summary>
+	const int MITHRIL_ORE = 3000402;
+
+	static int ItemCount(GameServer.Account account, int iStaticItemId)
+	{
+		return account.items.Where(i => i.iStaticItemId == iStaticItemId).Sum(i => i.iItemNumber);
+	}
+
+	[Fact]
+	public void ADisassembledHeroLeavesTheListAndTheAccountAndItsRewardIsShownAndKept()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iOre = ItemCount(host.Account, MITHRIL_ORE);
+			int iHeroes = host.Account.units.Count(u => IsHero(u.iStaticUnitId));
+			host.Click("Hero_Button");
+			host.Click("m_Hero_Sell_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Break_Frame(Clone)")));
+			host.Click("m_ObjDisassembleBtn");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_ObjDisassembleSellBtn")));
+			Assert.Contains("m_LabelDisassembleName: " + TableManager.instance.GetUseItemTableOnStaticId(MITHRIL_ORE).szName + "\n", Player.Screen.Render());
+			Assert.Equal(iHeroes - 1, host.Account.units.Count(u => IsHero(u.iStaticUnitId)));
+			Assert.True(ItemCount(host.Account, MITHRIL_ORE) > iOre);
+
+			host.Click("m_ObjDisassembleOkBtn");
+			string screen = Player.Screen.Render();
+			Assert.DoesNotContain("m_Popup_Break_Frame", screen);
+			Assert.Equal(iHeroes - 1, ArmyManager.instance.GetHeroCount());
+			foreach (GameServer.UnitDto unit in host.Account.units.Where(u => IsHero(u.iStaticUnitId)))
+				Card(screen, TableManager.instance.GetUnitTableOnStaticId(unit.iStaticUnitId).szName);
+			// The heroes left and the slot card.
+			Assert.Equal(iHeroes, screen.Split("m_Card_Resize(Clone)").Length - 1);
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void CancellingADisassemblyKeepsTheHeroAndSellingTheRewardAtOnceGivesItsCoins()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			int iUnits = account.units.Count, iCoins = account.user.iUserCoin, iOre = ItemCount(account, MITHRIL_ORE);
+			host.Click("Hero_Button");
+			host.Click("m_Hero_Sell_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Break_Frame(Clone)")));
+			host.Click("m_ObjDisassembleZback");
+			Assert.DoesNotContain("m_Popup_Break_Frame", Player.Screen.Render());
+			Assert.Equal(iUnits, account.units.Count);
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY, GameStateManager.instance.GetGameState());
+
+			host.Click("m_Hero_Sell_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Break_Frame(Clone)")));
+			host.Click("m_ObjDisassembleBtn");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_ObjDisassembleSellBtn")));
+			int iReward = ItemCount(account, MITHRIL_ORE) - iOre;
+			host.Click("m_ObjDisassembleSellBtn");
+			Assert.Contains("m_LabelSellItemCost: " + TableManager.instance.GetUseItemTableOnStaticId(MITHRIL_ORE).iSellCoin + "\n", Player.Screen.Render());
+			host.Click("m_ObjDisassembleSellOk");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame(Clone)")));
+			Assert.Equal(iCoins + iReward * TableManager.instance.GetUseItemTableOnStaticId(MITHRIL_ORE).iSellCoin, account.user.iUserCoin);
+			Assert.Equal(iOre, ItemCount(account, MITHRIL_ORE));
+			Assert.Equal(iUnits - 1, account.units.Count);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + account.user.iUserCoin + "\n")));
+			host.Click("Popup_OK_Button");
+			Assert.DoesNotContain("popups:", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
