@@ -552,6 +552,8 @@ public class Hero_Card : MonoBehaviour {
 			m_Add_Item_Count.GetComponent<UILabel>().text = ArmyManager.instance.GetHeroCount().ToString() + "/" + SettingManager.instance.m_iNowMaxUnitSlot.ToString();
 			LocalizeManager.instance.SetLocalTextKey(m_Add_Plus_Slot, string.Empty, String_Define.T_String.TB_POPUP_MAGICSLOT_EXPANSION_SUBJECT, "+" + SettingManager.instance.m_iAddSlotCnt.ToString());
 			m_Add_Add_Price.GetComponent<UILabel>().text = SettingManager.instance.m_iAddSlotGem.ToString();
+			// A tap on the slot card asks to buy hero slots.
+			m_Slot_Add.GetComponent<Hero_Info_Controller>().Setting_UnitInfo(UnitInfo);
 		}
 		else
 		{

@@ -10,6 +10,12 @@ public class Hero_Info_Controller : MonoBehaviour {
 	private GameObject m_Card_Frame = null;
 	
 	void OnClick() {
+		// The slot card (a unit of the add-slot mastery) asks to buy hero slots.
+		if (m_UnitInfo.iUnitMastery == SettingManager.instance.m_iAddSlotNumber)
+		{
+			Popup_UI_Controller.instance.Set_Popup_Other(Popup_UI_Controller.Popup_Mode_Style.HERO_SLOT_PLUS, 0);
+			return;
+		}
         // A static id of 0 marks a card never filled by Setting_UnitInfo; clicks on it do nothing.
         if (m_UnitInfo.iStaticUnitId == 0)
         {

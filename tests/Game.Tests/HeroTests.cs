@@ -180,4 +180,36 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void BuyingHeroSlotsTakesTheGemsAndRedrawsTheListAndWithoutTheGemsShowsTheShortage()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			int iSlots = account.iUnitSlotNumber, iGems = account.user.iUserGem, iHeroes = account.units.Count(u => IsHero(u.iStaticUnitId));
+			host.Click("Hero_Button");
+			host.Click("m_Slot_Add");
+			Assert.Contains("text_Gem: " + SettingManager.instance.m_iAddSlotGem + "\n", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame(Clone)")));
+			Assert.Equal(iSlots + SettingManager.instance.m_iAddSlotCnt, account.iUnitSlotNumber);
+			Assert.Equal(iGems - SettingManager.instance.m_iAddSlotGem, account.user.iUserGem);
+			host.Click("Popup_OK_Button");
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_Add_Item_Count: " + iHeroes + "/" + account.iUnitSlotNumber + "\n", screen);
+			Assert.Contains("m_N_Gem_Text: " + account.user.iUserGem + "\n", screen);
+
+			// Not enough gems: the server refuses and the shortage popup shows; nothing changes.
+			lock (host.Server.State) account.user.iUserGem = SettingManager.instance.m_iAddSlotGem - 1;
+			host.Click("m_Slot_Add");
+			host.Click("Popup_OK_Button");
+			string szShortage = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_POPUP_GEM_SHORTAGE_CONTENTS);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains(szShortage)));
+			Assert.Equal(iSlots + SettingManager.instance.m_iAddSlotCnt, account.iUnitSlotNumber);
+			Assert.Equal(SettingManager.instance.m_iAddSlotGem - 1, account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
