@@ -78,6 +78,9 @@ public class ComeInStrengthPacket : MonoBehaviour {
 			ArmyManager.instance.SetUnitInfoReceiveOnServer(receivePacket.unitInventory.equipUnitSlot_list);
 			UnitUpgradeManager.instance.SetMaterialSlotNumber(receivePacket.iMaterialSlotNumber);
 			m_bReceiveSuccessFlag = true;
+			// The upgrade center shows the reply.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER)
+				UnitUpgradeManager.instance.Set_Upgrade_Center();
 		}
 		else
 		{

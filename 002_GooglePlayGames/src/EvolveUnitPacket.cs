@@ -92,6 +92,9 @@ public class EvolveUnitPacket : MonoBehaviour {
 				QuestManager.instance.Setting_AllQuest(receivePacket.quest_list);
 			}
 			m_bReceiveSuccessFlag = true;
+			// The upgrade center shows the reply.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER)
+				UnitUpgradeManager.instance.Set_Upgrade_Center();
 		}
 		else
 		{

@@ -72,6 +72,9 @@ public class ExpMaterialSlotPacket : MonoBehaviour {
 		{
 			UserManager.instance.UserInfoValue = receivePacket.user;
 			UnitUpgradeManager.instance.SetMaterialSlotNumber(receivePacket.iMaterialSlotNumber);
+			// The upgrade center shows the reply.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER)
+				UnitUpgradeManager.instance.Set_Upgrade_Center();
 		}
 		else
 		{

@@ -616,7 +616,21 @@ public partial class Game_Ui_Controller : MonoBehaviour
 
     public void Set_Open_UpgradeCenter()
     {
-          
+        // The bars make way as for a menu; UpGrade_Back_Button brings them back. The hero and
+        // materials of an earlier visit are dropped, and the server's slots and units draw the
+        // screen (ComeInStrengthPacket).
+        SubBar_Down_Button();
+        SubBar_Right_Down_Button();
+        TopBar_Up_Button();
+        LMainBar_Hide();
+        Main_Move_Bar_Down_Button();
+        MainBar_Down_Button();
+
+        UnitUpgradeManager.instance.UpGrade_Data_Clear();
+        Ui_Link.instance.m_UpgradeCenter_Frame.SetActive(true);
+        Reset_Upgrade_Scroll();
+        GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER);
+        ComeInStrengthPacket.instance.ComeInStrengthPacketSendMessage();
     }
 
     public void Set_Open_GaCha_Menu_Bar()

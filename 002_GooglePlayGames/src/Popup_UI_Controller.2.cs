@@ -118,6 +118,27 @@ public partial class Popup_UI_Controller : MonoBehaviour
 			SetPopupBackStyle( POPUPBACKSTYLE.ONEBUTTON );
 		}
 
+		if( Popup_Mode == Popup_Mode_Style.UC_HIGH_LEVEL_WARNING_POPUP )
+		{
+			// The upgrade's coins are the static number, which PopupOK sends with it.
+			Transform[] all_Childrens = new_card.GetComponentsInChildren<Transform>();
+
+			foreach( Transform t in all_Childrens )
+			{
+				if( t.name == "_Title_Contents" )
+				{
+					LocalizeManager.instance.SetLocalTextKey(t.gameObject, String_Define.T_String.TB_UC_UPGRADE_START);
+				}
+				if( t.name == "_Title_Contents2" )
+				{
+					LocalizeManager.instance.SetLocalTextKey(t.gameObject, string.Empty, String_Define.T_String.TB_UPGRADECENTER_COST, " " + Static_Number.ToString());
+				}
+			}
+
+			SetViewButtonMode( Button_Mode.TWO_BUTTON_OK_CANCEL );
+			SetPopupBackStyle( POPUPBACKSTYLE.TWOBUTTON );
+		}
+
 		if( Popup_Mode == Popup_Mode_Style.COMING_SOON )
 		{
 			Transform[] all_Childrens = new_card.GetComponentsInChildren<Transform>();

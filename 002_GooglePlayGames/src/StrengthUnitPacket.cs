@@ -76,6 +76,9 @@ public class StrengthUnitPacket : MonoBehaviour {
 			ItemManager.instance.SetItemInfoReceiveOnServer(Msgpkt.itemInventory);
 			UnitUpgradeManager.instance.Set_Equip_Hero_Info(Msgpkt.unit);
 			UnitUpgradeManager.instance.SetUpgradeMaterialList(new List<UnitUpgradeManager.MaterialDto>());
+			// The upgrade center shows the reply.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER)
+				UnitUpgradeManager.instance.Set_Upgrade_Center();
 			if(NetProcManager.instance.QuestRunStateValue == true)
 			{
 				QuestsInfoPacket.instance.SetQuestList(Msgpkt.quest_list);

@@ -212,4 +212,144 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	/// <summary>The idle town, then the upgrade center drawn from the server's slots and units.</summary>
+	static void OpenUpgradeCenter(GameHost host)
+	{
+		host.Click("UpgradeCenter_Button");
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Upgrade_Hero_Card_1")));
+		Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, GameStateManager.instance.GetGameState());
+	}
+
+	/// <summary>The hero of the first hero card (the server's first hero).</summary>
+	static GameServer.UnitDto FirstHero(GameHost host)
+	{
+		return host.Account.units.First(u => IsHero(u.iStaticUnitId));
+	}
+
+	[Fact]
+	public void AnUpgradeCenterSlotOpensForGemsAndTheMaterialsFeedTheHeroWhoseLevelRisesByTheHeroExpSheet()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			GameServer.UnitDto hero = FirstHero(host);
+			int iSlots = account.iMaterialSlotNumber, iGems = account.user.iUserGem;
+			int iLevel = hero.iUnitMastery, iCoins = account.user.iUserCoin, iExp = account.heroExp[hero.iUnitId];
+			UpgradeCenterSlotTable slot = TableManager.instance.GetUpgradeCenterSlotTableStaticID(iSlots);
+			OpenUpgradeCenter(host);
+			Assert.Contains("_slot_gem: " + slot.iOpenSlotGem + "\n", Player.Screen.Render());
+			host.Click("Upgrade_Slot_Open");
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => UnitUpgradeManager.instance.GetMaterialSlotNumber() == iSlots + 1));
+			Assert.Equal(iSlots + 1, account.iMaterialSlotNumber);
+			Assert.Equal(iGems - slot.iOpenSlotGem, account.user.iUserGem);
+
+			host.Click("Upgrade_Hero_Card_1");
+			host.Click("Upgrade_Material_Card_1");
+			host.Click("Upgrade_Material_Card_2");
+			Assert.Contains("_material_count: 2/" + (iSlots + 1) + "\n", Player.Screen.Render());
+			long[] alMaterial = UnitUpgradeManager.instance.GetUpgradeMaterialList().Select(m => m.iMaterialObjId).ToArray();
+			UnitTable heroTable = TableManager.instance.GetUnitTableOnStaticId(hero.iStaticUnitId);
+			int iCost = TableManager.instance.FindHeroExpCSVTable(heroTable.iHeroExpType, iLevel).iCost * 2;
+			int iNewExp = iExp + alMaterial.Sum(l => TableManager.instance.GetUnitTableOnStaticId(account.FindUnit(l).iStaticUnitId).iUnitExp);
+			string szCost = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_UPGRADECENTER_COST) + " " + iCost + "\n";
+			Assert.Contains("_cost: " + szCost, Player.Screen.Render());
+
+			host.Click("Upgrade_Strength");
+			Assert.Contains("_Title_Contents2: " + szCost, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_material_count: 0/")));
+
+			// The level the sheet gives the hero's exp with the materials'.
+			int iNewLevel = 1;
+			while (iNewLevel < heroTable.iMaxLv && TableManager.instance.FindHeroExpCSVTable(heroTable.iHeroExpType, iNewLevel).iLVupEXPSum <= iNewExp)
+				iNewLevel++;
+			Assert.True(iNewLevel > iLevel);
+			Assert.Equal(iNewLevel, account.FindUnit(hero.iUnitId).iUnitMastery);
+			Assert.All(alMaterial, l => Assert.Null(account.FindUnit(l)));
+			Assert.Equal(iCoins - iCost, account.user.iUserCoin);
+			Assert.Contains("_hero_level: " + iNewLevel + "/" + heroTable.iMaxLv + "\n", Player.Screen.Render());
+
+			host.Click("UpGrade_Back_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("Upgrade_Hero_Card", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AHeroEvolvesOnlyAtItsTopLevelWithTheUnitsAndCoinsOfItsGrowth()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			GameServer.UnitDto hero = FirstHero(host);
+			HeroGrowthTable growth = TableManager.instance.GetHeroGrowthTableStaticID(hero.iStaticUnitId);
+			OpenUpgradeCenter(host);
+			host.Click("Upgrade_Hero_Card_1");
+			host.Click("Upgrade_Evolve");
+			Assert.Contains(LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_UC_EVOLVE_LOW_LEVEL), Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.Equal(hero.iStaticUnitId, account.FindUnit(hero.iUnitId).iStaticUnitId);
+			host.Click("UpGrade_Back_Button");
+
+			// At its top level, with the growth's units out of the team.
+			lock (host.Server.State)
+			{
+				hero.iUnitMastery = TableManager.instance.GetUnitTableOnStaticId(hero.iStaticUnitId).iMaxLv;
+				account.equipUnitSlots.RemoveAll(s => s.iUnitId != hero.iUnitId);
+			}
+			int iCoins = account.user.iUserCoin;
+			int iUnits = account.units.Where(u => !IsHero(u.iStaticUnitId)).Sum(u => u.iUnitNumber);
+			int iNeed = growth.iNum.Split(';').Sum(int.Parse);
+			OpenUpgradeCenter(host);
+			host.Click("Upgrade_Hero_Card_1");
+			host.Click("Upgrade_Evolve");
+			Assert.True(host.RunUntil(() => account.FindUnit(hero.iUnitId).iStaticUnitId == growth.iGrowthUnitID));
+			Assert.Equal(iCoins - growth.iCost, account.user.iUserCoin);
+			Assert.Equal(iUnits - iNeed, account.units.Where(u => !IsHero(u.iStaticUnitId)).Sum(u => u.iUnitNumber));
+			UnitTable evolved = TableManager.instance.GetUnitTableOnStaticId(growth.iGrowthUnitID);
+			Assert.True(evolved.iHeroGrade > TableManager.instance.GetUnitTableOnStaticId(growth.iUnitID).iHeroGrade);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_hero_name: " + evolved.szName + "\n")));
+			Assert.Contains("_hero_grade: " + evolved.iHeroGrade + "/" + evolved.iHeroGradeMax + "\n", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void WithoutTheGemsOfTheNextSlotOrTheCoinsOfAnUpgradeTheShortagePopupsShowAndNothingIsSent()
+	{
+		using (GameHost host = new GameHost())
+		{
+			GameServer.Account account;
+			lock (host.Server.State)
+			{
+				account = host.Server.State.Accounts.Single(a => a.user.szNickname == "Veteran");
+				account.user.iUserGem = 0;
+				account.user.iUserCoin = 1;
+			}
+			host.StartToIdleTown();
+			int iSlots = account.iMaterialSlotNumber;
+			OpenUpgradeCenter(host);
+			host.Click("Upgrade_Slot_Open");
+			host.Click("Popup_OK_Button");
+			Assert.Contains(LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_POPUP_GEM_SHORTAGE_CONTENTS), Player.Screen.Render());
+			host.Click("Popup_NO_Button");
+
+			int iLevel = FirstHero(host).iUnitMastery;
+			host.Click("Upgrade_Hero_Card_1");
+			host.Click("Upgrade_Material_Card_1");
+			host.Click("Upgrade_Strength");
+			Assert.Contains(LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_POPUP_COIN_SHORTAGE_CONTENTS), Player.Screen.Render());
+			host.Click("Popup_NO_Button");
+			host.RunUntil(() => false, 1f);
+			Assert.Equal(iSlots, account.iMaterialSlotNumber);
+			Assert.Equal(iLevel, FirstHero(host).iUnitMastery);
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
