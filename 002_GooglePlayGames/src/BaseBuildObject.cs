@@ -9,10 +9,35 @@ public class BaseBuildObject : MonoBehaviour
 	protected BuildingManager.BuildingDto	m_stBuildingInfo = new BuildingManager.BuildingDto();
 	protected BuildTable					m_stBuildTable;
 
+	private GameObject	m_objProduceTimer;
+	private UILabel		m_labProduceTime;
+
+	/// <summary>
+	/// Takes the server record and shows the building's name ("_name"); "Produce_Timer" is the
+	/// mark that shows a running production's time left.
+	/// </summary>
 	public virtual void InitBuildObject(BuildingManager.BuildingDto stBuilding)
 	{
 		m_stBuildingInfo	= stBuilding;
 		m_stBuildTable		= TableManager.instance.GetBuildTableOnStaticId(stBuilding.iStaticBuildingId);
+
+		foreach(Transform transChild in GetComponentsInChildren<Transform>(true))
+		{
+			if(transChild.name == "_name")				transChild.GetComponent<UILabel>().text = m_stBuildTable.szName;
+			if(transChild.name == "Produce_Timer")		m_objProduceTimer = transChild.gameObject;
+			if(transChild.name == "_text_time")			m_labProduceTime = transChild.GetComponent<UILabel>();
+		}
+	}
+
+	void Update()
+	{
+		if(m_objProduceTimer == null)	return;
+
+		m_objProduceTimer.SetActive(GetProduceState());
+		if(GetProduceState())
+		{
+			m_labProduceTime.text = Total_Scroll_Manager.instance.SetTime_String_Setting((int)(GetTotalTime() - GetPassTime()));
+		}
 	}
 
 	public BuildTable GetBuildTableInfo()
@@ -100,11 +125,16 @@ public class BaseBuildObject : MonoBehaviour
 	// 터치
 
 	/// <summary>
-	/// A producing building offers to finish with gems until its time is up, then takes the
-	/// production in; an idle one opens what it makes.
+	/// The building in hand is placed by a touch. A producing building offers to finish with gems
+	/// until its time is up, then takes the production in; an idle one opens what it makes.
 	/// </summary>
 	public virtual void OnClick()
 	{
+		if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.BUILDING && BuildingManager.instance.GetBuildObject() == gameObject)
+		{
+			BuildingManager.instance.SetBuildEnd();
+			return;
+		}
 		if(GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.NORMAL)	return;
 
 		if(m_stBuildTable.iBuildingType == WorldManager.BUILD_TYPE_ENCHANT)

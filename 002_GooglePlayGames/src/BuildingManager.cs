@@ -80,6 +80,32 @@ public class BuildingManager : MonoBehaviour
 		}
 	}
 
+	public GameObject GetBuildObject()
+	{
+		return m_objBuildObject;
+	}
+
+	/// <summary>
+	/// A touch on the building in hand places it where it stands: short of its coin or gem cost,
+	/// it is dropped and the shortage popup shows; else the server is asked to build it
+	/// (BuildPacket, whose reply puts it in the world).
+	/// </summary>
+	public void SetBuildEnd()
+	{
+		BuildTable stTable = TableManager.instance.GetBuildTableOnStaticId(m_iBuildStaticId);
+
+		if(Game_Ui_Controller.instance.GetCoin() < stTable.iBuildCoin || Game_Ui_Controller.instance.GetGem() < stTable.iBuildGem)
+		{
+			SetBuildCancle();
+			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
+			Popup_UI_Controller.instance.Set_Popup_Normal(Game_Ui_Controller.instance.GetCoin() < stTable.iBuildCoin ? Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE : Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, 0);
+			return;
+		}
+
+		Vector3 v3Pos = m_objBuildObject.transform.localPosition;
+		BuildPacket.instance.BuildPacketSendMessage(m_iBuildStaticId, (int)v3Pos.x, (int)v3Pos.y);
+	}
+
 	/// <summary>
 	/// Drops the building in hand, back to the normal town screen.
 	/// </summary>

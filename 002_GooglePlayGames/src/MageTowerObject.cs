@@ -52,7 +52,11 @@ public class MageTowerObject : BaseBuildObject
 
 	public override void OnClick()
 	{
-		if(GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.NORMAL)	return;
+		if(GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.NORMAL)
+		{
+			base.OnClick();
+			return;
+		}
 
 		Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_SKILL);
 	}

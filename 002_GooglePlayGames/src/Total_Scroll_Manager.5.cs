@@ -957,6 +957,26 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A tab of the build menu, as the building bar's tab buttons open it (the house tab also when
+	/// the menu opens): the tab's list and its highlight; the decoration tab sorts its list first.
+	/// </summary>
+	public void Open_Build_Tab(Game_Ui_Controller.BUILD_TAB eTab)
+	{
+		Destroy_Card();
+		if(eTab == Game_Ui_Controller.BUILD_TAB.DECORATION_BUILDING)
+			DecoBuildingTableSort();
+		Create_Building_Scroll_Frame((int)eTab);
+		Game_Ui_Controller.instance.Set_Build_Button_Setting(eTab);
+	}
+
+	public void Build_Tab_House()		{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.HOUSE_FARM_BUILDING); }
+	public void Build_Tab_Business()	{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.BUSINESS_BUILDING); }
+	public void Build_Tab_Army()		{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.ARMY_BUILDING); }
+	public void Build_Tab_Magic()		{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.MAGIC_BUILDING); }
+	public void Build_Tab_Deco()		{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.DECORATION_BUILDING); }
+	public void Build_Tab_Map()			{ Open_Build_Tab(Game_Ui_Controller.BUILD_TAB.MAP_EXPANSION_BUILDING); }
+
+	/// <summary>
 	/// How many buildings of this id stand in the town.
 	/// </summary>
 	public int Max_Table_Build_Count(int BuildingID)
