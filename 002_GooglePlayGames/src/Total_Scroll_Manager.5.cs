@@ -77,6 +77,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	public GameObject r_Map_Scroll_Item;
 	public GameObject r_Build_Scroll_Item;
 	public GameObject r_Corp_Scroll_Item;
+	public GameObject r_MakeSoldier_Scroll_Item;
 	public GameObject r_Quest_Scroll_Item;
 	public GameObject r_Post_Scroll_Item;
 	public GameObject r_Friend_Scroll_Item;
@@ -243,6 +244,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		m_obj_Friend_Invite_Frame.SetActive(false);
 		m_obj_Friend_Invite_Count_Frame.SetActive(false);
 		m_obj_Help_Frame.SetActive(false);
+		Ui_Link.instance.m_Make_Unit_Scroll_Panel.SetActive(false);
 	}
 
 	/// <summary>
@@ -901,6 +903,40 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			objCard.GetComponent<Corp_Controller>().SetStaticCorpNumber(GrainList[i].iID);
 		}
 		Set_Scroll_Drag(m_obj_Out_Frame, GrainList.Count);
+	}
+
+	/// <summary>
+	/// The troops a troop building trains (tb_building listGenUnitInfo: a unit and how many one order
+	/// makes), on Ui_Link's make-unit list: name, count, coin cost and time of an order, the cost in
+	/// red when it is more than the user has.
+	/// </summary>
+	public void Create_MakeSoldier_Scroll_Frame(int iStaticBuildId)
+	{
+		Destroy_Card();
+		Hide_Panel();
+		GameObject objFrame = Ui_Link.instance.m_Make_Unit_Scroll_Panel;
+		objFrame.SetActive(true);
+
+		int iCoin = Game_Ui_Controller.instance.GetCoin();
+		int iCardCount = 0;
+		foreach(KeyValuePair<int, int> GenUnit in TableManager.instance.GetBuildTableOnStaticId(iStaticBuildId).listGenUnitInfo)
+		{
+			UnitTable stUnit = TableManager.instance.GetUnitTableOnStaticId(GenUnit.Key);
+			GameObject objCard = Create_Scroll_Card(r_MakeSoldier_Scroll_Item, objFrame, Ui_Link.instance.m_Make_Unit_Scroll_Grid, new Vector3(iCardCount * In_Scroll_Distance, 0f, 0f), m_Card_Array);
+			Set_Card_Label(objCard, "_name", stUnit.szName);
+			Set_Card_Label(objCard, "_count", GenUnit.Value.ToString());
+			Set_Card_Label(objCard, "_cost", Red_If(iCoin < stUnit.iProduceCoin * GenUnit.Value, (stUnit.iProduceCoin * GenUnit.Value).ToString()));
+			Set_Card_Label(objCard, "_time", SetTime_String_Setting(stUnit.iProduceTime * GenUnit.Value));
+
+			ArmyManager.UnitDto stMakeUnit = new ArmyManager.UnitDto();
+			stMakeUnit.iStaticUnitId = GenUnit.Key;
+			MakeSoldier_Controller scMake = objCard.GetComponent<MakeSoldier_Controller>();
+			scMake.Set_MakeUnit_Info(stMakeUnit);
+			scMake.Set_MakeCount_Setting(GenUnit.Value);
+			scMake.Set_MakeUnit_BuildID(iStaticBuildId);
+			iCardCount++;
+		}
+		Set_Scroll_Drag(objFrame, iCardCount);
 	}
 
 	/// <summary>
