@@ -117,9 +117,10 @@ public class BuildingTests
 		}
 	}
 
-	/// <summary>Short of coins, the building in hand and the next map step show the coin shortage and nothing is sent.</summary>
+	/// <summary>Short of coins, the building in hand, the next map step and a crop show the coin
+	/// shortage and nothing is sent.</summary>
 	[Fact]
-	public void ShortOfCoinsTheBuildingAndTheMapStepShowTheCoinShortage()
+	public void ShortOfCoinsTheBuildingTheMapStepAndTheCropShowTheCoinShortage()
 	{
 		using (GameHost host = new GameHost())
 		{
@@ -140,9 +141,17 @@ public class BuildingTests
 			host.Click("Build_Tab_Map");
 			host.Click("r_Map_Scroll_Item");
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_NO_Button");
+			host.Click("Menu_Bar_Back_Button");
+
+			host.Click("FarmObject");
+			host.Click("r_Corp_Scroll_Item");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
 			host.RunUntil(() => false, 1f);
 			Assert.Equal(iBuildings, host.Account.buildings.Count);
 			Assert.Equal(1, host.Account.user.iUserExpansionCount);
+			Assert.All(host.Account.buildings, b => Assert.Equal(0, b.iProduceStaticId));
+			Assert.Equal(50, host.Account.user.iUserCoin);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
