@@ -12,7 +12,7 @@ namespace Player
 {
 	public static class Program
 	{
-		const string Usage = "commands: click NAME | back | screen | wait SECONDS | quit";
+		const string Usage = "commands: click NAME [N] | back | screen | wait SECONDS | quit";
 
 		public static int Main(string[] args)
 		{
@@ -77,7 +77,10 @@ namespace Player
 				case "screen": Console.Write(Screen.Render()); Console.WriteLine("--"); break;
 				case "back": Input.Press(KeyCode.Escape); break;
 				case "click":
-					if (!Engine.Click(arg)) Console.WriteLine("nothing active named " + arg);
+					// A last word that is a number picks the nth of several objects of that name.
+					int nth = 0, space = arg.LastIndexOf(' ');
+					string name = space > 0 && int.TryParse(arg.Substring(space + 1), out nth) ? arg.Substring(0, space) : arg;
+					if (!Engine.Click(name, nth)) Console.WriteLine("nothing active named " + arg);
 					break;
 				case "wait":
 					if (!double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out wait)) Console.WriteLine(Usage);

@@ -151,23 +151,26 @@ namespace UnityEngine.StandIn
 		}
 
 		/// <summary>A tap on the active object of that name (OnClick to its scripts), else on the active
-		/// component of that name (OnClick to it alone): mouse button 0 is down for the frame. False
-		/// when nothing answers to the name.</summary>
-		public static bool Click(string nameOrComponent)
+		/// component of that name (OnClick to it alone): mouse button 0 is down for the frame. Of several,
+		/// the last made, or the nth (from 1) in the order they were made (a list's cards in list order).
+		/// False when nothing answers to the name.</summary>
+		public static bool Click(string nameOrComponent, int nth = 0)
 		{
-			GameObject target = null;
+			List<GameObject> targets = new List<GameObject>();
 			foreach (GameObject go in s_Objects)
-				if ((go.name == nameOrComponent || go.name == nameOrComponent + "(Clone)") && go.activeInHierarchy) target = go;
-			Component component = null;
-			if ((object)target == null)
+				if ((go.name == nameOrComponent || go.name == nameOrComponent + "(Clone)") && go.activeInHierarchy) targets.Add(go);
+			List<Component> components = new List<Component>();
+			if (targets.Count == 0)
 				foreach (GameObject go in s_Objects)
 					if (go.activeInHierarchy)
 						foreach (Component c in go.m_Components)
-							if (c.GetType().Name == nameOrComponent) component = c;
-			if ((object)target == null && (object)component == null) return false;
+							if (c.GetType().Name == nameOrComponent) components.Add(c);
+			int count = Math.Max(targets.Count, components.Count);
+			if (count == 0 || nth > count) return false;
+			int index = nth > 0 ? nth - 1 : count - 1;
 			Input.PressMouseButton(0);
-			if ((object)target != null) target.SendMessage("OnClick");
-			else Invoke(component, "OnClick", null);
+			if (targets.Count > 0) targets[index].SendMessage("OnClick");
+			else Invoke(components[index], "OnClick", null);
 			return true;
 		}
 

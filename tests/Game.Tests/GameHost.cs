@@ -24,10 +24,11 @@ public sealed class GameHost : IDisposable
 		SettingManager.instance.m_strTestUDID = udid;
 	}
 
-	/// <summary>A tap, as the Player's click: mouse button 0 this frame and OnClick to the object.</summary>
-	public void Click(string name)
+	/// <summary>A tap, as the Player's click: mouse button 0 this frame and OnClick to the object (of
+	/// several, the last made, or the nth from 1).</summary>
+	public void Click(string name, int nth = 0)
 	{
-		Assert.True(Engine.Click(name), "nothing active named " + name);
+		Assert.True(Engine.Click(name, nth), "nothing active named " + name);
 		Engine.Step(1f / 30f);
 	}
 
