@@ -420,6 +420,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 
             case SCROLL_TYPE.MENU_ITEM:
                 m_N_In_Bottom_Item_Menu.gameObject.SetActive(true);
+                ItemEquipSetting();
                 break;
 
             case SCROLL_TYPE.MENU_SOILDER:

@@ -431,6 +431,12 @@ public class ItemInvenFuncPacket : MonoBehaviour
 
 				Game_Ui_Controller.instance.Set_Item_Button_Setting( (Game_Ui_Controller.ITEM_TAB)Game_Ui_Controller.instance.Get_Item_Tab_Push_Number() );
 			}
+			if( m_ItemInstallState == INSTALL_STATE.INSTALL || m_ItemInstallState == INSTALL_STATE.UNISTALL )
+			{
+				ItemManager.instance.SetItemEquipSetting( receivePacket.item.iStaticItemId, receivePacket.item.iItemId, m_ItemInstallState );
+				Total_Scroll_Manager.instance.Item_Equip_State_Setting();
+				Game_Ui_Controller.instance.ItemEquipSetting();
+			}
 			
 		
 			ItemsInfoPacket.instance.ItemsInfoPacketSendMessage();

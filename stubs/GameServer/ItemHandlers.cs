@@ -27,7 +27,8 @@ namespace GameServer
 			return use == null || use.Int(10) == 1;
 		}
 
-		/// <summary>0 equips the item, 1 takes it off, 2 sells it (as sell_item).</summary>
+		/// <summary>0 equips the item (and takes off the gear of its tb_item iCategory, col 5, that was on),
+		/// 1 takes it off, 2 sells it (as sell_item).</summary>
 		[Command("item_inventory_function")]
 		static void InventoryFunction(Call c)
 		{
@@ -37,6 +38,9 @@ namespace GameServer
 			{
 				case INSTALL:
 					if (!c.tables.IsEquipment(item.iStaticItemId)) { c.Fail(Err.SERVER_INVENTORY_ITEM_CAN_NOT_EQUIP); return; }
+					int iCategory = c.tables.Equipment(item.iStaticItemId).Int(5);
+					foreach (ItemDto worn in c.acc.items)
+						if (worn.bItemEquip && c.tables.IsEquipment(worn.iStaticItemId) && c.tables.Equipment(worn.iStaticItemId).Int(5) == iCategory) worn.bItemEquip = false;
 					item.bItemEquip = true;
 					break;
 				case UNINSTALL:
