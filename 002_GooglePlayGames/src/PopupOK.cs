@@ -1027,15 +1027,16 @@ public class PopupOK : MonoBehaviour
 			{
 				int nowInvenItemTab = Total_Scroll_Manager.instance.GetNowInvenItemTab();
 				System.Collections.Generic.List<ItemManager.ItemDto> allItemInfoList = ItemManager.instance.m_AllItemInfoList;
-				// Every item whose id equals the dialog's long number is sold. Its sell price from
-				// the drop cache is added to coins on the client right away.
+				// Every item whose id equals the dialog's long number is sold. Its sell price, as the
+				// sell popup shows it (gear from the drop cache, a use item's from its table times
+				// the count held), is added to coins on the client right away.
 				for (int n = 0; n < allItemInfoList.Count; n++)
 				{
 					if (allItemInfoList[n].iItemId == Popup_UI_Controller.instance.GetlongStaticNumber())
 					{
 						SysComManager.instance.ViewDelayFrame("Popup_UI_Controller.Popup_Mode_Style.ITEM_SELL");
 						ItemInvenFuncPacket.instance.ItemInvenFuncPacketSendMessage(allItemInfoList[n].iStaticItemId, allItemInfoList[n].iItemId, ItemInvenFuncPacket.INSTALL_STATE.SELL);
-						int iSellCoin = ItemManager.instance.FindDropItemCacheInfo(allItemInfoList[n].iStaticItemId).iSellCoin;
+						int iSellCoin = (allItemInfoList[n].iStaticItemId > SettingManager.instance.m_ItemCutNumber) ? ItemManager.instance.FindDropItemCacheInfo(allItemInfoList[n].iStaticItemId).iSellCoin : TableManager.instance.GetUseItemTableOnStaticId(allItemInfoList[n].iStaticItemId).iSellCoin * allItemInfoList[n].iItemNumber;
 						Game_Ui_Controller.instance.SetPlusCoin(iSellCoin);
 					}
 				}

@@ -47,4 +47,63 @@ public class ItemTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void AnItemIsSoldOrLockedOrBrokenDownAndItsMaterialsSoldAtOnce()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenItems(host);
+			int iCoin = host.Account.user.iUserCoin;
+			// The sell buttons shown: Rare Sword, Heroic Sword II, Plain Mail, then the sellable use items.
+			host.Click("Item_Delete_Button", 3);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_OK_text")));
+			Assert.Contains("Plain Mail", Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame")));
+			host.Click("Popup_OK_Button");
+			Assert.DoesNotContain("Plain Mail", Player.Screen.Render());
+			Assert.Contains("m_N_Coin_Text: " + (iCoin + 100), Player.Screen.Render());
+			Assert.Equal(iCoin + 100, host.Account.user.iUserCoin);
+
+			host.Click("Item_Lock_Button", 2);
+			Assert.Contains("m_Item_LockOn: Locked", Card(3));
+			Assert.DoesNotContain("Sell", Card(3));
+
+			host.Click("Disassemble_Button", 1);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_LabelDisassembleName: Rare Sword")));
+			host.Click("Disassemble_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_LabelDisassembleName: Iron Ore")));
+			host.Click("Disassemble_Sell_Button");
+			Assert.Contains("m_LabelSellItemCost: 5", Player.Screen.Render());
+			host.Click("Disassemble_SellOk_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + (iCoin + 115))));
+			Assert.DoesNotContain("Rare Sword", Player.Screen.Render());
+			Assert.Equal(10, host.Account.items.Single(i => i.iStaticItemId == 3000401).iItemNumber);
+
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => host.Account.items.Single(i => i.iItemId == 3).bLock));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void SellingAUseItemCreditsItsTablePriceForEachOneHeld()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenItems(host);
+			int iCoin = host.Account.user.iUserCoin;
+			GameServer.ItemDto potion = host.Account.items.Single(i => i.iItemId == 6);
+			int iPrice = TableManager.instance.GetUseItemTableOnStaticId(potion.iStaticItemId).iSellCoin * potion.iItemNumber;
+			// The fourth sell button shown, after the three of the gear not worn.
+			host.Click("Item_Delete_Button", 4);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_use_coin: " + iPrice)), Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame")));
+			Assert.Contains("m_N_Coin_Text: " + (iCoin + iPrice), Player.Screen.Render());
+			Assert.Equal(iCoin + iPrice, host.Account.user.iUserCoin);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
