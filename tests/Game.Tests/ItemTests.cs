@@ -106,4 +106,41 @@ public class ItemTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheSlotCardBuysMoreItemSlotsForGems()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenItems(host);
+			int iGem = host.Account.user.iUserGem, iSlots = host.Account.iItemSlotNumber;
+			// The last card is the slot card.
+			host.Click("r_Item_Scroll_Item");
+			Assert.Contains("text_Gem: " + SettingManager.instance.m_iAddSlotGem, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame")));
+			host.Click("Popup_OK_Button");
+			Assert.Contains("m_Add_Item_Count: 10/" + (iSlots + 5), Player.Screen.Render());
+			Assert.Equal(iSlots + 5, host.Account.iItemSlotNumber);
+			Assert.Equal(iGem - SettingManager.instance.m_iAddSlotGem, host.Account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void WithTooFewGemsTheSlotCardShowsTheGemShortage()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenItems(host);
+			lock (host.Server.State) host.Account.user.iUserGem = SettingManager.instance.m_iAddSlotGem - 1;
+			int iSlots = host.Account.iItemSlotNumber;
+			host.Click("r_Item_Scroll_Item");
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE));
+			Assert.Contains("m_Popup_Normal_Frame", Player.Screen.Render());
+			Assert.Equal(iSlots, host.Account.iItemSlotNumber);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
