@@ -36,7 +36,8 @@ public class NormalGameManager : MonoBehaviour
 	public void AccelBizHarvest(GameObject objBuild)	{ objBuild.GetComponent<BizObject>().AccelProduce();	}
 
 	/// <summary>
-	/// After the enchant center's come-in reply: the town bars go down and the enchant screen opens.
+	/// After the enchant center's come-in reply: the town bars go down and the enchant screen opens
+	/// and loads its lists (and the tutorial popup the reply asked for), as a re-entry does.
 	/// </summary>
 	public void ProcessItemEnchantCetner(GameObject objBuild)
 	{
@@ -45,6 +46,7 @@ public class NormalGameManager : MonoBehaviour
 		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ITEMENCHANT);
 
 		ItemEnchantManager.instance.OpenItemEnchantFrame();
+		ItemEnchantManager.instance.ProgressItemEnchant(ItemEnchantManager.ITEM_ENCHANT_STATE.NORMAL_ENCHANT_LOADING);
 	}
 
 	public GameObject GetMageTower()

@@ -17,8 +17,9 @@ namespace GameServer
 		const int USEITEM_TYPE_JEWEL = 20;
 		/// <summary>A failed enhance adds this to the user's iBonusEnhanceSuccessRate; a success clears it.</summary>
 		const int FAIL_BONUS_RATE = 10;
-		/// <summary>No sale or probability event runs: the event values the enchant center gets and must send back.</summary>
-		const int SALE_EVENT = 0, PROBABILITY_EVENT = 0;
+		/// <summary>No sale or probability event runs: the event values the enchant center gets and must send back
+		/// (a sale is a percent off, the probability event a multiplier of the success chance, so 0 and 1).</summary>
+		const int SALE_EVENT = 0, PROBABILITY_EVENT = 1;
 
 		static bool Sellable(Call c, ItemDto item)
 		{
@@ -83,14 +84,14 @@ namespace GameServer
 			c.acc.iItemSlotNumber += ArmyHandlers.ADD_SLOT_COUNT;
 		}
 
-		/// <summary>A tutorial is done once its status 2 was reported (take_tutorial_reward).</summary>
+		/// <summary>A tutorial is done once take_tutorial_reward reported it (TUTORIAL_STATUS CLEAR 1 or SKIP 2).</summary>
 		[Command("come_in_enchant_item")]
 		static void ComeInEnchant(Call c)
 		{
 			c.Put("iSaleEventValue", SALE_EVENT);
 			c.Put("iProbabilityEventValue", PROBABILITY_EVENT);
-			c.Put("bAlreadyExecuteEnhanceTutorial", TutorialStatus(c, c.Int("iEnhanceStaticTutorialId")) >= 2);
-			c.Put("bAlreadyExecuteEnchantTutorial", TutorialStatus(c, c.Int("iEnchantStaticTutorialId")) >= 2);
+			c.Put("bAlreadyExecuteEnhanceTutorial", TutorialStatus(c, c.Int("iEnhanceStaticTutorialId")) >= 1);
+			c.Put("bAlreadyExecuteEnchantTutorial", TutorialStatus(c, c.Int("iEnchantStaticTutorialId")) >= 1);
 			c.PutUser();
 			c.PutItems();
 		}

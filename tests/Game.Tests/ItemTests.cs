@@ -20,6 +20,27 @@ public class ItemTests
 		Assert.True(host.RunUntil(() => Card(1).Contains("m_Item_Name")));
 	}
 
+	/// <summary>The idle town, then a tap on the enchant center (the Upgrade Center, one of the town's
+	/// BaseBuild objects): the enchant screen. The account's enchant and jewel tutorials are done
+	/// unless asked otherwise.</summary>
+	static void OpenEnchant(GameHost host, bool bTutorialsDone = true)
+	{
+		host.StartToIdleTown();
+		if (bTutorialsDone)
+			lock (host.Server.State) { host.Account.tutorialStatus[1] = 1; host.Account.tutorialStatus[2] = 1; }
+		EnterEnchant(host);
+	}
+
+	static void EnterEnchant(GameHost host)
+	{
+		UnityEngine.GameObject objCenter = WorldManager.instance.GetBuildObjectOnType(WorldManager.BUILD_TYPE_ENCHANT);
+		UnityEngine.GameObject[] buildings = Engine.SceneObjects().Where(go => go.name == "BaseBuild(Clone)" && go.activeInHierarchy).ToArray();
+		host.Click("BaseBuild", System.Array.IndexOf(buildings, objCenter) + 1);
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_LableItemEnchantTitleText")));
+	}
+
+	static string Screen() { return Player.Screen.Render(); }
+
 	[Fact]
 	public void TheItemMenuEquipsAnItemInPlaceOfTheWornOneOfItsKindAndTakesOneOff()
 	{
@@ -140,6 +161,78 @@ public class ItemTests
 			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE));
 			Assert.Contains("m_Popup_Normal_Frame", Player.Screen.Render());
 			Assert.Equal(iSlots, host.Account.iItemSlotNumber);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheEnchantCenterEnhancesAWornItemWithMaterialsForCoins()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenEnchant(host);
+			int iCoin = host.Account.user.iUserCoin;
+			host.Click("m_ObjWeapon");
+			// The material list: Heroic Sword II, Rare Sword, Plain Mail (gear not worn, by rank).
+			host.Click("MeterialItemInfo", 3);
+			Assert.Contains("m_ObjMeterialSlot1_Case", Screen());
+			Assert.Contains("m_LabelNextItemInfo: +3 Plain Sword", Screen());
+			Assert.Contains("m_ObjUpgradeSlot_EnchantCoin: 600", Screen());
+			host.Click("ItemEnchant_NormalBtn_Click");
+			Assert.True(host.RunUntil(() => Screen().Contains("_Title_Contents: +3 Plain Sword[-] was enhanced!")));
+			Assert.Contains("m_LableUserCoin: " + (iCoin - 600), Screen());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => !ItemEnchantManager.instance.GetEffect()));
+			Assert.Contains("m_LabelNextItemInfo: +3 Plain Sword[-] / Attack : 8", Screen());
+			Assert.Equal(3, host.Account.items.Single(i => i.iItemId == 1).iItemMastery);
+			Assert.Null(host.Account.items.FirstOrDefault(i => i.iItemId == 4));
+			Assert.Equal(iCoin - 600, host.Account.user.iUserCoin);
+
+			host.Click("ItemEnchantBackBtn");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			Assert.DoesNotContain("m_ItemEnchant_Frame", Screen());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AGemEnhanceWarnsOfAHighGradeMaterialAndOfTheGemsThenPaysThem()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenEnchant(host);
+			int iGem = host.Account.user.iUserGem, iCoin = host.Account.user.iUserCoin;
+			host.Click("m_ObjWeapon");
+			host.Click("MeterialItemInfo", 1);
+			int iGemCost = ItemEnchantManager.instance.GetSelectedItemUserGrowthTable().iDoubleupGem;
+			host.Click("ItemEnchant_GemBtn_Click");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ITEMENCHANT_HIGH_ITEM_GEM_WARN, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.Contains("m_LabelPopupCostText: *" + iGemCost, Screen());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen().Contains("m_Popup_Notice_Frame")));
+			Assert.Contains("m_LableUserGem: " + (iGem - iGemCost), Screen());
+			Assert.Equal(iGem - iGemCost, host.Account.user.iUserGem);
+			Assert.Equal(iCoin, host.Account.user.iUserCoin);
+			Assert.Null(host.Account.items.FirstOrDefault(i => i.iItemId == 3));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void WithTooFewCoinsTheEnhanceShowsTheCoinShortage()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			lock (host.Server.State) { host.Account.tutorialStatus[1] = 1; host.Account.tutorialStatus[2] = 1; host.Account.user.iUserCoin = 100; }
+			EnterEnchant(host);
+			host.Click("m_ObjWeapon");
+			host.Click("MeterialItemInfo", 3);
+			host.Click("ItemEnchant_NormalBtn_Click");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("m_Popup_Normal_Frame", Screen());
+			Assert.Equal(2, host.Account.items.Single(i => i.iItemId == 1).iItemMastery);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
