@@ -236,4 +236,55 @@ public class ItemTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void AJewelSetIntoAMasteredItemGivesItsOptionAndAResetTakesItOutForGems()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenEnchant(host);
+			int iCoin = host.Account.user.iUserCoin, iGem = host.Account.user.iUserGem;
+			// Heroic Sword II is at its mastery maximum: the jewel screen opens with the jewel list.
+			host.Click("MeterialItemInfo", 1);
+			Assert.Contains("m_ObjSelectedItemName: Heroic Sword II", Screen());
+			host.Click("MeterialItemInfo", 1);
+			Assert.Contains("m_LabelNextItemInfo: [FFA500]Jewel options[-] / Attack +2%", Screen());
+			host.Click("m_ObjJewelBtn");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ITEMENCHANT_JEWEL_WARN, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen().Contains("m_ObjJewelEnchantInfo01: Attack +2%")));
+			Assert.Contains("m_ObjJewelEnchantText: Jewel enchant succeeded!", Screen());
+			Assert.Equal(new[] { 3000701 }, host.Account.items.Single(i => i.iItemId == 3).iEnchantStaticItemIdList.ToArray());
+			Assert.Equal(iCoin - ItemEnchantManager.instance.GetJewelEnchantManager().GetJewelEnchantGold(), host.Account.user.iUserCoin);
+			host.Click("JewelEnchantSuccess_Btn");
+			Assert.Contains("m_LabelRightBtn_Text: Reset slots", Screen());
+
+			host.Click("m_ObjRightBtn");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ITEMENCHANT_JEWEL_RESET_WARN, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen().Contains("_Title_Contents: The jewel slots were reset.")));
+			Assert.Empty(host.Account.items.Single(i => i.iItemId == 3).iEnchantStaticItemIdList);
+			Assert.Equal(iGem - SettingManager.instance.m_iSlotResetGem, host.Account.user.iUserGem);
+			Assert.Contains("m_LableUserGem: " + (iGem - SettingManager.instance.m_iSlotResetGem), Screen());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void BelowTheJewelLevelAMasteredItemShowsTheJewelLevelNotice()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			lock (host.Server.State) { host.Account.tutorialStatus[1] = 1; host.Account.user.iUserLevel = SettingManager.instance.m_iJewelOpenLevel - 1; }
+			EnterEnchant(host);
+			host.Click("MeterialItemInfo", 1);
+			// Below the jewel level the screen offers the jewel enchant on its left button.
+			host.Click("m_ObjLeftBtn");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.JEWELENHANT_NOT_OPEN_LEVEL, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("m_Popup_Notice_Frame", Screen());
+			Assert.Empty(host.Account.items.Single(i => i.iItemId == 3).iEnchantStaticItemIdList);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
