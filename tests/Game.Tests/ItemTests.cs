@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine.StandIn;
 using Xunit;
@@ -284,6 +285,37 @@ public class ItemTests
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.JEWELENHANT_NOT_OPEN_LEVEL, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.Contains("m_Popup_Notice_Frame", Screen());
 			Assert.Empty(host.Account.items.Single(i => i.iItemId == 3).iEnchantStaticItemIdList);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AFirstVisitRunsTheEnchantTutorialToItsRewardAndTheAccountRemembersIt()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenEnchant(host, false);
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_POPUP, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("m_LabelPopupTitle: Enhance tutorial", Screen());
+			int iOre = host.Account.items.Single(i => i.iStaticItemId == 3000401).iItemNumber;
+			host.Click("Popup_OK_Button");
+			Func<bool> ended = () => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_END;
+			for (int i = 0; i < 30 && !ended(); i++)
+			{
+				if (Engine.Find("Tutorial_Quick_Click") != null) host.Click("Tutorial_Quick_Click");
+				host.RunUntil(ended, 4);
+			}
+			Assert.Contains("_Title_Contents: Tutorial complete!", Screen());
+			Assert.Equal(1, host.Account.tutorialStatus[1]);
+			Assert.Equal(iOre + 1, host.Account.items.Single(i => i.iStaticItemId == 3000401).iItemNumber);
+			Assert.Equal(2, host.Account.items.Count(i => i.iStaticItemId == 4020101));
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen().Contains("m_LabelNormalEchant_Step_TipText: Select an item to enhance.")));
+
+			host.Click("ItemEnchantBackBtn");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			EnterEnchant(host);
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.JEWEL_ENCHANT_TUTORIAL_POPUP, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
