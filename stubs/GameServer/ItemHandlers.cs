@@ -17,8 +17,9 @@ namespace GameServer
 		const int USEITEM_TYPE_JEWEL = 20;
 		/// <summary>A failed enhance adds this to the user's iBonusEnhanceSuccessRate; a success clears it.</summary>
 		const int FAIL_BONUS_RATE = 10;
-		/// <summary>No sale or probability event runs: the event values the enchant center gets and must send back.</summary>
-		const int SALE_EVENT = 0, PROBABILITY_EVENT = 0;
+		/// <summary>No sale or probability event runs: the event values the enchant center gets and must send back
+		/// (a sale is a percent off, the probability event a multiplier of the success chance, so 0 and 1).</summary>
+		const int SALE_EVENT = 0, PROBABILITY_EVENT = 1;
 
 		static bool Sellable(Call c, ItemDto item)
 		{
@@ -27,7 +28,8 @@ namespace GameServer
 			return use == null || use.Int(10) == 1;
 		}
 
-		/// <summary>0 equips the item, 1 takes it off, 2 sells it (as sell_item).</summary>
+		/// <summary>0 equips the item (and takes off the gear of its tb_item iCategory, col 5, that was on),
+		/// 1 takes it off, 2 sells it (as sell_item).</summary>
 		[Command("item_inventory_function")]
 		static void InventoryFunction(Call c)
 		{
@@ -37,6 +39,9 @@ namespace GameServer
 			{
 				case INSTALL:
 					if (!c.tables.IsEquipment(item.iStaticItemId)) { c.Fail(Err.SERVER_INVENTORY_ITEM_CAN_NOT_EQUIP); return; }
+					int iCategory = c.tables.Equipment(item.iStaticItemId).Int(5);
+					foreach (ItemDto worn in c.acc.items)
+						if (worn.bItemEquip && c.tables.IsEquipment(worn.iStaticItemId) && c.tables.Equipment(worn.iStaticItemId).Int(5) == iCategory) worn.bItemEquip = false;
 					item.bItemEquip = true;
 					break;
 				case UNINSTALL:
@@ -79,14 +84,14 @@ namespace GameServer
 			c.acc.iItemSlotNumber += ArmyHandlers.ADD_SLOT_COUNT;
 		}
 
-		/// <summary>A tutorial is done once its status 2 was reported (take_tutorial_reward).</summary>
+		/// <summary>A tutorial is done once take_tutorial_reward reported it (TUTORIAL_STATUS CLEAR 1 or SKIP 2).</summary>
 		[Command("come_in_enchant_item")]
 		static void ComeInEnchant(Call c)
 		{
 			c.Put("iSaleEventValue", SALE_EVENT);
 			c.Put("iProbabilityEventValue", PROBABILITY_EVENT);
-			c.Put("bAlreadyExecuteEnhanceTutorial", TutorialStatus(c, c.Int("iEnhanceStaticTutorialId")) >= 2);
-			c.Put("bAlreadyExecuteEnchantTutorial", TutorialStatus(c, c.Int("iEnchantStaticTutorialId")) >= 2);
+			c.Put("bAlreadyExecuteEnhanceTutorial", TutorialStatus(c, c.Int("iEnhanceStaticTutorialId")) >= 1);
+			c.Put("bAlreadyExecuteEnchantTutorial", TutorialStatus(c, c.Int("iEnchantStaticTutorialId")) >= 1);
 			c.PutUser();
 			c.PutItems();
 		}
