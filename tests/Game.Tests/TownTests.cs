@@ -76,4 +76,28 @@ public class TownTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheHelpPanelShowsTheHelpSheetOverTheItemListAndItsCloseOrTheBackKeyBringsTheListBack()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Item_Button");
+			Assert.True(Ui_Link.instance.m_Item_Scroll_Panel.activeInHierarchy);
+			host.Click("Item_Help_Button");
+			Assert.Contains("objHelpItemGradeTitle: Grades", Player.Screen.Render());
+			Assert.False(Ui_Link.instance.m_Item_Scroll_Panel.activeInHierarchy);
+
+			host.Click("Help_Out_Button");
+			Assert.DoesNotContain("objHelpItemGradeTitle", Player.Screen.Render());
+			Assert.True(Ui_Link.instance.m_Item_Scroll_Panel.activeInHierarchy);
+
+			host.Click("Item_Help_Button");
+			host.Back();
+			Assert.DoesNotContain("objHelpItemGradeTitle", Player.Screen.Render());
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
