@@ -103,9 +103,11 @@ namespace UnityEngine.StandIn
 		static GameObject[] s_SceneRoots = new GameObject[0];
 
 		/// <summary>sceneRoots: the other roots loaded with this one; a scene's objects may be bound
-		/// to one another's descendants, as one scene file would have them.</summary>
+		/// to one another's descendants, as one scene file would have them. A template loaded on the
+		/// way binds on its own, and the scene's binding goes on with its roots.</summary>
 		internal static void BindHierarchy(GameObject root, params GameObject[] sceneRoots)
 		{
+			GameObject[] outer = s_SceneRoots;
 			s_SceneRoots = sceneRoots;
 			try
 			{
@@ -119,7 +121,7 @@ namespace UnityEngine.StandIn
 				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 					Bind(mb, root, new HashSet<Type>());
 			}
-			finally { s_SceneRoots = new GameObject[0]; }
+			finally { s_SceneRoots = outer; }
 		}
 
 		static bool IsScript(Type t)
