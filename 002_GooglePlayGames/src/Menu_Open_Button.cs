@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A menu button of the town: opens the menu of its scroll type. The option button asks the server
-/// for the push options first; their reply opens the option popup.
+/// for the push options first; their reply opens the option popup. The quest shop opens as an out
+/// menu.
 /// </summary>
 public class Menu_Open_Button : MonoBehaviour
 {
@@ -14,6 +15,8 @@ public class Menu_Open_Button : MonoBehaviour
 
 		if (m_eScrollType == Game_Ui_Controller.SCROLL_TYPE.MENU_OPTION)
 			OptionInfoSync.instance.OptionInfoSendMessage(true, false);
+		else if (m_eScrollType == Game_Ui_Controller.SCROLL_TYPE.MENU_QUEST)
+			Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)m_eScrollType, 0);
 		else
 			Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)m_eScrollType);
 	}

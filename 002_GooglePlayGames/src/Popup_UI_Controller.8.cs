@@ -124,6 +124,8 @@ public partial class Popup_UI_Controller : MonoBehaviour
                 // A quest in progress gets a single delete button, paired with the one-button
                 // backdrop.
                 SetViewButtonMode(Button_Mode.QUEST_DELETE_BUTTON);
+                // Its one button deletes the quest: the mode PopupOK cancels it under.
+                SetModeStyle(Popup_Mode_Style.QUEST_DELETE);
                 SetPopupBackStyle(POPUPBACKSTYLE.ONEBUTTON);
             }
             if (Popup_Mode == Popup_Mode_Style.QUEST_SUB_FINISH)

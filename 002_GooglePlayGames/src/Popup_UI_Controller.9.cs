@@ -217,6 +217,8 @@ public partial class Popup_UI_Controller : MonoBehaviour
                     }
                 }
                 SetViewButtonMode(Popup_UI_Controller.Button_Mode.QUEST_DELETE_BUTTON);
+                // Its one button deletes the quest: the mode PopupOK cancels it under.
+                SetModeStyle(Popup_Mode_Style.QUEST_DELETE);
 
                 SetPopupBackStyle(POPUPBACKSTYLE.ONEBUTTON);
             }

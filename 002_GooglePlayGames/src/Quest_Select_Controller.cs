@@ -10,11 +10,11 @@ public class Quest_Select_Controller : MonoBehaviour
 	public int QuestNumber;
 
 	/// <summary>
-	/// Clicks are handled only in PUSH_MODE. In any other state nothing happens.
+	/// Clicks are handled only in the idle town (NORMAL). In any other state nothing happens.
 	/// </summary>
 	private void OnClick()
 	{
-		if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.PUSH_MODE)
+		if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
 		{
 			// QuestNumber indexes the list directly, so it must be within the list's range.
 			List<QuestManager.QuestDto> quest_list_cache = QuestManager.instance.GetQuestInfo();
