@@ -79,6 +79,13 @@ public class FriendListPacket : MonoBehaviour {
 			FriendManager.instance.SetFriendList(receivePacket.friend_list);
 			ArmyManager.instance.SetAdventurerList(receivePacket.adventurer_list);
 			m_bReceiveSuccessFlag = true;
+
+			// A story team setting already open shows the allies that came.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING)
+			{
+				Total_Scroll_Manager.instance.Destroy_Card();
+				Total_Scroll_Manager.instance.Create_Setting_Friend_Scroll_Frame();
+			}
 		}
 		else
 		{

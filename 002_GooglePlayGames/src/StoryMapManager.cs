@@ -51,6 +51,7 @@ public class StoryMapManager : MonoBehaviour
 	private bool				m_bReBattle;
 	private Vector3				m_v3TownCameraPos;
 	private List<GameObject>	m_listBalloon = new List<GameObject>();
+	private List<int>			m_listBalloonNode = new List<int>();
 
 	void Awake()
 	{
@@ -113,6 +114,7 @@ public class StoryMapManager : MonoBehaviour
 		m_objStoryMap.SetActive(true);
 		BuildResourceManager.instance.m_objWorldBuild.SetActive(false);
 		GameLoopManager.instance.SetViewStoryWorld(true);
+		Game_Ui_Controller.instance.SetStoryBackBarView(true);
 
 		CreateBalloon();
 		SetStoryButton(m_eStoryStageType);
@@ -129,7 +131,53 @@ public class StoryMapManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A node's balloon was touched: its stage list opens.
+	/// A balloon was touched: a node past the user's latest one is not open yet, any other opens
+	/// its stage list.
+	/// </summary>
+	void OnClickBalloon(GameObject objNode)
+	{
+		int iNode = m_listBalloonNode[m_listBalloon.IndexOf(objNode)];
+		if(iNode > System.Math.Max(1, UserManager.instance.GetNowNodeIdx()))
+		{
+			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
+			Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.NOT_OPEN_STAGE_NODE, iNode);
+			return;
+		}
+		SelectNode(iNode);
+	}
+
+	/// <summary>
+	/// The tabs over the stage list: the story stages of the node shown, the event stages and the
+	/// hero battles the server has opened.
+	/// </summary>
+	public void SelectStoryTab()
+	{
+		BattleManager.instance.BattleTypeValue = BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE;
+		SetStoryStageType(STORY_STAGE_TYPE.STORY_MODE);
+		SelectNode(m_iNodeNumber);
+	}
+
+	public void SelectEventTab()
+	{
+		BattleManager.instance.BattleTypeValue = BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE_EVENT;
+		SetStoryStageType(STORY_STAGE_TYPE.EVENT_MODE);
+		SetStoryButton(m_eStoryStageType);
+		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_STORYMAP_SCROLL_MODE);
+		StageEventPacket.instance.StageEventPacketSendMessage(true);
+	}
+
+	public void SelectHeroTab()
+	{
+		BattleManager.instance.BattleTypeValue = BattleManager.BATTLE_TYPE.BATTLE_TYPE_HERO_BATTLE;
+		SetStoryStageType(STORY_STAGE_TYPE.HERO_MODE);
+		SetStoryButton(m_eStoryStageType);
+		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_STORYMAP_SCROLL_MODE);
+		Total_Scroll_Manager.instance.Destroy_Card();
+		Total_Scroll_Manager.instance.Create_Hero_Stage_Scroll();
+	}
+
+	/// <summary>
+	/// Opens the stage list of a node.
 	/// </summary>
 	public void SelectNode(int iNode)
 	{
@@ -137,12 +185,14 @@ public class StoryMapManager : MonoBehaviour
 
 		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_STORYMAP_SCROLL_MODE);
 		SetStoryButton(m_eStoryStageType);
+		Total_Scroll_Manager.instance.Destroy_Card();
 		Total_Scroll_Manager.instance.Create_Story_Stage_Scroll(m_iNodeNumber, true, true);
 	}
 
 	public void ExitStoryMapMode()
 	{
 		m_objStoryMap.SetActive(false);
+		Game_Ui_Controller.instance.SetStoryBackBarView(false);
 		BuildResourceManager.instance.m_objWorldBuild.SetActive(true);
 		CameraView();
 	}
@@ -156,7 +206,8 @@ public class StoryMapManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One balloon "Node_Balloon_N" on the map for each released node up to the user's latest one.
+	/// One balloon "Node_Balloon_N" on the map for each released node, a touch on it handled by
+	/// OnClickBalloon; the ones past the user's latest node show their lock.
 	/// </summary>
 	private void CreateBalloon()
 	{
@@ -167,7 +218,7 @@ public class StoryMapManager : MonoBehaviour
 
 		foreach(StoryNodeTable stNode in TableManager.instance.GetStoryNodeTableMap().Values)
 		{
-			if(stNode.bRelease != 1 || stNode.iID > iLastNode)	continue;
+			if(stNode.bRelease != 1)	continue;
 
 			GameObject objNode = Instantiate(objBalloon, new Vector3(0.0f, 0.0f, 0.0001f), Quaternion.Euler(0.0f, 0.0f, 0.0001f)) as GameObject;
 			objNode.name = "Node_Balloon_" + stNode.iID;
@@ -175,12 +226,18 @@ public class StoryMapManager : MonoBehaviour
 			objNode.transform.localPosition = objBalloon.transform.localPosition;
 			objNode.transform.localScale = objBalloon.transform.localScale;
 
-			foreach(UILabel label in objNode.GetComponentsInChildren<UILabel>(true))
+			foreach(Transform child in objNode.GetComponentsInChildren<Transform>(true))
 			{
-				label.text = stNode.szNodeName;
+				if(child.name == "_name")	child.GetComponent<UILabel>().text = stNode.szNodeName;
+				if(child.name == "lock")	child.gameObject.SetActive(stNode.iID > iLastNode);
 			}
 
+			UIButtonMessage button = objNode.AddComponent<UIButtonMessage>();
+			button.target = gameObject;
+			button.functionName = "OnClickBalloon";
+
 			m_listBalloon.Add(objNode);
+			m_listBalloonNode.Add(stNode.iID);
 		}
 	}
 
@@ -191,6 +248,7 @@ public class StoryMapManager : MonoBehaviour
 			if(objNode)	Destroy(objNode);
 		}
 		m_listBalloon.Clear();
+		m_listBalloonNode.Clear();
 	}
 
 	/// <summary>

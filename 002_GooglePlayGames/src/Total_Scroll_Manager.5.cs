@@ -860,9 +860,13 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			Game_Ui_Controller.instance.Reset_Story_Scroll();
 	}
 
+	/// <summary>
+	/// A stage card, named Stage_&lt;id&gt; so that a tap names the stage it means.
+	/// </summary>
 	GameObject Create_Stage_Card(int iIndex, int iStaticStageId, string szTitle, int iManaCost, StoryMapManager.STORY_STAGE_TYPE eType)
 	{
 		GameObject objCard = Create_Scroll_Card(r_Story_Stage_Scroll_Item, m_obj_Story_Frame, m_obj_Story_Grid, new Vector3(iIndex * In_Scroll_Distance, 0f, 0f), m_Card_Array);
+		objCard.name = "Stage_" + iStaticStageId;
 		Set_Card_Label(objCard, "_title", szTitle);
 		Set_Card_Label(objCard, "_Mana", "*" + iManaCost.ToString());
 		objCard.GetComponent<Stage_Controller>().SetStageInfo(iStaticStageId, eType);

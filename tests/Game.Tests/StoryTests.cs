@@ -68,4 +68,68 @@ public class StoryTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheStoryMapShowsItsNodesStagesAndTabsAndItsHomeButtonLeaves()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Story_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_STORYMAP_MODE, GameStateManager.instance.GetGameState());
+			string screen = Player.Screen.Render();
+			Assert.Contains("_name: Greenwood", screen);
+			Assert.Contains("_name: Stonebridge", screen);
+
+			host.Click("Node_Balloon_1");
+			screen = Player.Screen.Render();
+			Assert.Contains("Stage_101\n          _title: Forest Edge\n          _Mana: *2\n          clear", screen.Replace("\r", ""));
+			Assert.Contains("Stage_103\n          _title: Old Mill\n          _Mana: *2\n          lock", screen.Replace("\r", ""));
+			host.Click("bt_Info");
+			Assert.Contains("_name: 1-5  Orc Camp", Player.Screen.Render());
+			Assert.Contains("text(EXP): +35", Player.Screen.Render());
+			host.Click("bt_Back");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_STORYMAP_SCROLL_MODE, GameStateManager.instance.GetGameState());
+
+			host.Click("Event_Tab");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_title: Gold Rush")));
+			host.Click("Hero_Tab");
+			Assert.Contains("_title: Hero Gauntlet", Player.Screen.Render());
+
+			host.Click("m_Scenario_Back_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.True(BuildResourceManager.instance.m_objWorldBuild.activeSelf);
+			Assert.DoesNotContain("Stage_101", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AStagesTeamSettingTakesTheChosenAllyIntoTheBattleRequest()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iEnergy = host.Account.user.iUserEnergy;
+			host.Click("Story_Button");
+			host.Click("Node_Balloon_1");
+			host.Click("Stage_102");
+			host.Click("bt_OK");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, GameStateManager.instance.GetGameState());
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Hero_Name: Aria")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("_name: 1-2  Goblin Trail", screen);
+			Assert.Contains("_Level: +3", screen);
+
+			UnityEngine.GameObject ally = Engine.Find("m_Script_Setting_Friend");
+			long lAlly = ally.GetComponent<Friend_Equip_Controller>().GetTotalFriendHeroInfo().m_AdventurerList.iUserId;
+			host.Click("m_Script_Setting_Friend");
+			Assert.Contains("_equip: Equipped", Player.Screen.Render());
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => host.Account.battle != null));
+			Assert.Equal(102, host.Account.battle.iStageId);
+			Assert.Equal(new[] { lAlly }, host.Account.battle.allies);
+			Assert.Equal(iEnergy - 2, host.Account.user.iUserEnergy);
+		}
+	}
 }
