@@ -298,7 +298,27 @@ public class StoryManager : MonoBehaviour
 			Game_Ui_Controller.instance.MainBar_Up_Button();
 			Game_Ui_Controller.instance.LMainBar_View();
 			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
+
+			// The intro, played while the player stands before the first node, ends with the
+			// player entering that node: the server starts the story at its first stage, so the
+			// intro plays once.
+			if(UserManager.instance.GetNowNodeIdx() == 0)
+				EnterNodePacket.instance.EnterNodePacketSendMessage(GetFirstNode());
 		}
+	}
+
+	/// <summary>
+	/// The lowest released node of the story map.
+	/// </summary>
+	int GetFirstNode()
+	{
+		int iFirstNode = int.MaxValue;
+		foreach(StoryNodeTable stNode in TableManager.instance.GetStoryNodeTableMap().Values)
+		{
+			if(stNode.bRelease == 1)
+				iFirstNode = System.Math.Min(iFirstNode, stNode.iID);
+		}
+		return iFirstNode;
 	}
 
 	/// <summary>

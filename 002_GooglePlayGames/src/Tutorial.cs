@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// The town tutorial. Its steps are the tutorial table rows of the running main quest
 /// (iQuestStep = main quest id), in table order: each names the button to press (szButtonName),
 /// the kind of press (iState = TUTORIAL_TYPE) and, if any, the building it concerns. A pointer
-/// ("tutorial_point") sits on the button of the current step until that press comes.
+/// ("tutorial_point") sits on the town's button of the current step until that press comes.
 /// </summary>
 public class Tutorial : MonoBehaviour
 {
@@ -122,7 +122,7 @@ public class Tutorial : MonoBehaviour
 
 		if(m_iStep >= m_listStep.Count)	return;
 
-		foreach(Transform transChild in Ui_Link.instance.m_Game_Ui_Frame.GetComponentsInChildren<Transform>())
+		foreach(Transform transChild in Game_Ui_Controller.instance.GetComponentsInChildren<Transform>())
 		{
 			if(transChild.name != m_listStep[m_iStep].szButtonName)	continue;
 

@@ -132,4 +132,67 @@ public class StoryTests
 			Assert.Equal(iEnergy - 2, host.Account.user.iUserEnergy);
 		}
 	}
+
+	static bool Pointed(string szButton)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), szButton + @"\r?\n *tutorial_point\(Clone\)");
+	}
+
+	[Fact]
+	public void ANewPlayersIntroPlaysOnceAndTheTutorialPointsAtTheBuildButtonUntilItIsPressed()
+	{
+		using (GameHost host = new GameHost(udid: "3000020"))
+		{
+			host.StartToTown();
+			for (int i = 0; i < 3; i++)
+				host.Click("Story_Scene");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
+			host.Click("bt_call_booster");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text"), 30));
+			Assert.True(host.RunUntil(() => UserManager.instance.GetNowNodeIdx() == 1));
+			lock (host.Server.State) Assert.Equal(101, host.Account.scenario.iStaticStageId);
+
+			host.Click("m_Quest_Main");
+			Assert.Contains("Story: Every town needs food. Build a farm!", Player.Screen.Render());
+			host.Click("Story_Touch");
+			Assert.Contains("_Title: A New Home", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Quest(host, 0).iQuestStep == 1));
+			Assert.True(host.RunUntil(() => Pointed("Build_Button")));
+
+			host.Click("MenuTouch");
+			host.Click("Build_Button");
+			Assert.False(Pointed("Build_Button"));
+			Assert.False(Tutorial.instance.Tutorial_Mode_Flag());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheFourthMainQuestsTutorialPointsAtTheStoryButtonAndOpeningTheStoryMapTakesTheStep()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.QuestDto main = host.Server.State.FindAccount(900).quests.First(q => q.iQuestCategory == 0);
+				main.iStaticQuestId = 4;
+				main.iQuestStep = 0;
+			}
+			host.StartToIdleTown();
+			Assert.False(Pointed("Story_Button"));
+			host.Click("m_Quest_Main");
+			host.Click("Story_Touch");
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Pointed("Story_Button")));
+			host.Click("Build_Button");
+			Assert.True(Pointed("Story_Button"));
+			host.Click("Menu_Bar_Back_Button");
+
+			host.Click("Story_Button");
+			Assert.False(Pointed("Story_Button"));
+			Assert.False(Tutorial.instance.Tutorial_Mode_Flag());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
