@@ -195,4 +195,78 @@ public class StoryTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheQuestShopShowsTheShortagePopupsAndBuysNoFourthSubQuest()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.Account veteran = host.Server.State.FindAccount(900);
+				veteran.user.iUserGem = 4;
+				veteran.user.iUserCoin = 250;
+			}
+			host.StartToIdleTown();
+			host.Click("Quest_Shop_Button");
+			host.Click("Sub_Quest_Refresh_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("m_Popup_Normal_Frame(Clone)", Player.Screen.Render());
+			Assert.Equal(GameStateManager.GAME_STATE.QUEST_BUY, GameStateManager.instance.GetGameState());
+			host.Click("Popup_NO_Button");
+
+			host.Click("r_Quest_Scroll_Item");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_NO_Button");
+
+			QuestManager.instance.AddSubQuest(2003, false, 0, 0);
+			QuestManager.instance.AddSubQuest(2005, false, 0, 0);
+			Game_Ui_Controller.instance.SetPlusCoin(1000);
+			host.Click("r_Quest_Scroll_Item");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SUB_QUEST_NO_BUY, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Equal(4, host.Account.user.iUserGem);
+			Assert.Equal(250, host.Account.user.iUserCoin);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void LockedNodesAndStagesAndATeamWithoutAllyOrEnergyShowTheirPopupsAndStartNoBattle()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Story_Button");
+			host.Click("Node_Balloon_2");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.NOT_OPEN_STAGE_NODE, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("m_Popup_Notice_Frame(Clone)", Player.Screen.Render());
+			host.Click("Popup_One_OK_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_STORYMAP_MODE, GameStateManager.instance.GetGameState());
+
+			host.Click("Node_Balloon_1");
+			host.Click("Stage_103");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.NOT_OPEN_STAGE_NODE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_One_OK_Button");
+			Assert.True(host.RunUntil(() => StoryManager.instance.GetStageEventList().Count > 0));
+			host.Click("Hero_Tab");
+			host.Click("Stage_9102");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.STORY_HERO_BATTLE_LOW_LEVEL, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_One_OK_Button");
+
+			host.Click("Story_Tab");
+			host.Click("Stage_102");
+			host.Click("bt_OK");
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_ALLIANCE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Hero_Name: Aria")));
+			host.Click("m_Script_Setting_Friend");
+			UserManager.instance.UserInfoValue.iUserEnergy = 1;
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
+			Assert.Null(host.Account.battle);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
