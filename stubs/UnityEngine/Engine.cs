@@ -15,6 +15,7 @@ namespace UnityEngine.StandIn
 		static readonly List<KeyValuePair<int, bool>> s_LevelLoads = new List<KeyValuePair<int, bool>>();
 		static readonly Dictionary<int, Type[]> s_Scenes = new Dictionary<int, Type[]>();
 		static readonly List<string[]> s_UnityMessages = new List<string[]>();
+		static readonly List<Object> s_Clicks = new List<Object>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 		static readonly HashSet<string> s_Printed = new HashSet<string>();
@@ -69,6 +70,13 @@ namespace UnityEngine.StandIn
 			foreach (Coroutine c in s_Coroutines.ToArray())
 				if (!c.m_bDone && c.Ready()) c.Resume();
 			s_Coroutines.RemoveAll(c => c.m_bDone);
+			Object[] clicks = s_Clicks.ToArray();
+			s_Clicks.Clear();
+			foreach (Object clicked in clicks)
+			{
+				if (clicked is GameObject) ((GameObject)clicked).SendMessage("OnClick");
+				else if (!clicked.m_bDestroyed) Invoke((Component)clicked, "OnClick", null);
+			}
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.m_bStarted && Runs(mb)) Invoke(mb, "LateUpdate", null);
 			EndOfFrame();
@@ -122,6 +130,7 @@ namespace UnityEngine.StandIn
 			s_LevelLoads.Clear();
 			s_Scenes.Clear();
 			lock (s_UnityMessages) s_UnityMessages.Clear();
+			s_Clicks.Clear();
 			Exceptions.Clear();
 			s_Printed.Clear();
 			FrameCount = 0;
@@ -151,8 +160,9 @@ namespace UnityEngine.StandIn
 		}
 
 		/// <summary>A tap on the active object of that name (OnClick to its scripts), else on the active
-		/// component of that name (OnClick to it alone): mouse button 0 is down for the frame. False
-		/// when nothing answers to the name.</summary>
+		/// component of that name (OnClick to it alone): mouse button 0 is down for the next frame, and
+		/// the OnClick comes in that frame after Update, as NGUI sends it on the release that follows the
+		/// press. False when nothing answers to the name.</summary>
 		public static bool Click(string nameOrComponent)
 		{
 			GameObject target = null;
@@ -166,8 +176,7 @@ namespace UnityEngine.StandIn
 							if (c.GetType().Name == nameOrComponent) component = c;
 			if ((object)target == null && (object)component == null) return false;
 			Input.PressMouseButton(0);
-			if ((object)target != null) target.SendMessage("OnClick");
-			else Invoke(component, "OnClick", null);
+			s_Clicks.Add((object)target != null ? (Object)target : component);
 			return true;
 		}
 
