@@ -269,4 +269,32 @@ public class StoryTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void AFinishedMainQuestPlaysTheStorySceneThatFollowsIt()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.QuestDto main = host.Server.State.FindAccount(900).quests.First(q => q.iQuestCategory == 0);
+				main.iQuestStep = 2;
+				main.iCount = 1;
+			}
+			host.StartToIdleTown();
+			int iCoin = host.Account.user.iUserCoin;
+			host.Click("m_Quest_Main");
+			host.Click("Popup_Quest_Finish_Button");
+			Assert.True(StoryManager.instance.GetStoryPlay());
+			Assert.Contains("Story: With the Orc Chief gone, the town can grow in peace.", Player.Screen.Render());
+			Assert.True(host.RunUntil(() => Quest(host, 0).iStaticQuestId == -1));
+			Assert.Equal(iCoin + 1500, host.Account.user.iUserCoin);
+
+			host.Click("Story_Scene");
+			Assert.False(StoryManager.instance.GetStoryPlay());
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + (iCoin + 1500))));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
