@@ -165,6 +165,13 @@ public class StoryTests
 			Assert.False(Pointed("Build_Button"));
 			Assert.False(Tutorial.instance.Tutorial_Mode_Flag());
 			Assert.Empty(Engine.Exceptions);
+
+			Engine.Reset();
+			Player.Boot.Start(host.Server.Url, true);
+			SettingManager.instance.m_strTestUDID = "3000020";
+			host.StartToTown();
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text")));
+			Assert.False(StoryManager.instance.GetStoryPlay());
 		}
 	}
 
