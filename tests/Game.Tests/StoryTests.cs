@@ -304,4 +304,26 @@ public class StoryTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void AHeroBattlesTeamWithoutItsThreeHeroesShowsTheMissingHeroPopup()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Story_Button");
+			host.Click("Node_Balloon_1");
+			Assert.True(host.RunUntil(() => StoryManager.instance.GetStageEventList().Count > 0));
+			host.Click("Hero_Tab");
+			host.Click("Stage_9101");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Hero_Name: Aria")));
+			host.Click("m_Script_Setting_Friend");
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_HERO, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
+			Assert.Null(host.Account.battle);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
