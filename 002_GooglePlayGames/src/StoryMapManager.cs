@@ -137,7 +137,7 @@ public class StoryMapManager : MonoBehaviour
 	void OnClickBalloon(GameObject objNode)
 	{
 		int iNode = m_listBalloonNode[m_listBalloon.IndexOf(objNode)];
-		if(iNode > System.Math.Max(1, UserManager.instance.GetNowNodeIdx()))
+		if(iNode > GetLastOpenNode())
 		{
 			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
 			Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.NOT_OPEN_STAGE_NODE, iNode);
@@ -214,7 +214,7 @@ public class StoryMapManager : MonoBehaviour
 		DestroyBalloon();
 
 		GameObject objBalloon = Resources.Load("Prefab/StoryMap/Node_Balloon") as GameObject;
-		int iLastNode = System.Math.Max(m_iNodeNumber, UserManager.instance.GetNowNodeIdx());
+		int iLastNode = GetLastOpenNode();
 
 		foreach(StoryNodeTable stNode in TableManager.instance.GetStoryNodeTableMap().Values)
 		{
@@ -239,6 +239,14 @@ public class StoryMapManager : MonoBehaviour
 			m_listBalloon.Add(objNode);
 			m_listBalloonNode.Add(stNode.iID);
 		}
+	}
+
+	/// <summary>
+	/// The furthest node open: the user's latest one, or the node shown if that lies further.
+	/// </summary>
+	int GetLastOpenNode()
+	{
+		return System.Math.Max(m_iNodeNumber, UserManager.instance.GetNowNodeIdx());
 	}
 
 	public void DestroyBalloon()
