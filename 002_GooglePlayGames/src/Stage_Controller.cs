@@ -38,7 +38,8 @@ public class Stage_Controller : MonoBehaviour
 
 	/// <summary>
 	/// The card's info button: the stage info frame over the list shows the stage, its enemy, its
-	/// energy cost and the exp it pays; StoryInfoBack closes it and brings the list's bars back.
+	/// energy cost and the exp it pays; StoryInfoBack (its button, or the back key) closes it and
+	/// brings the list's bars back.
 	/// </summary>
 	public void OpenStageInfo()
 	{
@@ -49,6 +50,7 @@ public class Stage_Controller : MonoBehaviour
 		Ui_Link.instance.m_Scenario_Top_Button.SetActive(false);
 		StoryMapManager.instance.SetGameTip(false);
 		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_STORY_STAGE);
+		AndroidBackBtnManager.instance.SetAndroidBackState(AndroidBackBtnManager.ANDROIDBACKINDEX.STAGEINFO);
 
 		StoryStageTable stStage = TableManager.instance.GetStoryStageTableOnStaticId(m_iStaticStageId);
 		StoryManager.StageEventDto stEvent = StoryManager.instance.GetStageEventOnStaticId(m_iStaticStageId);
