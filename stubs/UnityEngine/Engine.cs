@@ -15,6 +15,7 @@ namespace UnityEngine.StandIn
 		static readonly List<KeyValuePair<int, bool>> s_LevelLoads = new List<KeyValuePair<int, bool>>();
 		static readonly Dictionary<int, Type[]> s_Scenes = new Dictionary<int, Type[]>();
 		static readonly List<string[]> s_UnityMessages = new List<string[]>();
+		static readonly List<Object> s_Clicks = new List<Object>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 		static readonly HashSet<string> s_Printed = new HashSet<string>();
@@ -69,6 +70,13 @@ namespace UnityEngine.StandIn
 			foreach (Coroutine c in s_Coroutines.ToArray())
 				if (!c.m_bDone && c.Ready()) c.Resume();
 			s_Coroutines.RemoveAll(c => c.m_bDone);
+			Object[] clicks = s_Clicks.ToArray();
+			s_Clicks.Clear();
+			foreach (Object clicked in clicks)
+			{
+				if (clicked is GameObject) ((GameObject)clicked).SendMessage("OnClick");
+				else if (!clicked.m_bDestroyed) Invoke((Component)clicked, "OnClick", null);
+			}
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.m_bStarted && Runs(mb)) Invoke(mb, "LateUpdate", null);
 			EndOfFrame();
@@ -122,6 +130,7 @@ namespace UnityEngine.StandIn
 			s_LevelLoads.Clear();
 			s_Scenes.Clear();
 			lock (s_UnityMessages) s_UnityMessages.Clear();
+			s_Clicks.Clear();
 			Exceptions.Clear();
 			s_Printed.Clear();
 			FrameCount = 0;
@@ -151,9 +160,10 @@ namespace UnityEngine.StandIn
 		}
 
 		/// <summary>A tap on the active object of that name (OnClick to its scripts), else on the active
-		/// component of that name (OnClick to it alone): mouse button 0 is down for the frame. Of several,
-		/// the last made, or the nth (from 1) in the order they were made (a list's cards in list order).
-		/// False when nothing answers to the name.</summary>
+		/// component of that name (OnClick to it alone): mouse button 0 is down for the next frame, and
+		/// the OnClick comes in that frame after Update, as NGUI sends it on the release that follows the
+		/// press. Of several, the last made, or the nth (from 1) in the order they were made (a list's
+		/// cards in list order). False when nothing answers to the name.</summary>
 		public static bool Click(string nameOrComponent, int nth = 0)
 		{
 			List<GameObject> targets = new List<GameObject>();
@@ -169,8 +179,7 @@ namespace UnityEngine.StandIn
 			if (count == 0 || nth > count) return false;
 			int index = nth > 0 ? nth - 1 : count - 1;
 			Input.PressMouseButton(0);
-			if (targets.Count > 0) targets[index].SendMessage("OnClick");
-			else Invoke(components[index], "OnClick", null);
+			s_Clicks.Add(targets.Count > 0 ? (Object)targets[index] : components[index]);
 			return true;
 		}
 
