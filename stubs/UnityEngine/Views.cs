@@ -106,6 +106,8 @@ namespace UnityEngine.StandIn
 		/// to one another's descendants, as one scene file would have them.</summary>
 		internal static void BindHierarchy(GameObject root, params GameObject[] sceneRoots)
 		{
+			// A template view loaded while these are bound binds itself alone, then these go on.
+			GameObject[] outer = s_SceneRoots;
 			s_SceneRoots = sceneRoots;
 			try
 			{
@@ -119,7 +121,7 @@ namespace UnityEngine.StandIn
 				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 					Bind(mb, root, new HashSet<Type>());
 			}
-			finally { s_SceneRoots = new GameObject[0]; }
+			finally { s_SceneRoots = outer; }
 		}
 
 		static bool IsScript(Type t)
