@@ -622,6 +622,16 @@ public partial class Game_Ui_Controller : MonoBehaviour
         m_N_GaCha_Frame.gameObject.SetActive(false);
     }
 
+    // 친구 화면을 연다: the friend list, then the friend-slot product, whose reply opens the screen.
+    public void Set_Open_Friend_Menu_Bar()
+    {
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
+        {
+            FriendListPacket.instance.FriendListPacketSendMessage(false);
+            SearchSingleCashProduct.instance.SearchSingleCashSendMessage(SearchSingleCashProduct.SEARCHSINGLECASHTYPE.FRIENDADDSLOT, SearchSingleCashProduct.SEARCHVIEWTYPE.SOCIAL);
+        }
+    }
+
 
 
 

@@ -1115,7 +1115,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The friend list, the player's own row included.
+	/// The friend list, the player's own row included; built, the friend tabs can be switched again.
 	/// </summary>
 	public void Create_Friend_List_Scroll_Frame()
 	{
@@ -1129,6 +1129,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			objCard.GetComponent<Friend_Card>().SetFriendInfo(FriendList[i]);
 		}
 		Set_Scroll_Drag(m_obj_Friend_Frame, FriendList.Count);
+		FriendManager.instance.SetFriendScorllLoadingFlag(true);
 	}
 
 	/// <summary>
@@ -1160,6 +1161,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			objCard.GetComponent<Friend_Invite_Reward_Card>().SetFriendRewardInfo(RewardList[i]);
 		}
 		Set_Scroll_Drag(m_obj_Friend_Invite_Count_Frame, RewardList.Count);
+		FriendManager.instance.SetFriendScorllLoadingFlag(true);
 	}
 
 	/// <summary>

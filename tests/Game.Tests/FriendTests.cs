@@ -1,0 +1,42 @@
+using UnityEngine.StandIn;
+using Xunit;
+
+public class FriendTests
+{
+	static GameServer.Account Other(GameHost host, long lId)
+	{
+		lock (host.Server.State) return host.Server.State.FindAccount(lId);
+	}
+
+	static void OpenFriendScreen(GameHost host)
+	{
+		host.StartToIdleTown();
+		host.Click("Friend_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND && Player.Screen.Render().Contains("m_Friend_Name: Borin")));
+	}
+
+	[Fact]
+	public void TheFriendButtonListsTheFriendsTheTabsSwitchAndBackLeaves()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenFriendScreen(host);
+			GameServer.Account aria = Other(host, 901);
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_Friend_Name: " + host.Account.user.szNickname, screen);
+			Assert.Contains("m_Friend_Name: Aria\n          m_Friend_Level: @" + aria.user.iUserLevel + "\n          m_Friend_Trophy: " + aria.user.iTrophy, screen.Replace("\r", ""));
+			Assert.Contains("_text(Alliance): " + host.Account.friends.Count + "/" + host.Account.user.iFriendSlotNumber, screen);
+
+			host.Click("Tab_Find_Friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Search_id: Cass")));
+			Assert.DoesNotContain("m_Friend_Name", Player.Screen.Render());
+			host.Click("Tab_My_Friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Friend_Name: Aria")));
+
+			host.Click("Friend_Back_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			Assert.DoesNotContain("m_Friend_Frame_New", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
