@@ -39,4 +39,35 @@ public class FriendTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	static int GiftsFrom(GameHost host, long lTo)
+	{
+		lock (host.Server.State) return Other(host, lTo).mails.FindAll(m => m.iMailType == 2 && m.iFromUserId == host.Account.iAccountId).Count;
+	}
+
+	[Fact]
+	public void APresentReachesTheFriendsMailboxAndItsCardCountsDownTheCooldown()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenFriendScreen(host);
+			host.Click("m_Friend_Present");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Gift sent.")));
+			Assert.Equal(1, GiftsFrom(host, 902));
+			Assert.Equal(0, GiftsFrom(host, 901));
+			Assert.Contains("m_Friend_Name: Borin\n          m_Friend_Level: @9\n          m_Friend_Trophy: 135\n          m_Friend_Time: ", Player.Screen.Render().Replace("\r", ""));
+			Assert.Contains("m_Friend_Present_Time_Text: 24:00", Player.Screen.Render());
+			host.Click("Popup_One_OK_Button");
+
+			// Inside the cooldown the card's button sends nothing; the send to all takes the others only.
+			host.Click("m_Friend_Present");
+			host.RunUntil(() => false, 1f);
+			host.Click("m_Friend_Present_All_Send");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Gift sent.")));
+			Assert.Equal(1, GiftsFrom(host, 902));
+			Assert.Equal(1, GiftsFrom(host, 901));
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Player.Screen.Render(), "m_Friend_Present_Time_Text: 24:00").Count);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
