@@ -187,7 +187,7 @@ namespace GameServer
 			c.Put("adventurer_list", adventurers);
 		}
 
-		/// <summary>Puts a friend-request mail (type 1) into the other user's mailbox.</summary>
+		/// <summary>Puts a friend-request mail (type 1, its log text takes szParam: the sender's nickname) into the other user's mailbox.</summary>
 		[Command("request_friend")]
 		static void RequestFriend(Call c)
 		{
@@ -199,7 +199,11 @@ namespace GameServer
 			if (c.acc.friends.Count >= FriendMax(c.acc)) { c.Fail(Err.SERVER_ERROR_LIMIT_OVER_FRIEND_USER); return; }
 			if (other.friends.Count >= FriendMax(other)) { c.Fail(Err.SERVER_ERROR_LIMIT_OVER_FRIEND_OTHER); return; }
 			if (!other.mails.Any(m => m.iMailType == MAIL_TYPE_FRIEND_REQUEST && m.iFromUserId == c.acc.iAccountId))
-				Deliver(other, MailFrom(c.acc, MAIL_TYPE_FRIEND_REQUEST, c.lNow));
+			{
+				MailDto request = MailFrom(c.acc, MAIL_TYPE_FRIEND_REQUEST, c.lNow);
+				request.szParam = c.acc.user.szNickname;
+				Deliver(other, request);
+			}
 		}
 
 		[Command("remove_friend")]

@@ -40,6 +40,44 @@ public class FriendTests
 		}
 	}
 
+	[Fact]
+	public void ThePostBoxTakesOnePresentThenAllAndTheBadgeFalls()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iCoin = host.Account.user.iUserCoin, iGem = host.Account.user.iUserGem, iPoint = host.Account.user.iFriendshipPoint;
+			host.Click("Post_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Post_Present_Coin_Text: +500")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_Post_Present_Gem_Text: +20", screen);
+			Assert.Contains("m_Log: Aria sent you a gift.", screen);
+			Assert.DoesNotContain("wants to be your friend", screen);
+
+			host.Click("m_Accept_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Received: Coins +500")));
+			Assert.Equal(iCoin + 500, host.Account.user.iUserCoin);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + (iCoin + 500))));
+			Assert.DoesNotContain("m_Post_Present_Coin_Text", Player.Screen.Render());
+			host.Click("Popup_One_OK_Button");
+
+			host.Click("Tab_Message");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Post_Log: Cass wants to be your friend.")));
+			host.Click("Tab_Present");
+			host.Click("bt_get_all");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("All gifts received")));
+			Assert.Equal(iGem + 20, host.Account.user.iUserGem);
+			Assert.Equal(iPoint + 10, host.Account.user.iFriendshipPoint);
+			Assert.DoesNotContain("m_Post_Present", Player.Screen.Render());
+			host.Click("Popup_One_OK_Button");
+
+			host.Click("Friend_Back_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Mail_Count_Text: 1")));
+			Assert.Single(host.Account.mails);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	static int GiftsFrom(GameHost host, long lTo)
 	{
 		lock (host.Server.State) return Other(host, lTo).mails.FindAll(m => m.iMailType == 2 && m.iFromUserId == host.Account.iAccountId).Count;
