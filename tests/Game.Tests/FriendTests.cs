@@ -78,6 +78,32 @@ public class FriendTests
 		}
 	}
 
+	[Fact]
+	public void AFriendsInfoShowsTheRecordAndItsDeleteEndsTheFriendshipOnBothSides()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenFriendScreen(host);
+			GameServer.Account borin = Other(host, 902);
+			host.Click("m_Friend_Info");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("ObjHubID: Borin")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("ObjLevel: " + borin.user.iUserLevel, screen);
+			Assert.Contains("ObjTotalWinLose: " + borin.iWinCountInArena + " wins / " + borin.iLoseCountInArena + " losses", screen);
+			Assert.Contains("ObjDeleteText: Remove friend", screen);
+			Assert.DoesNotContain("ObjAddText", screen);
+
+			host.Click("ObjDeletFriend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Label(info)2: Borin leaves your alliance.")));
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => !Player.Screen.Render().Contains("m_Friend_Name: Borin")));
+			Assert.DoesNotContain(902L, host.Account.friends);
+			Assert.DoesNotContain(host.Account.iAccountId, borin.friends);
+			Assert.Contains("_text(Alliance): 1/", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	static int GiftsFrom(GameHost host, long lTo)
 	{
 		lock (host.Server.State) return Other(host, lTo).mails.FindAll(m => m.iMailType == 2 && m.iFromUserId == host.Account.iAccountId).Count;
