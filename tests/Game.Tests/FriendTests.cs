@@ -79,6 +79,76 @@ public class FriendTests
 	}
 
 	[Fact]
+	public void ARecommendedPlayerGetsARequestAnAcceptedRequestMakesFriendsAndGemsBuySlots()
+	{
+		using (GameHost host = new GameHost())
+		{
+			OpenFriendScreen(host);
+			host.Click("Tab_Find_Friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Search_id: Elka")));
+			host.Click("r_Recom_Friend_Scroll_Item");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Friend request sent to Elka.")));
+			lock (host.Server.State)
+				Assert.Contains(Other(host, 905).mails, m => m.iMailType == 1 && m.iFromUserId == host.Account.iAccountId && m.szParam == host.Account.user.szNickname);
+			host.Click("Popup_One_OK_Button");
+
+			int iGem = host.Account.user.iUserGem, iSlot = host.Account.user.iFriendSlotNumber;
+			host.Click("Tab_My_Friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Friend_Name: Aria")));
+			host.Click("bt_add_friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Add friend slots for 20 gems")));
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Purchase complete.")));
+			Assert.Equal(iGem - 20, host.Account.user.iUserGem);
+			Assert.Equal(iSlot + 5, host.Account.user.iFriendSlotNumber);
+			Assert.Contains("_text(Alliance): 2/" + (iSlot + 5), Player.Screen.Render());
+			host.Click("OK_Button");
+
+			host.Click("Friend_Back_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			host.Click("Post_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Accept_Button")));
+			host.Click("Tab_Message");
+			host.Click("m_Post_Bt_YES");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Cass accepted your invitation.")));
+			Assert.Contains(903L, host.Account.friends);
+			Assert.Contains(host.Account.iAccountId, Other(host, 903).friends);
+			Assert.Contains(FriendManager.instance.GetFriendList(), f => f.szNickname == "Cass");
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TooFewGemsForFriendSlotsShowTheShortageAndAFullListRefusesARequest()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.Account veteran = host.Server.State.FindAccount(900);
+				veteran.user.iFriendSlotNumber = veteran.friends.Count;
+				veteran.user.iUserGem = 19;
+			}
+			OpenFriendScreen(host);
+			host.Click("bt_add_friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Add friend slots for 20 gems")));
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE));
+			Assert.Equal(2, host.Account.user.iFriendSlotNumber);
+
+			host.Click("Friend_Back_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			host.Click("Post_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Accept_Button")));
+			host.Click("Tab_Message");
+			host.Click("m_Post_Bt_YES");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("error_code: 12800")));
+			Assert.DoesNotContain(903L, host.Account.friends);
+			Assert.Equal(19, host.Account.user.iUserGem);
+		}
+	}
+
+	[Fact]
 	public void AFriendsInfoShowsTheRecordAndItsDeleteEndsTheFriendshipOnBothSides()
 	{
 		using (GameHost host = new GameHost())
