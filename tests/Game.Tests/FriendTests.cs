@@ -174,6 +174,50 @@ public class FriendTests
 		}
 	}
 
+	/// <summary>A new device's HUB2 guest, through the intro story to the town, then the friend screen's invite tab.</summary>
+	static void GuestToInviteTab(GameHost host)
+	{
+		host.StartToTown();
+		for (int i = 0; i < 3; i++)
+			host.Click("Story_Scene");
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
+		host.Click("bt_call_booster");
+		Assert.True(host.RunUntil(() => !StoryManager.instance.GetStoryPlay() && GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL, 30));
+		host.Click("Friend_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND));
+		host.Click("Tab_Invite_Friend");
+	}
+
+	/// <summary>The hub login popup's OK: the sign-in stand-in's account, whose game data the guest's replaces.</summary>
+	static void BindToHub(GameHost host)
+	{
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Hub_Login_Frame")));
+		host.Click("Popup_OK_Button");
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_Title_Contents2: Keep playing with the guest data?")));
+		host.Click("Popup_OK_Button");
+		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_info: Logged in with your hub account.")));
+		host.Click("Popup_One_OK_Button");
+		Assert.True(host.RunUntil(() => Hub2LoginPacket.instance.GetReceiveSuccessFlag()));
+	}
+
+	[Fact]
+	public void AGuestBindsToTheHubAccountAndKeepsItsGameData()
+	{
+		using (GameHost host = new GameHost(hub: true))
+		{
+			GuestToInviteTab(host);
+			long lGuestAccount = host.Account.iAccountId;
+			Assert.True(DRATADEXHub2Manager.instance.IsGuest());
+			BindToHub(host);
+			Assert.False(DRATADEXHub2Manager.instance.IsGuest());
+			Assert.Equal(lGuestAccount, UserManager.instance.GetAccountKey());
+			Assert.Equal(long.Parse(Android.Hub2Plugin.HUB_UID), host.Account.lHubUid);
+			Assert.Equal(0, Other(host, 900).lHubUid);
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	static int GiftsFrom(GameHost host, long lTo)
 	{
 		lock (host.Server.State) return Other(host, lTo).mails.FindAll(m => m.iMailType == 2 && m.iFromUserId == host.Account.iAccountId).Count;
