@@ -218,6 +218,35 @@ public class FriendTests
 		}
 	}
 
+	[Fact]
+	public void TheInviteTabSendsAGuestToTheHubLoginAndListsTheHubFriendsToTick()
+	{
+		using (GameHost host = new GameHost(hub: true))
+		{
+			GuestToInviteTab(host);
+			BindToHub(host);
+			host.Click("Friend_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND));
+			host.Click("Tab_Invite_Friend");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Slot1_Friend_Name: juno")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_Slot2_Friend_Name: hana", screen);
+			Assert.Contains("_info_invite: 0", screen);
+			Assert.Contains("m_Reward_Text: Invite 1 friends", screen);
+			Assert.DoesNotContain("Checked", screen);
+
+			host.Click("m_Friend_Slot1");
+			Assert.Contains("Checked", Player.Screen.Render());
+			Assert.Single(FriendManager.instance.GetAddCheckFriendList(), f => f.strGameID == "juno");
+			host.Click("m_Friend_Slot1");
+			Assert.DoesNotContain("Checked", Player.Screen.Render());
+
+			host.Click("Friend_SMS_Button");
+			Assert.True(host.RunUntil(() => SysComManager.instance.m_AlertFrame.activeSelf));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	static int GiftsFrom(GameHost host, long lTo)
 	{
 		lock (host.Server.State) return Other(host, lTo).mails.FindAll(m => m.iMailType == 2 && m.iFromUserId == host.Account.iAccountId).Count;
