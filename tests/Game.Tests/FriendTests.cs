@@ -74,6 +74,18 @@ public class FriendTests
 			host.Click("Friend_Back_Button");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Mail_Count_Text: 1")));
 			Assert.Single(host.Account.mails);
+
+			// The request rejected, the post box is empty and the badge goes.
+			host.Click("Post_Button");
+			Assert.True(host.RunUntil(() => MailManager.instance.GetPostFrame() != null));
+			host.Click("Tab_Message");
+			host.Click("m_Post_Bt_NO");
+			Assert.True(host.RunUntil(() => host.Account.mails.Count == 0 && !Player.Screen.Render().Contains("m_Post_Log")));
+			Assert.DoesNotContain(903L, host.Account.friends);
+			host.Click("Friend_Back_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			host.RunUntil(() => false, 0.2f);
+			Assert.DoesNotContain("m_Mail_Count_Text", Player.Screen.Render());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
