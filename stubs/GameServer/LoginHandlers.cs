@@ -11,6 +11,8 @@ namespace GameServer
 		const int INFLOW_EMULATOR = 0, INFLOW_HUB = 2;
 		/// <summary>SettingManager.m_iFacebookLoginBonus: gems the first facebook bind pays.</summary>
 		const int FACEBOOK_BIND_GEMS = 10;
+		/// <summary>SettingManager.m_iHubLoginBonus: gems a guest account's first bind to a hub account pays.</summary>
+		const int HUB_BIND_GEMS = 10;
 
 		static void Login(Call c, Account acc)
 		{
@@ -137,9 +139,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// bSelectGuestData: this (guest) account becomes the hub uid's, and an account the hub uid had
-		/// loses it. Otherwise nothing changes here: the hub uid keeps its account, which the next
-		/// hub2_login (bReLogin) finds.
+		/// bSelectGuestData: this (guest) account becomes the hub uid's (the first time, with
+		/// HUB_BIND_GEMS), and an account the hub uid had loses it. Otherwise nothing changes here: the
+		/// hub uid keeps its account, which the next hub2_login (bReLogin) finds.
 		/// </summary>
 		[Command("bind_hub2")]
 		static void BindHub2(Call c)
@@ -149,6 +151,7 @@ namespace GameServer
 			if (!c.Bool("bSelectGuestData")) return;
 			foreach (Account other in c.state.Accounts.Where(a => a.lHubUid == lHubUid && a != c.acc))
 				other.lHubUid = 0;
+			if (c.acc.lHubUid == 0) c.acc.user.iUserGem += HUB_BIND_GEMS;
 			c.acc.lHubUid = lHubUid;
 			c.acc.iInflowType = INFLOW_HUB;
 		}

@@ -219,12 +219,14 @@ public class FriendTests
 		{
 			GuestToInviteTab(host);
 			long lGuestAccount = host.Account.iAccountId;
+			int iGem = host.Account.user.iUserGem;
 			Assert.True(DRATADEXHub2Manager.instance.IsGuest());
 			BindToHub(host);
 			Assert.False(DRATADEXHub2Manager.instance.IsGuest());
 			Assert.Equal(lGuestAccount, UserManager.instance.GetAccountKey());
 			Assert.Equal(long.Parse(Android.Hub2Plugin.HUB_UID), host.Account.lHubUid);
 			Assert.Equal(0, Other(host, 900).lHubUid);
+			Assert.Equal(iGem + SettingManager.instance.m_iHubLoginBonus, host.Account.user.iUserGem);
 			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
 			Assert.Empty(Engine.Exceptions);
 		}
