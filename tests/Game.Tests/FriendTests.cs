@@ -8,6 +8,14 @@ public class FriendTests
 		lock (host.Server.State) return host.Server.State.FindAccount(lId);
 	}
 
+	/// <summary>From the idle town: the post box on its friend request tab.</summary>
+	static void OpenPostRequests(GameHost host)
+	{
+		host.Click("Post_Button");
+		Assert.True(host.RunUntil(() => MailManager.instance.GetPostFrame() != null));
+		host.Click("Tab_Message");
+	}
+
 	static void OpenFriendScreen(GameHost host)
 	{
 		host.StartToIdleTown();
@@ -76,9 +84,7 @@ public class FriendTests
 			Assert.Single(host.Account.mails);
 
 			// The request rejected, the post box is empty and the badge goes.
-			host.Click("Post_Button");
-			Assert.True(host.RunUntil(() => MailManager.instance.GetPostFrame() != null));
-			host.Click("Tab_Message");
+			OpenPostRequests(host);
 			host.Click("m_Post_Bt_NO");
 			Assert.True(host.RunUntil(() => host.Account.mails.Count == 0 && !Player.Screen.Render().Contains("m_Post_Log")));
 			Assert.DoesNotContain(903L, host.Account.friends);
@@ -118,9 +124,7 @@ public class FriendTests
 
 			host.Click("Friend_Back_Button");
 			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
-			host.Click("Post_Button");
-			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Accept_Button")));
-			host.Click("Tab_Message");
+			OpenPostRequests(host);
 			host.Click("m_Post_Bt_YES");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Cass accepted your invitation.")));
 			Assert.Contains(903L, host.Account.friends);
@@ -150,9 +154,7 @@ public class FriendTests
 
 			host.Click("Friend_Back_Button");
 			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
-			host.Click("Post_Button");
-			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Accept_Button")));
-			host.Click("Tab_Message");
+			OpenPostRequests(host);
 			host.Click("m_Post_Bt_YES");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("error_code: 12800")));
 			Assert.DoesNotContain(903L, host.Account.friends);
