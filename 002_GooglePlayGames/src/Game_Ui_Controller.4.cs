@@ -646,6 +646,16 @@ public partial class Game_Ui_Controller : MonoBehaviour
         m_N_GaCha_Frame.gameObject.SetActive(false);
     }
 
+    // Opens the friend screen: the friend list, then the friend-slot product, whose reply opens the screen.
+    public void Set_Open_Friend_Menu_Bar()
+    {
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
+        {
+            FriendListPacket.instance.FriendListPacketSendMessage(false);
+            SearchSingleCashProduct.instance.SearchSingleCashSendMessage(SearchSingleCashProduct.SEARCHSINGLECASHTYPE.FRIENDADDSLOT, SearchSingleCashProduct.SEARCHVIEWTYPE.SOCIAL);
+        }
+    }
+
 
 
 
