@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A menu button of the town: opens the menu of its scroll type. The option button asks the server
-/// for the push options first; their reply opens the option popup.
+/// for the push options first; their reply opens the option popup. The shop opens on its coin tab,
+/// whose products the search's reply lists.
 /// </summary>
 public class Menu_Open_Button : MonoBehaviour
 {
@@ -16,5 +17,8 @@ public class Menu_Open_Button : MonoBehaviour
 			OptionInfoSync.instance.OptionInfoSendMessage(true, false);
 		else
 			Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)m_eScrollType);
+
+		if (m_eScrollType == Game_Ui_Controller.SCROLL_TYPE.MENU_COIN)
+			SearchCashPodPacket.instance.SearchCashPodSendMessage(CashManager.CASH_TAB.COIN_PACK);
 	}
 }

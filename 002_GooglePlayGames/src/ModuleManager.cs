@@ -217,7 +217,7 @@ public class ModuleManager : MonoBehaviour
 
 	/// <summary>
 	/// Buys the product at the market. A paid purchase goes on to the game server with its
-	/// receipt; any other result ends the purchase.
+	/// receipt; any other result ends the purchase and tells the player so (alert 8001).
 	/// </summary>
 	public void CallDRATADEXInAppPurchase(int iStaticCashProductId, string szPid)
 	{
@@ -241,6 +241,7 @@ public class ModuleManager : MonoBehaviour
 			CallDRATADEXInAppSwitchProcess(false);
 			CallDRATADEXInAppResendProcess(false);
 			CallDRATADEXInAppEnd();
+			SysComManager.instance.ViewAlertFrame(8001, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		}
 	}
 

@@ -23,7 +23,9 @@ namespace GameServer
 
 		static CashProductDto Product(Call c, int iId) { return c.state.cashProducts.FirstOrDefault(p => p.iStaticCashProductId == iId); }
 
-		/// <summary>Gives what a cash product holds: gems, coins, energy, coupons, friend slots, boost hours, an item.</summary>
+		/// <summary>Gives what a cash product holds: gems, coins, energy, coupons, friend slots, boost hours; its
+		/// item (iStaticItemId, the tb_useitem row that names the pack) only for a product that gives
+		/// none of these, whose item is what it sells.</summary>
 		static void GiveProduct(Call c, CashProductDto product)
 		{
 			UserDto user = c.acc.user;
@@ -33,7 +35,8 @@ namespace GameServer
 			user.iCoupon += product.iRealGiveCoupon;
 			user.iFriendSlotNumber += product.iRealGiveFriendSlot;
 			if (product.iRealGiveBoost > 0) user.iBattleBoostEndTime = Math.Max(user.iBattleBoostEndTime, c.lNow) + product.iRealGiveBoost * BOOST_SECONDS;
-			if (product.iStaticItemId > 0 && c.tables.ItemExists(product.iStaticItemId)) c.acc.AddItem(c.tables, product.iStaticItemId, 1);
+			bool bGivesOther = product.iRealGiveGem + product.iRealGiveCoin + product.iRealGiveMana + product.iRealGiveCoupon + product.iRealGiveFriendSlot + product.iRealGiveBoost > 0;
+			if (!bGivesOther && product.iStaticItemId > 0 && c.tables.ItemExists(product.iStaticItemId)) c.acc.AddItem(c.tables, product.iStaticItemId, 1);
 		}
 
 		/// <summary>The catalog, or the one product asked for by iStaticCashProductId.</summary>

@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class ArenaShopTests
+{
+	const long VETERAN_ID = 900;
+
+	static GameServer.CashProductDto Product(GameHost host, int iId)
+	{
+		lock (host.Server.State) return host.Server.State.cashProducts.First(p => p.iStaticCashProductId == iId);
+	}
+
+	static bool Screen(string text)
+	{
+		return Player.Screen.Render().Contains(text);
+	}
+
+	//------------------------------------------------------------------
+	// 47 Cash shop and billing
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheShopListsTheCoinPacksAndACoinPackBoughtForGemsIsCreditedHereAndOnTheServer()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.UserDto user = host.Account.user;
+			int iCoin = user.iUserCoin, iGem = user.iUserGem;
+			GameServer.CashProductDto product = Product(host, 10102);
+
+			host.Click("MenuTouch");
+			host.Click("Shop_Button");
+			Assert.True(host.RunUntil(() => Screen("_summary: " + product.iRealGiveCoin + " Coins")));
+			Assert.Contains("Name_02: Coins", Player.Screen.Render());
+			Assert.Contains("_price: " + product.iRealBuyGem, Player.Screen.Render());
+
+			host.Click("[Card]41_Goods");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BUY_GEM, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("for " + product.iRealBuyGem + " gems?", Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("Purchase complete.")));
+			Assert.True(host.RunUntil(() => Screen("m_N_Coin_Text: " + (iCoin + product.iRealGiveCoin))));
+			Assert.Contains("m_N_Gem_Text: " + (iGem - product.iRealBuyGem), Player.Screen.Render());
+			Assert.Equal(iCoin + product.iRealGiveCoin, host.Account.user.iUserCoin);
+			Assert.Equal(iGem - product.iRealBuyGem, host.Account.user.iUserGem);
+
+			host.Click("OK_Button");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("[Card]41_Goods", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AGemShortageLeadsToTheGemPacksWhoseMarketPurchaseIsCreditedOnlyWhenPaid()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			GameServer.CashProductDto product = Product(host, 10002);
+
+			host.Click("GaCha_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
+			host.Click("bt_Hole3");
+			host.Click("bt_call_booster");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("_summary: " + product.iRealGiveGem + " Gems")));
+			Assert.Contains("Name_02: Gems", Player.Screen.Render());
+			Assert.Contains("_price: " + product.fPrice.ToString("N2"), Player.Screen.Render());
+
+			// The billing stand-in answers unpaid: the purchase ends with its alert, nothing is given.
+			host.Click("[Card]41_Goods");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BUY_CASH, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("The purchase was not completed.")));
+			Assert.Equal(SysComManager.ALERTERROR_TYPE.INAPPERROR, SysComManager.instance.m_ErrorType);
+			Assert.False(ModuleManager.instance.CallDRATADEXInAppResendCheck());
+			host.Click("OK_Button");
+			Assert.Equal(iGem, host.Account.user.iUserGem);
+			Assert.Contains("ready_buy_cash_product", host.Server.CommandLog);
+			Assert.DoesNotContain("buy_cash_product", host.Server.CommandLog);
+
+			// A purchase the market reports paid goes to the server with its receipt and is credited.
+			Android.InAppPlugin.SetPaidPurchaseForTest(product.szPid, "receipt-of-a-test");
+			host.Click("[Card]41_Goods");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("Purchase complete.")));
+			Assert.True(host.RunUntil(() => Screen("m_N_Gem_Text: " + (iGem + product.iRealGiveGem))));
+			Assert.Equal(iGem + product.iRealGiveGem, host.Account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
