@@ -72,11 +72,9 @@ public class Come_In_Rank_Reward_Packet : MonoBehaviour {
 
 			if(receivePacket.bExistRankReward)
 			{
-				// The rank is the number the popup text shows; its OK builds the arena's list.
-				Popup_UI_Controller.Popup_Mode_Style eMode = receivePacket.iRewardArenaId == 2
-					? Popup_UI_Controller.Popup_Mode_Style.RANKINGREWARD_LORENSIA
-					: Popup_UI_Controller.Popup_Mode_Style.RANKINGREWARD_TAREN;
-				Popup_UI_Controller.instance.Set_Notice_Info(eMode, receivePacket.iRewardRank);
+				// The reward is taken first; the take's reply shows the arena's popup with the
+				// rank, whose OK builds the arena's list.
+				Take_Rank_Reward_Packet.instance.Take_Rank_Reward_PacketSendMessage(receivePacket.iRewardArenaId);
 			}
 			else
 			{

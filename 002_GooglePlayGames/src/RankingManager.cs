@@ -239,11 +239,13 @@ public class RankingManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the rank reward frame and shows the new mark only while a reward still waits.
+	/// Opens the rank reward frame (the ranking state, which the back key and RankingBack_Click
+	/// leave) and shows the new mark only while a reward still waits.
 	/// </summary>
 	public void ShowRankReward()
 	{
 		Game_Ui_Controller.instance.m_N_In_Rank_Frame.SetActive(true);
+		GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_RANKING);
 		Game_Ui_Controller.instance.m_HonorRankRewardNew.SetActive(RankingShopManager.instance.GetRankShopReward());
 		SysComManager.instance.HideDelayFrame("RankingManager.ShowRankReward");
 	}

@@ -95,4 +95,108 @@ public class ArenaShopTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	//------------------------------------------------------------------
+	// 44 Honor shop
+	//------------------------------------------------------------------
+
+	static int Items(GameServer.Account account, int iStaticItemId)
+	{
+		return account.items.Where(i => i.iStaticItemId == iStaticItemId).Sum(i => i.iItemNumber);
+	}
+
+	static void OpenHonorShop(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Honor_Shop_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_HONOR_SHOP && Screen("r_Honor_Shop_Scroll_Item")));
+	}
+
+	[Fact]
+	public void TheHonorShopListsItsProductsWithTheSaleTimerAndAProductBoughtTakesItsHonorPointsAndJoinsTheInventory()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy, iOre = Items(host.Account, 3000402);
+
+			OpenHonorShop(host);
+			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"m_N_HonorShopTimer_Text: \d+:\d\d:\d\d")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_N_Menu_Arena_Trophy_Text: " + iTrophy, screen);
+			Assert.Contains("m_ObjName: [0084FF]Mithril Ore[-]", screen);
+			Assert.Contains("m_Coin: [FF0000]500", screen);
+
+			host.Click("r_Honor_Shop_Scroll_Item");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.HONOR_SHOP, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("Temp_Card", Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => host.Account.user.iTrophy == iTrophy - 50));
+			Assert.Equal(iOre + 1, Items(host.Account, 3000402));
+			Assert.True(host.RunUntil(() => UserManager.instance.UserInfoValue.iTrophy == iTrophy - 50));
+
+			host.Click("Menu_Bar_Back_Button");
+			OpenHonorShop(host);
+			Assert.Contains("m_N_Menu_Arena_Trophy_Text: " + (iTrophy - 50), Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AProductDearerThanTheHonorPointsShowsItsPriceInRedAndTheServersRefusalTakesNothing()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iTrophy = 20;
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy, iOre = Items(host.Account, 3000402);
+			Assert.True(iTrophy < 50);
+
+			OpenHonorShop(host);
+			Assert.Contains("m_Coin: [FF0000]50", Player.Screen.Render());
+			host.Click("r_Honor_Shop_Scroll_Item");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("error_code: 10014")));
+			Assert.Equal(iTrophy, host.Account.user.iTrophy);
+			Assert.Equal(iOre, Items(host.Account, 3000402));
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 43 Ranking and the weekly rank reward
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheRankingButtonTakesLastWeeksRewardOnceShowsItsRankAndTheRewardListAndGoesBack()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			OpenHonorShop(host);
+
+			host.Click("Ranking_Button");
+			Assert.True(host.RunUntil(() => Screen("Taren arena reward for rank 3")));
+			Assert.Equal(iGem + 30, host.Account.user.iUserGem);
+			Assert.Equal(0, host.Account.iRankRewardArenaId);
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf));
+			string screen = Player.Screen.Render();
+			Assert.Contains("_rank: 2~3", screen);
+			Assert.Contains("text(gem): +30", screen);
+			Assert.True(host.RunUntil(() => Screen("m_N_Gem_Text: " + (iGem + 30))));
+
+			host.Click("RankingBack_Click");
+			Assert.False(Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf);
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_HONOR_SHOP, GameStateManager.instance.GetGameState());
+
+			// Taken once: the second visit shows the list without another reward.
+			host.Click("Ranking_Button");
+			Assert.True(host.RunUntil(() => Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf));
+			host.RunUntil(() => false, 1f);
+			Assert.Single(host.Server.CommandLog, c => c == "take_rank_reward");
+			Assert.Equal(iGem + 30, host.Account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
