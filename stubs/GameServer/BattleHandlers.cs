@@ -24,6 +24,8 @@ namespace GameServer
 		/// <summary>tb_unit iBattleType (col 12) of monsters.</summary>
 		const int BATTLE_TYPE_MONSTER = 3;
 		const int MAX_WAVE_UNITS = 5;
+		/// <summary>SettingManager.m_iOpenUserCoin.</summary>
+		const int PEEK_COINS_PER_LEVEL = 100;
 		/// <summary>Every STREAK_BONUS_EVERY arena wins in a row pay tb_arena iTrophyStreak (col 11) trophies more.</summary>
 		const int STREAK_BONUS_EVERY = 10;
 
@@ -134,12 +136,19 @@ namespace GameServer
 			c.Put("enemy_list", c.state.Accounts.Where(a => a != c.acc).OrderBy(a => Math.Abs(a.user.iUserLevel - c.acc.user.iUserLevel)).ThenBy(a => a.iAccountId).Take(iCount).Select(EnemyDto).ToList());
 		}
 
-		/// <summary>An opponent's power and HP: the sums of tb_unit iPower (col 24) and iHP (col 21) plus added HP over its team.</summary>
+		/// <summary>
+		/// An opponent's power and HP: the sums of tb_unit iPower (col 24) and iHP (col 21) plus added
+		/// HP over its team. The peek costs PEEK_COINS_PER_LEVEL coins a level of the user, the price
+		/// its popup shows (SettingManager.m_iOpenUserCoin).
+		/// </summary>
 		[Command("hidden_enemy_info")]
 		static void HiddenEnemyInfo(Call c)
 		{
 			Account enemy = c.state.FindAccount(c.Long("iEnemyUserId"));
 			if (enemy == null) { c.Fail(Err.SERVER_ERROR_NOT_EXIST_ENEMY); return; }
+			int iPrice = c.acc.user.iUserLevel * PEEK_COINS_PER_LEVEL;
+			if (c.acc.user.iUserCoin < iPrice) { c.Fail(Err.SERVER_LACK_COIN); return; }
+			c.acc.user.iUserCoin -= iPrice;
 			List<UnitDto> team = Team(c, enemy);
 			c.Put("iPower", team.Sum(u => { Tables.Row r = c.tables.Unit(u.iStaticUnitId); return r == null ? 0 : r.Int(24) * Math.Max(1, u.iUnitNumber); }));
 			c.Put("iHp", team.Sum(u => { Tables.Row r = c.tables.Unit(u.iStaticUnitId); return (r == null ? 0 : r.Int(21)) * Math.Max(1, u.iUnitNumber) + u.iUnitAddHp; }));

@@ -199,4 +199,124 @@ public class ArenaShopTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	//------------------------------------------------------------------
+	// 42 Arena (up to the team setting's request; the battle is issue 21's)
+	//------------------------------------------------------------------
+
+	static void OpenArenaLobby(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Arena_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_ARENA && Screen("_title_1: Hero Duel")));
+		host.Click("arena_duel");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item")));
+	}
+
+	[Fact]
+	public void TheArenaListsItsArenasWithTheRanksAnOpponentIsPeekedForCoinsAndHisBattleButtonAsksForTheTeamSetting()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iCoin = host.Account.user.iUserCoin, iLevel = host.Account.user.iUserLevel;
+
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("Trophies: " + host.Account.user.iTrophy, screen);
+			Assert.Contains("_title_1: Tower", screen);
+			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]", screen);
+
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
+			screen = Player.Screen.Render();
+			Assert.Contains("_title2: Duel Grounds", screen);
+			Assert.Contains("m_User_Name: Elka", screen);
+			Assert.Contains("m_User_Power: ?", screen);
+
+			// The last card's peek: its price in coins, then the opponent's power and HP.
+			host.Click("m_Info_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_USER_INFO, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("text_Gem: " + iLevel * SettingManager.instance.m_iOpenUserCoin, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"Elka\s+m_User_Level: \d+\s+m_User_Power: \d+\s+m_User_HP: [1-9]")));
+			Assert.Equal(iCoin - iLevel * SettingManager.instance.m_iOpenUserCoin, host.Account.user.iUserCoin);
+
+			host.Click("m_Battle_Button");
+			Assert.True(host.RunUntil(() => host.Server.CommandLog.Contains("friend_list")));
+			Assert.Equal(1, Popup_UI_Controller.instance.GetStaticNumber());
+			Assert.Equal(905, Popup_UI_Controller.instance.GetlongStaticNumber());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TooFewCoinsForAPeekOrTooLittleEnergyForABattleLeadToTheirShopTabs()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.Account account = host.Server.State.FindAccount(VETERAN_ID);
+				account.user.iUserCoin = 500;
+				account.user.iUserEnergy = 0;
+				account.iFreeBattleCoupon = 0;
+			}
+			host.StartToIdleTown();
+			OpenArenaLobby(host);
+
+			host.Click("m_Info_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("Name_02: Coins") && Screen("_summary: 1000 Coins")));
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_GOODS_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("hidden_enemy_info", host.Server.CommandLog);
+			host.Click("Menu_Bar_Back_Button");
+
+			OpenArenaLobby(host);
+			host.Click("m_Battle_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("Name_02: Mana") && Screen("_summary: 30 Mana")));
+			Assert.DoesNotContain("friend_list", host.Server.CommandLog);
+			Assert.Equal(500, host.Account.user.iUserCoin);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 45 Stage tower (up to its team setting; the battle is issue 21's)
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheTowersCardListsItsFloorsWithStarsScoresAndLocksAndAnOpenFloorsStartOpensTheTowerTeamSetting()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Tower / Endless Tower")));
+			host.Click("arena_tower");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY_TOWER && Screen("r_Stage_Tower_Scroll_Item")));
+
+			string screen = Player.Screen.Render();
+			Assert.Matches(@"m_Floor: 1F\s+m_Level: @\d+\s+m_Wave_Text: Waves\s+m_Wave_Value: \d+\s+m_Best_Score_Text: Best score\s+m_Best_Score_Value: 300", screen);
+			Assert.Matches(@"m_Floor: 2F[^F]+m_Best_Score_Value: 0", screen);
+			Assert.Matches(@"m_Floor: 3F\s+m_Level: @\d+\s+m_Reward_Rock_Frame\s+m_Reward_Lock_Text: Locked", screen);
+			Assert.Contains("_Text_(Star)_data: 2", screen);
+			Stage_Tower_Card first = Total_Scroll_Manager.instance.m_obj_Stage_Tower_Scroll_Grid.GetComponentsInChildren<Stage_Tower_Card>().First(c => c.m_Floor.GetComponent<UILabel>().text == "1F");
+			Assert.True(first.m_Star_02.activeSelf);
+			Assert.False(first.m_Star_03.activeSelf);
+			Assert.Empty(Engine.Exceptions);
+
+			// Only the open floors hold a start button: the last of them is floor 2.
+			host.Click("m_Battle_Start_Button");
+			Assert.True(Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.activeInHierarchy);
+			Assert.Contains("_name: Floor 2", Player.Screen.Render());
+			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
+		}
+	}
 }
