@@ -182,6 +182,26 @@ public class SkillTreeManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A skill card's tap (its NGUI button message, which hands over the card "Skill_{id}").
+	/// </summary>
+	void Select_Skill_Card(GameObject objCard)
+	{
+		Select_Skill(System.Convert.ToInt32(objCard.name.Substring("Skill_".Length)));
+	}
+
+	/// <summary>
+	/// The reset button: asks whether to give back every point put in, for gems; with no skill
+	/// learned there is nothing to reset.
+	/// </summary>
+	void Select_Skill_Reset()
+	{
+		if(SkillTreeUserManager.instance.GetSkillInventoryInfo().skill_list.Count == 0)
+			Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET_NO_SKILL);
+		else
+			Popup_UI_Controller.instance.Set_Popup_Other(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET, 0);
+	}
+
+	/// <summary>
 	/// The save button: sends the picked skills and the equip slots, or shows that nothing was
 	/// chosen.
 	/// </summary>
@@ -259,7 +279,8 @@ public class SkillTreeManager : MonoBehaviour
 
 	/// <summary>
 	/// Cards of the tab's released skills in id order; then the equip slots "Equip_Slot_1" to
-	/// "Equip_Slot_5" (shown on the magic tab only) and the points left in "_text_point".
+	/// "Equip_Slot_5" (shown on the magic tab only) and the points left in "_text_point". The
+	/// screen's buttons (save, reset, the cards) send their taps here.
 	/// </summary>
 	void BuildSkillScreen()
 	{
@@ -294,6 +315,9 @@ public class SkillTreeManager : MonoBehaviour
 
 			if(child.name == "_text_point")
 				child.GetComponent<UILabel>().text = GetRemainSkillPoint().ToString();
+
+			if(child.GetComponent<UIButtonMessage>() != null)
+				child.GetComponent<UIButtonMessage>().target = gameObject;
 		}
 	}
 
@@ -308,6 +332,7 @@ public class SkillTreeManager : MonoBehaviour
 		objCard.transform.parent = transGrid;
 		objCard.transform.localPosition = new Vector3(iIndex * transGrid.GetComponent<UIGrid>().cellWidth, 0f, 0f);
 		objCard.transform.localScale = new Vector3(1f, 1f, 1f);
+		objCard.GetComponent<UIButtonMessage>().target = gameObject;
 
 		SkillTreeUserManager.SkillDto stSkill = GetLearnedSkill(table.iID);
 

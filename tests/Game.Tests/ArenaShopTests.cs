@@ -319,4 +319,90 @@ public class ArenaShopTests
 			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
 		}
 	}
+
+	//------------------------------------------------------------------
+	// 46 Skills (the mage tower)
+	//------------------------------------------------------------------
+
+	static void OpenSkills(GameHost host)
+	{
+		host.Click("MageTowerObject");
+		Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+	}
+
+	static int[] Equipped(GameServer.Account account)
+	{
+		return account.equipSkillSlots.Where(e => e.iStaticSkillId != -1).Select(e => e.iStaticSkillId).ToArray();
+	}
+
+	[Fact]
+	public void TheMageTowersSkillTreeLearnsAPickedSkillForItsPointAndTheBackButtonSavesTheEquippedMagic()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iLearned = host.Account.skills.Count;
+			OpenSkills(host);
+			string screen = Player.Screen.Render();
+			Assert.Matches(@"Skill_1\s+_name: Lightning Bolt\s+_point: \+0/5\s+equip: Equipped", screen);
+			Assert.Matches(@"Skill_5\s+_name: Meteor\s+lock: Locked", screen);
+			Assert.Contains("_text_point: 7", screen);
+
+			host.Click("Skill_2");
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+select: Selected", Player.Screen.Render());
+			Assert.Contains("_text_point: 6", Player.Screen.Render());
+			host.Click("Skill_Save_Button");
+			Assert.True(host.RunUntil(() => host.Account.skills.Any(k => k.iStaticSkillId == 2)));
+			Assert.Equal(iLearned + 1, host.Account.skills.Count);
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_SAVE));
+			host.Click("Popup_OK_Button");
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+_point: \+0/5", Player.Screen.Render());
+
+			// A learned magic's tap takes it off (or puts it on); leaving saves the slots.
+			host.Click("Skill_4");
+			Assert.DoesNotMatch(@"Skill_4\s+_name: Healing\s+_point: \+0/5\s+equip", Player.Screen.Render());
+			host.Click("Skill_2");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => Equipped(host.Account).SequenceEqual(new[] { 1, 2 })));
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			Assert.DoesNotContain("Skill_Grid", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void LeavingWithAnUnsavedPickAsksFirstAndKeepsNothingAndTheResetGivesThePointsBackForGems()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem, iLearned = host.Account.skills.Count;
+			OpenSkills(host);
+			host.Click("Skill_3");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_NO_SAVE_OUT, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			host.Click("Popup_OK_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			host.RunUntil(() => false, 1f);
+			Assert.DoesNotContain("set_skill", host.Server.CommandLog);
+			Assert.Equal(iLearned, host.Account.skills.Count);
+
+			OpenSkills(host);
+			Assert.Contains("_text_point: 7", Player.Screen.Render());
+			host.Click("Skill_Reset_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("text_Gem: " + SettingManager.instance.m_iSkillPointResetCost, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => host.Account.skills.Count == 0));
+			Assert.Equal(iGem - SettingManager.instance.m_iSkillPointResetCost, host.Account.user.iUserGem);
+			Assert.True(host.RunUntil(() => Screen("_text_point: 10")));
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+lock: Locked", Player.Screen.Render());
+
+			// Nothing learned: the reset has nothing to give back.
+			host.Click("Skill_Reset_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET_NO_SKILL, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
