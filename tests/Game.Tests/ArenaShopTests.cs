@@ -286,6 +286,32 @@ public class ArenaShopTests
 		}
 	}
 
+	[Fact]
+	public void TheArenaTabsSwitchTheBattleKindAndTheLobbysResearchButtonClearsTheOpponents()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			host.Click("Tab_Arena");
+			Assert.Equal(BattleManager.BATTLE_TAB.ARNEA_BATTLE, BattleManager.instance.GetBattleTab());
+			Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA, BattleManager.instance.BattleTypeValue);
+			Assert.True(host.RunUntil(() => !Game_Ui_Controller.instance.m_N_In_PVP_Menu.GetComponentsInChildren<UnityEngine.Transform>().Any(t => t.name == "Tab_PVP_On")));
+			host.Click("Tab_PVP");
+			Assert.Equal(BattleManager.BATTLE_TAB.PVP_BATTLE, BattleManager.instance.GetBattleTab());
+			Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP, BattleManager.instance.BattleTypeValue);
+
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
+			host.Click("BattleLobbyResearch");
+			host.RunUntil(() => false, 0.2f);
+			Assert.DoesNotContain("r_Battle_Lobby_Scroll_Item", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	//------------------------------------------------------------------
 	// 45 Stage tower (up to its team setting; the battle is issue 21's)
 	//------------------------------------------------------------------
