@@ -1,0 +1,434 @@
+using System.Linq;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class ArenaShopTests
+{
+	const long VETERAN_ID = 900;
+
+	static GameServer.CashProductDto Product(GameHost host, int iId)
+	{
+		lock (host.Server.State) return host.Server.State.cashProducts.First(p => p.iStaticCashProductId == iId);
+	}
+
+	static bool Screen(string text)
+	{
+		return Player.Screen.Render().Contains(text);
+	}
+
+	//------------------------------------------------------------------
+	// 47 Cash shop and billing
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheShopListsTheCoinPacksAndACoinPackBoughtForGemsIsCreditedHereAndOnTheServer()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.UserDto user = host.Account.user;
+			int iCoin = user.iUserCoin, iGem = user.iUserGem;
+			GameServer.CashProductDto product = Product(host, 10102);
+
+			host.Click("MenuTouch");
+			host.Click("Shop_Button");
+			Assert.True(host.RunUntil(() => Screen("_summary: " + product.iRealGiveCoin + " Coins")));
+			Assert.Contains("Name_02: Coins", Player.Screen.Render());
+			Assert.Contains("_price: " + product.iRealBuyGem, Player.Screen.Render());
+
+			host.Click("[Card]41_Goods");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BUY_GEM, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("for " + product.iRealBuyGem + " gems?", Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("Purchase complete.")));
+			Assert.True(host.RunUntil(() => Screen("m_N_Coin_Text: " + (iCoin + product.iRealGiveCoin))));
+			Assert.Contains("m_N_Gem_Text: " + (iGem - product.iRealBuyGem), Player.Screen.Render());
+			Assert.Equal(iCoin + product.iRealGiveCoin, host.Account.user.iUserCoin);
+			Assert.Equal(iGem - product.iRealBuyGem, host.Account.user.iUserGem);
+
+			host.Click("OK_Button");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("[Card]41_Goods", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AGemShortageLeadsToTheGemPacksWhoseMarketPurchaseIsCreditedOnlyWhenPaid()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			GameServer.CashProductDto product = Product(host, 10002);
+
+			host.Click("GaCha_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
+			host.Click("bt_Hole3");
+			host.Click("bt_call_booster");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("_summary: " + product.iRealGiveGem + " Gems")));
+			Assert.Contains("Name_02: Gems", Player.Screen.Render());
+			Assert.Contains("_price: " + product.fPrice.ToString("N2"), Player.Screen.Render());
+
+			// The billing stand-in answers unpaid: the purchase ends with its alert, nothing is given.
+			host.Click("[Card]41_Goods");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BUY_CASH, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("The purchase was not completed.")));
+			Assert.Equal(SysComManager.ALERTERROR_TYPE.INAPPERROR, SysComManager.instance.m_ErrorType);
+			Assert.False(ModuleManager.instance.CallDRATADEXInAppResendCheck());
+			host.Click("OK_Button");
+			Assert.Equal(iGem, host.Account.user.iUserGem);
+			Assert.Contains("ready_buy_cash_product", host.Server.CommandLog);
+			Assert.DoesNotContain("buy_cash_product", host.Server.CommandLog);
+
+			// A purchase the market reports paid goes to the server with its receipt and is credited.
+			Android.InAppPlugin.SetPaidPurchaseForTest(product.szPid, "receipt-of-a-test");
+			host.Click("[Card]41_Goods");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("Purchase complete.")));
+			Assert.True(host.RunUntil(() => Screen("m_N_Gem_Text: " + (iGem + product.iRealGiveGem))));
+			Assert.Equal(iGem + product.iRealGiveGem, host.Account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 44 Honor shop
+	//------------------------------------------------------------------
+
+	static int Items(GameServer.Account account, int iStaticItemId)
+	{
+		return account.items.Where(i => i.iStaticItemId == iStaticItemId).Sum(i => i.iItemNumber);
+	}
+
+	static void OpenHonorShop(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Honor_Shop_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_HONOR_SHOP && Screen("r_Honor_Shop_Scroll_Item")));
+	}
+
+	[Fact]
+	public void TheHonorShopListsItsProductsWithTheSaleTimerAndAProductBoughtTakesItsHonorPointsAndJoinsTheInventory()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy, iOre = Items(host.Account, 3000402);
+
+			OpenHonorShop(host);
+			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"m_N_HonorShopTimer_Text: \d+:\d\d:\d\d")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_N_Menu_Arena_Trophy_Text: " + iTrophy, screen);
+			Assert.Contains("m_ObjName: [0084FF]Mithril Ore[-]", screen);
+			Assert.Contains("m_Coin: [FF0000]500", screen);
+
+			host.Click("r_Honor_Shop_Scroll_Item");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.HONOR_SHOP, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("Temp_Card", Player.Screen.Render());
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => host.Account.user.iTrophy == iTrophy - 50));
+			Assert.Equal(iOre + 1, Items(host.Account, 3000402));
+			Assert.True(host.RunUntil(() => UserManager.instance.UserInfoValue.iTrophy == iTrophy - 50));
+
+			host.Click("Menu_Bar_Back_Button");
+			OpenHonorShop(host);
+			Assert.Contains("m_N_Menu_Arena_Trophy_Text: " + (iTrophy - 50), Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AProductDearerThanTheHonorPointsShowsItsPriceInRedAndTheServersRefusalTakesNothing()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iTrophy = 20;
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy, iOre = Items(host.Account, 3000402);
+			Assert.True(iTrophy < 50);
+
+			OpenHonorShop(host);
+			Assert.Contains("m_Coin: [FF0000]50", Player.Screen.Render());
+			host.Click("r_Honor_Shop_Scroll_Item");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Screen("error_code: 10014")));
+			Assert.Equal(iTrophy, host.Account.user.iTrophy);
+			Assert.Equal(iOre, Items(host.Account, 3000402));
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 43 Ranking and the weekly rank reward
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheRankingButtonTakesLastWeeksRewardOnceShowsItsRankAndTheRewardListAndGoesBack()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			OpenHonorShop(host);
+
+			host.Click("Ranking_Button");
+			Assert.True(host.RunUntil(() => Screen("Taren arena reward for rank 3")));
+			Assert.Equal(iGem + 30, host.Account.user.iUserGem);
+			Assert.Equal(0, host.Account.iRankRewardArenaId);
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf));
+			string screen = Player.Screen.Render();
+			Assert.Contains("_rank: 2~3", screen);
+			Assert.Contains("text(gem): +30", screen);
+			Assert.True(host.RunUntil(() => Screen("m_N_Gem_Text: " + (iGem + 30))));
+
+			host.Click("RankingBack_Click");
+			Assert.False(Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf);
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_HONOR_SHOP, GameStateManager.instance.GetGameState());
+
+			// Taken once: the second visit shows the list without another reward.
+			host.Click("Ranking_Button");
+			Assert.True(host.RunUntil(() => Game_Ui_Controller.instance.m_N_In_Rank_Frame.activeSelf));
+			host.RunUntil(() => false, 1f);
+			Assert.Single(host.Server.CommandLog, c => c == "take_rank_reward");
+			Assert.Equal(iGem + 30, host.Account.user.iUserGem);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 42 Arena (up to the team setting's request; the battle is issue 21's)
+	//------------------------------------------------------------------
+
+	static void OpenArenaLobby(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Arena_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_ARENA && Screen("_title_1: Hero Duel")));
+		host.Click("arena_duel");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item")));
+	}
+
+	[Fact]
+	public void TheArenaListsItsArenasWithTheRanksAnOpponentIsPeekedForCoinsAndHisBattleButtonAsksForTheTeamSetting()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iCoin = host.Account.user.iUserCoin, iLevel = host.Account.user.iUserLevel;
+
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			string screen = Player.Screen.Render();
+			Assert.Contains("Trophies: " + host.Account.user.iTrophy, screen);
+			Assert.Contains("_title_1: Tower", screen);
+			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]", screen);
+
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
+			screen = Player.Screen.Render();
+			Assert.Contains("_title2: Duel Grounds", screen);
+			Assert.Contains("m_User_Name: Elka", screen);
+			Assert.Contains("m_User_Power: ?", screen);
+
+			// The last card's peek: its price in coins, then the opponent's power and HP.
+			host.Click("m_Info_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_USER_INFO, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("text_Gem: " + iLevel * SettingManager.instance.m_iOpenUserCoin, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"Elka\s+m_User_Level: \d+\s+m_User_Power: \d+\s+m_User_HP: [1-9]")));
+			Assert.Equal(iCoin - iLevel * SettingManager.instance.m_iOpenUserCoin, host.Account.user.iUserCoin);
+
+			host.Click("m_Battle_Button");
+			Assert.True(host.RunUntil(() => host.Server.CommandLog.Contains("friend_list")));
+			Assert.Equal(1, Popup_UI_Controller.instance.GetStaticNumber());
+			Assert.Equal(905, Popup_UI_Controller.instance.GetlongStaticNumber());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TooFewCoinsForAPeekOrTooLittleEnergyForABattleLeadToTheirShopTabs()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.Account account = host.Server.State.FindAccount(VETERAN_ID);
+				account.user.iUserCoin = 500;
+				account.user.iUserEnergy = 0;
+				account.iFreeBattleCoupon = 0;
+			}
+			host.StartToIdleTown();
+			OpenArenaLobby(host);
+
+			host.Click("m_Info_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("Name_02: Coins") && Screen("_summary: 1000 Coins")));
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_GOODS_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("hidden_enemy_info", host.Server.CommandLog);
+			host.Click("Menu_Bar_Back_Button");
+
+			OpenArenaLobby(host);
+			host.Click("m_Battle_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("Name_02: Mana") && Screen("_summary: 30 Mana")));
+			Assert.DoesNotContain("friend_list", host.Server.CommandLog);
+			Assert.Equal(500, host.Account.user.iUserCoin);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheArenaTabsSwitchTheBattleKindAndTheLobbysResearchButtonClearsTheOpponents()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			host.Click("Tab_Arena");
+			Assert.Equal(BattleManager.BATTLE_TAB.ARNEA_BATTLE, BattleManager.instance.GetBattleTab());
+			Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA, BattleManager.instance.BattleTypeValue);
+			Assert.True(host.RunUntil(() => !Game_Ui_Controller.instance.m_N_In_PVP_Menu.GetComponentsInChildren<UnityEngine.Transform>().Any(t => t.name == "Tab_PVP_On")));
+			host.Click("Tab_PVP");
+			Assert.Equal(BattleManager.BATTLE_TAB.PVP_BATTLE, BattleManager.instance.GetBattleTab());
+			Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP, BattleManager.instance.BattleTypeValue);
+
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
+			host.Click("BattleLobbyResearch");
+			host.RunUntil(() => false, 0.2f);
+			Assert.DoesNotContain("r_Battle_Lobby_Scroll_Item", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 45 Stage tower (up to its team setting; the battle is issue 21's)
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheTowersCardListsItsFloorsWithStarsScoresAndLocksAndAnOpenFloorsStartOpensTheTowerTeamSetting()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Tower / Endless Tower")));
+			host.Click("arena_tower");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY_TOWER && Screen("r_Stage_Tower_Scroll_Item")));
+
+			string screen = Player.Screen.Render();
+			Assert.Matches(@"m_Floor: 1F\s+m_Level: @\d+\s+m_Wave_Text: Waves\s+m_Wave_Value: \d+\s+m_Best_Score_Text: Best score\s+m_Best_Score_Value: 300", screen);
+			Assert.Matches(@"m_Floor: 2F[^F]+m_Best_Score_Value: 0", screen);
+			Assert.Matches(@"m_Floor: 3F\s+m_Level: @\d+\s+m_Reward_Rock_Frame\s+m_Reward_Lock_Text: Locked", screen);
+			Assert.Contains("_Text_(Star)_data: 2", screen);
+			Stage_Tower_Card first = Total_Scroll_Manager.instance.m_obj_Stage_Tower_Scroll_Grid.GetComponentsInChildren<Stage_Tower_Card>().First(c => c.m_Floor.GetComponent<UILabel>().text == "1F");
+			Assert.True(first.m_Star_02.activeSelf);
+			Assert.False(first.m_Star_03.activeSelf);
+			Assert.Empty(Engine.Exceptions);
+
+			// Only the open floors hold a start button: the last of them is floor 2.
+			host.Click("m_Battle_Start_Button");
+			Assert.True(Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.activeInHierarchy);
+			Assert.Contains("_name: Floor 2", Player.Screen.Render());
+			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
+		}
+	}
+
+	//------------------------------------------------------------------
+	// 46 Skills (the mage tower)
+	//------------------------------------------------------------------
+
+	static void OpenSkills(GameHost host)
+	{
+		host.Click("MageTowerObject");
+		Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+	}
+
+	static int[] Equipped(GameServer.Account account)
+	{
+		return account.equipSkillSlots.Where(e => e.iStaticSkillId != -1).Select(e => e.iStaticSkillId).ToArray();
+	}
+
+	[Fact]
+	public void TheMageTowersSkillTreeLearnsAPickedSkillForItsPointAndTheBackButtonSavesTheEquippedMagic()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iLearned = host.Account.skills.Count;
+			OpenSkills(host);
+			string screen = Player.Screen.Render();
+			Assert.Matches(@"Skill_1\s+_name: Lightning Bolt\s+_point: \+0/5\s+equip: Equipped", screen);
+			Assert.Matches(@"Skill_5\s+_name: Meteor\s+lock: Locked", screen);
+			Assert.Contains("_text_point: 7", screen);
+
+			host.Click("Skill_2");
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+select: Selected", Player.Screen.Render());
+			Assert.Contains("_text_point: 6", Player.Screen.Render());
+			host.Click("Skill_Save_Button");
+			Assert.True(host.RunUntil(() => host.Account.skills.Any(k => k.iStaticSkillId == 2)));
+			Assert.Equal(iLearned + 1, host.Account.skills.Count);
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_SAVE));
+			host.Click("Popup_OK_Button");
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+_point: \+0/5", Player.Screen.Render());
+
+			// A learned magic's tap takes it off (or puts it on); leaving saves the slots.
+			host.Click("Skill_4");
+			Assert.DoesNotMatch(@"Skill_4\s+_name: Healing\s+_point: \+0/5\s+equip", Player.Screen.Render());
+			host.Click("Skill_2");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => Equipped(host.Account).SequenceEqual(new[] { 1, 2 })));
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			Assert.DoesNotContain("Skill_Grid", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void LeavingWithAnUnsavedPickAsksFirstAndKeepsNothingAndTheResetGivesThePointsBackForGems()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem, iLearned = host.Account.skills.Count;
+			OpenSkills(host);
+			host.Click("Skill_3");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_NO_SAVE_OUT, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			host.Click("Popup_OK_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			host.RunUntil(() => false, 1f);
+			Assert.DoesNotContain("set_skill", host.Server.CommandLog);
+			Assert.Equal(iLearned, host.Account.skills.Count);
+
+			OpenSkills(host);
+			Assert.Contains("_text_point: 7", Player.Screen.Render());
+			host.Click("Skill_Reset_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Contains("text_Gem: " + SettingManager.instance.m_iSkillPointResetCost, Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => host.Account.skills.Count == 0));
+			Assert.Equal(iGem - SettingManager.instance.m_iSkillPointResetCost, host.Account.user.iUserGem);
+			Assert.True(host.RunUntil(() => Screen("_text_point: 10")));
+			Assert.Matches(@"Skill_2\s+_name: Rain of Rocks\s+lock: Locked", Player.Screen.Render());
+
+			// Nothing learned: the reset has nothing to give back.
+			host.Click("Skill_Reset_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_POINT_RESET_NO_SKILL, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
