@@ -150,6 +150,9 @@ public class CardAniObject : MonoBehaviour
 
 		if(m_bStoryCreateMode == false)
 		{
+			// BattlePlayerManager finds a shown card by this name ("MeCard" / "EnemyCard") and
+			// removes the card's slot with it between waves.
+			gameObject.name = (eForce == BattleManager.FORCE_STATE.ME ? "MeCard" : "EnemyCard") + iSlotIndex;
 			SetCardHPInfo(0, false, BattleManager.ATTACK_INCOMPATIBLE.NORMAL);
 		}
 	}

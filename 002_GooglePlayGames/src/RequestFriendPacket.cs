@@ -55,11 +55,17 @@ public class RequestFriendPacket : MonoBehaviour {
 	class ReceivePacket
 	{
 		public int iErrorCode;
+		public string szErrorMsg = string.Empty;
 	}
 
 	public void ReceiveMessage(string strMessage)
 	{
 		ReceivePacket Msgpkt = JsonFx.Json.JsonReader.Deserialize<ReceivePacket>(strMessage);
+		// The request sent from the battle's ally invitation is answered in the battle's own popup.
+		if (Application.loadedLevel == (int)GameLoopManager.GAME_SCENE.BATTLE) {
+			WinLose_Controller.instance.Set_Join_Success(Msgpkt.iErrorCode, Msgpkt.szErrorMsg);
+			return;
+		}
 		if (Msgpkt.iErrorCode == 0) {
 			// The notice takes the nickname from the recommended list, so the user leaves that
 			// list only after it is built.
