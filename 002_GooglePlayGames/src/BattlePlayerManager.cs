@@ -2832,6 +2832,7 @@ public class BattlePlayerManager : MonoBehaviour
 		
 		// 그냥 숫자 올라가는거 보여주기
 		BattleFieldNumberManager.instance.Box_Drop_Up(obj);
+		WinLose_Controller.instance.Set_Middle_Coin_Setting(obj.GetComponent<BattleAniController>().GetCoin());
 	}
 		
 	

@@ -380,6 +380,9 @@ public class CardAniObject : MonoBehaviour
 		scAni.SetMana(m_stRewardInfo.iMana);
 
 		if(m_objDropItem.GetComponent<BoxCollider>() == null)	m_objDropItem.AddComponent<BoxCollider>();
+
+		// The wave reward bar counts the box (and, on a loss, the result lists it).
+		WinLose_Controller.instance.Set_Middle_Setting(m_stRewardInfo);
 	}
 
 	public void Destroy_Battle_Drop_Item()

@@ -1,6 +1,7 @@
 // Stand-in for the Unity 4 engine (UnityEngine.dll): Application, Time (a clock the host drives),
 // Input (keys the host feeds in for one frame), PlayerPrefs (in memory, saved to a file on Save),
-// Debug (standard output) and the physics query the battle makes (nothing is ever hit).
+// Debug (standard output) and the physics query the battle makes (a touch hits the collider of the
+// object touched, nothing else is ever hit).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,11 +66,16 @@ namespace UnityEngine
 		static readonly HashSet<int> s_NextButtons = new HashSet<int>();
 		static readonly HashSet<int> s_FrameButtons = new HashSet<int>();
 
+		static GameObject s_NextTouched, s_Touched;
+
 		public static Vector3 mousePosition { get; set; }
 
 		/// <summary>Host side: the key is down during the next frame only.</summary>
 		public static void Press(KeyCode key) { s_Next.Add(key); }
 		public static void PressMouseButton(int button) { s_NextButtons.Add(button); }
+		/// <summary>Host side: the object under the touch of the next frame (what a ray from it hits).</summary>
+		public static void Touch(GameObject touched) { s_NextTouched = touched; }
+		internal static GameObject touched { get { return s_Touched; } }
 
 		public static bool GetKeyDown(KeyCode key) { return s_Frame.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return s_FrameButtons.Contains(button); }
@@ -80,12 +86,15 @@ namespace UnityEngine
 			s_Next.Clear();
 			s_FrameButtons.UnionWith(s_NextButtons);
 			s_NextButtons.Clear();
+			s_Touched = s_NextTouched;
+			s_NextTouched = null;
 		}
 
 		internal static void EndFrame()
 		{
 			s_Frame.Clear();
 			s_FrameButtons.Clear();
+			s_Touched = null;
 		}
 	}
 
@@ -168,11 +177,16 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>No colliders are simulated: nothing is ever hit.</summary>
+		/// <summary>No geometry or layers are simulated: a ray hits the enabled collider of the object
+		/// touched this frame (Input.Touch), and nothing else.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			GameObject touched = Input.touched;
+			Collider collider = (object)touched != null && touched ? touched.GetComponent<Collider>() : null;
+			if ((object)collider == null || !collider || !collider.enabled) return false;
+			hitInfo.collider = collider;
+			return true;
 		}
 	}
 }

@@ -179,6 +179,7 @@ namespace UnityEngine.StandIn
 			if (count == 0 || nth > count) return false;
 			int index = nth > 0 ? nth - 1 : count - 1;
 			Input.PressMouseButton(0);
+			Input.Touch(targets.Count > 0 ? targets[index] : components[index].gameObject);
 			s_Clicks.Add(targets.Count > 0 ? (Object)targets[index] : components[index]);
 			return true;
 		}
