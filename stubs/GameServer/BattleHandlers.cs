@@ -26,6 +26,9 @@ namespace GameServer
 		const int MAX_WAVE_UNITS = 5;
 		/// <summary>Every STREAK_BONUS_EVERY arena wins in a row pay tb_arena iTrophyStreak (col 11) trophies more.</summary>
 		const int STREAK_BONUS_EVERY = 10;
+		/// <summary>The exp boost (tb_useitem): while the user's iExpUpEndTime lasts, a won stage's exp is
+		/// raised by its iFirstParam01 (col 16) percent.</summary>
+		const int EXP_BOOST_ITEM = 3000301;
 
 		//------------------------------------------------------------------
 		// Shared pieces of the replies
@@ -370,7 +373,7 @@ namespace GameServer
 		/// iFriendshipPoint (col 0) on a win; the friend and every ally lent earn iGiveHonorPointAlliance
 		/// (col 1) friendship points, collected with take_battle_social_point. A won tower floor pays
 		/// its iClearRewardID (col 14) and one pick (iChoiceIdx) of its iShowDroplist (col 15), and opens
-		/// the next floor.
+		/// the next floor. While an exp boost lasts, a won stage's exp is raised (EXP_BOOST_ITEM).
 		/// </summary>
 		[Command("battle_result")]
 		static void BattleResult(Call c)
@@ -401,6 +404,8 @@ namespace GameServer
 					battleRewards = battle.rewardListForEachWave.SelectMany(w => w).ToList();
 					Tables.Row row = battle.iBattleType == BATTLE_STAGE ? c.tables.Stage(battle.iStageId) : c.tables.StageEvent(battle.iStageId);
 					int iExp = row == null ? 0 : row.Int(battle.iBattleType == BATTLE_STAGE ? 15 : 20);
+					Tables.Row boost = c.tables.UseItem(EXP_BOOST_ITEM);
+					if (c.acc.user.iExpUpEndTime > c.lNow && boost != null) iExp += iExp * boost.Int(16) / 100;
 					resultRewards.Add(new RewardDto { iRewardType = Tables.REWARD_EXP, iExp = iExp });
 					if (battle.iBattleType == BATTLE_STAGE)
 					{
@@ -521,12 +526,16 @@ namespace GameServer
 			c.Put("trickReward_list", battle.trickReward_list);
 		}
 
+		/// <summary>A lost battle goes on for REVIVE_GEMS gems; the revived fight reports its own result.</summary>
 		[Command("scenario_battle_continue")]
 		static void ScenarioBattleContinue(Call c)
 		{
+			PendingBattle battle = c.acc.battle;
+			if (battle == null || !battle.bReported || battle.bWon) { c.Fail(Err.SERVER_NOT_EXIST_BATTLE_STEP); return; }
 			if (c.Int("iGemCost") != REVIVE_GEMS) { c.Fail(Err.SERVER_INGAME_ILLEGAL_ARGUMENT); return; }
 			if (c.acc.user.iUserGem < REVIVE_GEMS) { c.Fail(Err.SERVER_LACK_GEM); return; }
 			c.acc.user.iUserGem -= REVIVE_GEMS;
+			battle.bReported = false;
 			c.PutUser();
 		}
 
