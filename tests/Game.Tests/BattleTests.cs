@@ -234,7 +234,9 @@ public class BattleTests
 			host.Click("Battle_Home");
 			Assert.Contains("text_1title: Send a friend request to this ally?", Player.Screen.Render());
 			DeclineAllyToTown(host);
-			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Level_Text")));
+			// The idle town again: its bars show the synced exp.
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Exp_Text: " + (iExp + STAGE_EXP) + "/")));
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
 			Assert.Equal(iExp + STAGE_EXP, host.Account.user.iUserExp);
 			Assert.Equal(iOwned + 1, Owned(host));
 			Assert.Empty(Engine.Exceptions);
