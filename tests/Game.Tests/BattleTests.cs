@@ -280,6 +280,8 @@ public class BattleTests
 			Assert.Contains("m_Result_Lose_Frame", Player.Screen.Render());
 			Assert.Contains("m_Lose_Reward_Exp_text: 0", Player.Screen.Render());
 			DeclineAllyToTown(host);
+			// The battle was started from the story map, which opens again.
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Node_Balloon_1")));
 			Assert.Equal(iExp, host.Account.user.iUserExp);
 			Assert.Empty(Engine.Exceptions);
 		}
