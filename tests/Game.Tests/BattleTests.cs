@@ -176,6 +176,13 @@ public class BattleTests
 			ToBattle(host, "Stage_9001", "Event_Tab");
 			Assert.True(host.RunUntil(() => Engine.Find("Battle_Start(Clone)") != null));
 			Assert.Equal(iWorn, Count(Player.Screen.Render(), "_Item_case(Clone)"));
+			// The worn items fight: their attack goes onto the leader's card.
+			BattleUserManager.BattleUserInfo items = BattleUserManager.instance.GetItemBufferMeInfo();
+			Assert.Equal(iWorn, items.listEquipItem.Count(i => i.iStaticItemId > 0));
+			CardAniObject leader = Engine.Find("MeCard0").GetComponent<CardAniObject>();
+			UnitTable leaderTable = TableManager.instance.GetUnitTableOnStaticId(leader.GetUnitInfo().iID);
+			Assert.True(items.fAttack > 0);
+			Assert.True(leader.GetUnitInfo().iAttack >= leaderTable.iAttack + (int)items.fAttack);
 
 			Assert.True(host.RunUntil(() => Engine.Find("Battle_Drop_Item") != null, 300));
 			BattleAniController box = Engine.Find("Battle_Drop_Item").GetComponent<BattleAniController>();
