@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The battle: its start, the waves, speed and boost, items and drops, the result and the way back.</summary>
 public class BattleTests
 {
-	const int STAGE_EXP = 20, EVENT_EXP = 30;
+	const int STAGE_EXP = 20;
 
 	/// <summary>From the idle town through the story map (or its tab) and the team setting, with the
 	/// last ally taken, into the battle scene.</summary>
