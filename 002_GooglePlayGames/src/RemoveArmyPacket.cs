@@ -66,6 +66,9 @@ public class RemoveArmyPacket : MonoBehaviour {
 			UserManager.instance.UserInfoValue = Msgpkt.user;
 			ArmyManager.instance.SetArmyUnitInfoReceiveOnServer(Msgpkt.unitInventory.unit_list);
 			ArmyManager.instance.SetUnitInfoReceiveOnServer(Msgpkt.unitInventory.equipUnitSlot_list);
+			// The list the unit was sold from is drawn again without it.
+			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY)
+				Total_Scroll_Manager.instance.Open_Unit_Tab(Game_Ui_Controller.instance.Get_Unit_Hero_Tab());
 			if(NetProcManager.instance.QuestRunStateValue == true)
 			{
 				QuestsInfoPacket.instance.SetQuestList(Msgpkt.quest_list);

@@ -997,6 +997,49 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A tab of the hero menu, as the soldier bar's tab buttons open it: the heroes, or the troops,
+	/// whose cards equip, unequip and sell them.
+	/// </summary>
+	public void Open_Unit_Tab(Game_Ui_Controller.UNIT_TAB eTab)
+	{
+		Destroy_Card();
+		Game_Ui_Controller.instance.Set_Unit_Hero_Tab(eTab);
+		Game_Ui_Controller.instance.Set_Unit_Button_Setting(eTab);
+		Create_Hero_Scroll_Frame(eTab);
+		if(eTab == Game_Ui_Controller.UNIT_TAB.HERO_6_TAB)
+			Game_Ui_Controller.instance.Reset_Hero_Scroll();
+		else
+			Game_Ui_Controller.instance.Reset_Unit_Scroll();
+	}
+
+	public void Unit_Tab_Hero()	{ Open_Unit_Tab(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB); }
+	public void Unit_Tab_Unit()	{ Open_Unit_Tab(Game_Ui_Controller.UNIT_TAB.UNIT_7_TAB); }
+
+	/// <summary>
+	/// A tab of the item menu, as the item bar's tab buttons open it: the items of that kind, or
+	/// the "no card" text when there are none, as the menu's own all-items list does.
+	/// </summary>
+	public void Open_Item_Tab(Game_Ui_Controller.ITEM_TAB eTab)
+	{
+		Destroy_Card();
+		int iCount = Create_Inven_Item_Scroll_Frame((int)eTab);
+		Game_Ui_Controller.instance.Reset_Item_Scroll();
+		Game_Ui_Controller.instance.m_N_No_Have_Text.gameObject.SetActive(iCount <= 0);
+		if(iCount <= 0)
+			LocalizeManager.instance.SetLocalTextKey(Game_Ui_Controller.instance.m_N_No_Have_Text.gameObject, String_Define.T_String.TB_NO_CARD);
+		Game_Ui_Controller.instance.Set_Item_Tab_Push_Number((int)eTab);
+		Game_Ui_Controller.instance.Set_Item_Button_Setting(eTab);
+	}
+
+	public void Item_Tab_All()		{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ALL); }
+	public void Item_Tab_Weapon()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_WEAPON); }
+	public void Item_Tab_Head()		{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_HEAD); }
+	public void Item_Tab_Armor()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ARMOR); }
+	public void Item_Tab_Footwear()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_FOOTWEAR); }
+	public void Item_Tab_Ring()		{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_RING); }
+	public void Item_Tab_UseItem()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_USEITEM); }
+
+	/// <summary>
 	/// A tab of the build menu, as the building bar's tab buttons open it (the house tab also when
 	/// the menu opens): the tab's list and its highlight; the decoration tab sorts its list first.
 	/// </summary>

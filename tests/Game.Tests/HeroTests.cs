@@ -352,4 +352,33 @@ public class HeroTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheTroopTabEquipsATroopOutOfTheTeamAndSellsOneThatIsNotInIt()
+	{
+		using (GameHost host = new GameHost())
+		{
+			// The archers (2002) are out of the team.
+			lock (host.Server.State) host.Server.State.FindAccount(900).equipUnitSlots.RemoveAll(s => s.iStaticUnitId == 2002);
+			host.StartToIdleTown();
+			host.Click("Hero_Button");
+			host.Click("Unit_Tab_Unit");
+			Assert.Contains("m_Unit_Name: Archer", Player.Screen.Render());
+
+			host.Click("m_Unit_Sell");
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => !host.Account.units.Any(u => u.iStaticUnitId == 2002)));
+			Assert.True(host.RunUntil(() => !Player.Screen.Render().Contains("m_Unit_Name: Archer")));
+			Assert.Contains("m_Unit_Name: Footman", Player.Screen.Render());
+
+			// The footmen leave the team from the bar and come back from their card.
+			host.Click("_slot_2");
+			host.Click("r_Unit_Scroll_Item");
+			host.Click("bt_OK");
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => { lock (host.Server.State) return host.Server.CommandLog.Contains("equip_unit"); }));
+			Assert.Contains(host.Account.equipUnitSlots, s => s.iStaticUnitId == 2001);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }

@@ -319,4 +319,27 @@ public class ItemTests
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	[Fact]
+	public void TheItemTabsListOnlyTheirKindAndAnEmptyKindShowsTheNoCardText()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			host.Click("Item_Button");
+			int iAll = Total_Scroll_Manager.instance.m_Card_Array.Count;
+
+			host.Click("Item_Tab_UseItem");
+			int iUse = Total_Scroll_Manager.instance.m_Card_Array.Count;
+			Assert.InRange(iUse, 2, iAll - 1);
+			Assert.False(Game_Ui_Controller.instance.m_N_No_Have_Text.gameObject.activeSelf);
+
+			host.Click("Item_Tab_Ring");
+			Assert.True(Game_Ui_Controller.instance.m_N_No_Have_Text.gameObject.activeInHierarchy);
+
+			host.Click("Item_Tab_All");
+			Assert.Equal(iAll, Total_Scroll_Manager.instance.m_Card_Array.Count);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
