@@ -1040,6 +1040,15 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	public void Item_Tab_UseItem()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_USEITEM); }
 
 	/// <summary>
+	/// The shop's tabs, as the goods bar's tab buttons open them: the tab's products are asked for,
+	/// and the reply lists them.
+	/// </summary>
+	public void Cash_Tab_Coin()		{ RefreshCashShop(CashManager.CASH_TAB.COIN_PACK); }
+	public void Cash_Tab_Gem()		{ RefreshCashShop(CashManager.CASH_TAB.GEM_PACK); }
+	public void Cash_Tab_Energy()	{ RefreshCashShop(CashManager.CASH_TAB.ENERGY_PACK); }
+	public void Cash_Tab_HotItem()	{ RefreshCashShop(CashManager.CASH_TAB.HOT_ITEM_PACK); }
+
+	/// <summary>
 	/// A tab of the build menu, as the building bar's tab buttons open it (the house tab also when
 	/// the menu opens): the tab's list and its highlight; the decoration tab sorts its list first.
 	/// </summary>

@@ -55,6 +55,23 @@ public class ArenaShopTests
 	}
 
 	[Fact]
+	public void TheShopsEnergyTabListsTheEnergyPacks()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.CashProductDto product = Product(host, 10202);
+			host.Click("MenuTouch");
+			host.Click("Shop_Button");
+			Assert.True(host.RunUntil(() => Screen("Name_02: Coins")));
+			host.Click("Cash_Tab_Energy");
+			Assert.True(host.RunUntil(() => Screen("_price: " + product.iRealBuyGem)));
+			Assert.DoesNotContain("Name_02: Coins", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void AGemShortageLeadsToTheGemPacksWhoseMarketPurchaseIsCreditedOnlyWhenPaid()
 	{
 		using (GameHost host = new GameHost())
