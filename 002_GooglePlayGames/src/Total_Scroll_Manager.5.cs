@@ -1040,6 +1040,15 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	public void Item_Tab_UseItem()	{ Open_Item_Tab(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_USEITEM); }
 
 	/// <summary>
+	/// The skill tree's tabs, as the skill bar's tab buttons open them (the hero and troop tabs from
+	/// their levels, else the low-level notice).
+	/// </summary>
+	public void Skill_Tab_Magic()	{ SkillTreeManager.instance.Change_Skill_Tab(Game_Ui_Controller.SKILL_TAB.SKILL_TAB_MAGIC); }
+	public void Skill_Tab_Hero()	{ SkillTreeManager.instance.Change_Skill_Tab(Game_Ui_Controller.SKILL_TAB.SKILL_TAB_HERO); }
+	public void Skill_Tab_Unit()	{ SkillTreeManager.instance.Change_Skill_Tab(Game_Ui_Controller.SKILL_TAB.SKILL_TAB_UNIT_TEAM); }
+	public void Skill_Tab_Economy()	{ SkillTreeManager.instance.Change_Skill_Tab(Game_Ui_Controller.SKILL_TAB.SKILL_TAB_ECONOMY); }
+
+	/// <summary>
 	/// The shop's tabs, as the goods bar's tab buttons open them: the tab's products are asked for,
 	/// and the reply lists them.
 	/// </summary>

@@ -379,6 +379,25 @@ public class ArenaShopTests
 	}
 
 	[Fact]
+	public void ASkillTabBelowItsLevelShowsTheLevelAndAnOpenTabListsItsSkills()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			OpenSkills(host);
+			string szMagic = Player.Screen.Render();
+			host.Click("Skill_Tab_Hero");
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.SKILL_TAB_OPEN_LOW_LEVEL));
+			host.Click("Popup_OK_Button");
+
+			host.Click("Skill_Tab_Economy");
+			Assert.NotEqual(szMagic, Player.Screen.Render());
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void TheMageTowersSkillTreeLearnsAPickedSkillForItsPointAndTheBackButtonSavesTheEquippedMagic()
 	{
 		using (GameHost host = new GameHost())
