@@ -91,8 +91,10 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 
 	// Team setting lists.
 	public GameObject m_obj_Out_Menu;
+	public GameObject m_obj_Setting_Hero_Frame;
 	public GameObject m_obj_Setting_Hero_Grid;
 	public GameObject m_obj_Setting_Unit_Grid;
+	public GameObject m_obj_Setting_Second_Hero_Arena_Frame;
 	public GameObject m_obj_Setting_Second_Hero_Arena_Grid;
 	public GameObject m_obj_Setting_Friend_Frame;
 	public GameObject m_obj_Setting_Friend_Grid;
@@ -226,6 +228,8 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	{
 		m_obj_Setting_Friend_Frame.SetActive(false);
 		m_obj_Setting_Friend_Arena_Frame.SetActive(false);
+		m_obj_Setting_Hero_Frame.SetActive(false);
+		m_obj_Setting_Second_Hero_Arena_Frame.SetActive(false);
 		m_obj_Setting_Tower_01_Frame.SetActive(false);
 		m_obj_Setting_Tower_02_Frame.SetActive(false);
 		m_obj_Setting_Tower_03_Frame.SetActive(false);
@@ -704,6 +708,140 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 
 		m_obj_Setting_Friend_Grid.GetComponent<Setting_Friend_Scroll_Grid>().EquipSetting();
 		Set_Scroll_Drag(m_obj_Setting_Friend_Frame, Friend_Hero_List.Count);
+	}
+
+	/// <summary>
+	/// The main hero list of the arena team setting: the main hero first, then every hero not in
+	/// the team yet (at most nine cards, as the other setting lists).
+	/// </summary>
+	public void Create_Setting_Hero_Scroll_Frame()
+	{
+		Hide_Panel();
+		m_obj_Setting_Hero_Frame.SetActive(true);
+
+		List<ArmyManager.UnitDto> Hero_List = new List<ArmyManager.UnitDto>();
+		foreach(ArmyManager.UnitDto UnitInfo in Get_Setting_Hero_List())
+		{
+			if(Is_Main_Hero(UnitInfo))
+				Hero_List.Insert(0, UnitInfo);
+			else if(!Is_Sub_Hero(UnitInfo) && !Is_Second_Hero(UnitInfo))
+				Hero_List.Add(UnitInfo);
+		}
+
+		int iCardCount = System.Math.Min(Hero_List.Count, 9);
+		for(int i = 0; i < iCardCount; i++)
+		{
+			Hero_Card HeroCard = Create_Hero_Card(m_obj_Setting_Hero_Grid, new Vector3(i * 270, 0f, 0f));
+			HeroCard.m_Script_Setting_Arena_Hero.GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Hero_Frame.GetComponent<UIPanel>();
+			HeroCard.SetSettingArenaHeroInfo(Hero_List[i], Is_Main_Hero(Hero_List[i]));
+		}
+
+		m_obj_Setting_Hero_Grid.GetComponent<Setting_Hero_Scroll_Grid>().EquipSetting();
+		m_obj_Setting_Hero_Grid.GetComponent<Setting_Hero_Scroll_Grid>().SetArray(m_Card_Array);
+		m_obj_Setting_Hero_Grid.GetComponent<Setting_Hero_Scroll_Grid>().HeroSetting();
+		Set_Scroll_Drag(m_obj_Setting_Hero_Frame, iCardCount);
+	}
+
+	/// <summary>
+	/// The second hero list of the arena team setting: every hero but the main hero, the ones
+	/// already chosen marked.
+	/// </summary>
+	public void Create_Setting_Second_Hero_Arena_Scroll_Frame()
+	{
+		Hide_Panel();
+		m_obj_Setting_Second_Hero_Arena_Frame.SetActive(true);
+
+		List<ArmyManager.UnitDto> Hero_List = new List<ArmyManager.UnitDto>();
+		foreach(ArmyManager.UnitDto UnitInfo in Get_Setting_Hero_List())
+		{
+			if(!Is_Main_Hero(UnitInfo))
+				Hero_List.Add(UnitInfo);
+		}
+
+		int iCardCount = System.Math.Min(Hero_List.Count, 9);
+		for(int i = 0; i < iCardCount; i++)
+		{
+			Hero_Card HeroCard = Create_Hero_Card(m_obj_Setting_Second_Hero_Arena_Grid, new Vector3(i * 270, 0f, 0f));
+			HeroCard.m_Script_Setting_Second_Arena_Hero.GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Second_Hero_Arena_Frame.GetComponent<UIPanel>();
+			HeroCard.SetSettingArenaSecondHeroInfo(Hero_List[i], Is_Second_Hero(Hero_List[i]));
+		}
+
+		m_obj_Setting_Second_Hero_Arena_Grid.GetComponent<Setting_Second_Hero_Arena_Scroll_Grid>().EquipSetting();
+		m_obj_Setting_Second_Hero_Arena_Grid.GetComponent<Setting_Second_Hero_Arena_Scroll_Grid>().SetArray(m_Card_Array);
+		m_obj_Setting_Second_Hero_Arena_Grid.GetComponent<Setting_Second_Hero_Arena_Scroll_Grid>().HeroSetting();
+		Set_Scroll_Drag(m_obj_Setting_Second_Hero_Arena_Frame, iCardCount);
+	}
+
+	/// <summary>
+	/// The player's heroes in the order the hero lists show them.
+	/// </summary>
+	List<ArmyManager.UnitDto> Get_Setting_Hero_List()
+	{
+		List<ArmyManager.UnitDto> TotalArmyList = ArmyManager.instance.GetArmyUnitList();
+		TotalArmyList.Sort(SortingManager.instance.HeroSort);
+		return TotalArmyList.FindAll(UnitInfo => TableManager.instance.GetUnitTableOnStaticId(UnitInfo.iStaticUnitId).bHero == 1);
+	}
+
+	/// <summary>
+	/// A tab of the tower or arena team setting, as its tab button opens it: the setting's state
+	/// for the tab, the tab's mark, the other tabs' buttons (the open tab's own is hidden), and the
+	/// tab's list, made anew.
+	/// </summary>
+	void Open_Setting_Tab(GameStateManager.GAME_STATE eState, string[] aszTab, string[] aszMark, int iTab)
+	{
+		Destroy_Card();
+		GameStateManager.instance.SetGameState(eState);
+		foreach(Transform child in Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.GetComponentsInChildren<Transform>(true))
+		{
+			if(System.Array.IndexOf(aszTab, child.name) >= 0)
+				child.gameObject.SetActive(System.Array.IndexOf(aszTab, child.name) != iTab);
+			if(System.Array.IndexOf(aszMark, child.name) >= 0)
+				child.gameObject.SetActive(System.Array.IndexOf(aszMark, child.name) == iTab);
+		}
+	}
+
+	static readonly string[] TOWER_SETTING_TABS = { "Tab_Tower_1", "Tab_Tower_3" };
+	static readonly string[] TOWER_SETTING_MARKS = { "Select_Tower_Hero", "Select_Tower_3" };
+
+	public void Setting_Tab_Tower_Hero()
+	{
+		Open_Setting_Tab(GameStateManager.GAME_STATE.VIEW_HERO_TOWER_SETTING, TOWER_SETTING_TABS, TOWER_SETTING_MARKS, 0);
+		Create_Setting_Tower_Hero_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Tower_Second_Hero()
+	{
+		Open_Setting_Tab(GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING, TOWER_SETTING_TABS, TOWER_SETTING_MARKS, 1);
+		Create_Setting_Tower_Second_Hero_Scroll_Frame();
+	}
+
+	/// <summary>
+	/// The arena's tabs and marks for its squad size (3 or 5, the popup's second number, as the
+	/// setting bar shows them): the main hero, the second heroes, the ally.
+	/// </summary>
+	void Open_Arena_Setting_Tab(GameStateManager.GAME_STATE eState, int iTab)
+	{
+		string szSize = Popup_UI_Controller.instance.GetSecondStaticNumber().ToString();
+		Open_Setting_Tab(eState, new string[] { "Tab_Arena_Hero", "Tab_Arena_Hero_" + szSize, "Tab_Arena_Friend_" + szSize },
+			new string[] { "Select_Mark_Arena_Hero", "Select_Mark_Hero_" + szSize, "Select_Mark_Friend_" + szSize }, iTab);
+	}
+
+	public void Setting_Tab_Arena_Hero()
+	{
+		Open_Arena_Setting_Tab(GameStateManager.GAME_STATE.VIEW_HERO_ARENA_UNIT_SETTTING, 0);
+		Create_Setting_Hero_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Arena_Second_Hero()
+	{
+		Open_Arena_Setting_Tab(GameStateManager.GAME_STATE.VIEW_SECOND_HERO_ARENA_SETTING, 1);
+		Create_Setting_Second_Hero_Arena_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Arena_Friend()
+	{
+		Open_Arena_Setting_Tab(GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING, 2);
+		Create_Setting_Arena_Friend_Scroll_Frame();
 	}
 
 	/// <summary>

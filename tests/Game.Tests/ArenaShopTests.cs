@@ -201,7 +201,7 @@ public class ArenaShopTests
 	}
 
 	//------------------------------------------------------------------
-	// 42 Arena (up to the team setting's request; the battle is issue 21's)
+	// 42 Arena
 	//------------------------------------------------------------------
 
 	static void OpenArenaLobby(GameHost host)
@@ -313,7 +313,7 @@ public class ArenaShopTests
 	}
 
 	//------------------------------------------------------------------
-	// 45 Stage tower (up to its team setting; the battle is issue 21's)
+	// 45 Stage tower
 	//------------------------------------------------------------------
 
 	[Fact]
@@ -343,6 +343,50 @@ public class ArenaShopTests
 			Assert.True(Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.activeInHierarchy);
 			Assert.Contains("_name: Floor 2", Player.Screen.Render());
 			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
+		}
+	}
+
+	[Fact]
+	public void TheTowersFourHeroesFightTheFloorWhoseResultPaysThePickAndTheGemDrawAndLeadsToTheNextFloor()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Tower")));
+			host.Click("arena_tower");
+			Assert.True(host.RunUntil(() => Screen("r_Stage_Tower_Scroll_Item")));
+			host.Click("m_Battle_Start_Button");
+
+			// The heroes' tab lists every hero but the leader; four of them join him.
+			host.Click("Tab_Tower_3");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+			for (int i = 1; i <= 4; i++)
+				host.Click("m_Script_Setting_Tower_Second_Hero", i);
+			Assert.Matches(@"_slot_5\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => Screen("m_Score_Text"), 300));
+			GameServer.TowerStageDto floor = host.Account.towerStages.First(t => t.iStaticStageTowerId == 4002);
+			Assert.Equal(2, floor.iStatus);
+			Assert.Contains("m_Score_Text: " + floor.iScore, Player.Screen.Render());
+			Assert.Contains(host.Account.towerStages, t => t.iStaticStageTowerId == 4003 && t.iStatus == 1);
+
+			// The score, a reward pick, the second pick for gems, then the next floor's team setting.
+			host.Click("m_Battle_Score_Frame");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_Box_2") != null));
+			host.Click("Tower_Box_2");
+			Assert.True(host.RunUntil(() => Engine.Find("Battle_Reset_Button") != null));
+			host.Click("Battle_Reset_Button");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_2nd_Box_1") != null));
+			Assert.Equal(iGem - SettingManager.instance.m_iTowerBonusDrawCost, host.Account.user.iUserGem);
+			host.Click("Tower_2nd_Box_1");
+			Assert.True(host.RunUntil(() => Screen("_bt_Scenario: Next floor")));
+			host.Click("Battle_World");
+			Assert.True(host.RunUntil(() => Screen("_name: Floor 3"), 60));
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
