@@ -86,6 +86,21 @@ public class FriendListPacket : MonoBehaviour {
 				Total_Scroll_Manager.instance.Destroy_Card();
 				Total_Scroll_Manager.instance.Create_Setting_Friend_Scroll_Frame();
 			}
+			// The arena lobby's battle button (Soldier_Setting_Controller) asked for them: the arena
+			// team setting opens on its ally tab, for the arena and the squad size (3 or 5) the
+			// button left as the popup's numbers; the battle is against the opponent it kept.
+			else if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY)
+			{
+				Ui_Link.instance.Destroy_Popup_Card();
+				Total_Scroll_Manager.instance.Destroy_Card();
+				Game_Ui_Controller.instance.Set_Close_In_Menu_Bar();
+				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ARENA_SOLDIER_SETTING, Popup_UI_Controller.instance.GetStaticNumber());
+				Game_Ui_Controller.instance.Reset_Setting_Scroll();
+				Total_Scroll_Manager.instance.Setting_Tab_Arena_Friend();
+				Total_Scroll_Manager.instance.Destroy_Unit_Setting_EquipImage();
+				Total_Scroll_Manager.instance.Create_Arena_Setting_Equip_Frame(Popup_UI_Controller.instance.GetSecondStaticNumber());
+			}
 		}
 		else
 		{

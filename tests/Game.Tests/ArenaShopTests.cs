@@ -252,6 +252,68 @@ public class ArenaShopTests
 		}
 	}
 
+	/// <summary>The last opponent's battle button opens the duel arena's team setting (a squad of three).</summary>
+	static void OpenArenaTeamSetting(GameHost host)
+	{
+		OpenArenaLobby(host);
+		host.Click("m_Battle_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING && Screen("m_Hero_Name: Aria")));
+	}
+
+	[Fact]
+	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentAndTheResultChangesTheRankPoints()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iRankPoint = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint;
+			OpenArenaTeamSetting(host);
+
+			// An ally from the ally tab, a second hero from the heroes' tab: the three slots fill.
+			host.Click("m_Script_Setting_Arena_Friend", 1);
+			host.Click("Tab_Arena_Hero_3");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SECOND_HERO_ARENA_SETTING, GameStateManager.instance.GetGameState());
+			host.Click("m_Script_Setting_Second_Arena_Hero", 1);
+			Assert.Matches(@"_slot_sub_A3_3\s+_slot_1\s+case\s+\S+\s+_Level: \+3\s+_slot_2\s+case\s+\S+\s+_Level: \+5\s+_slot_3\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => host.Account.battle != null));
+			Assert.Equal(905, host.Account.battle.lEnemyUserId);
+			Assert.Equal(1, host.Account.battle.iArenaId);
+
+			Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
+			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
+			Assert.NotEqual(0, iChange);
+			Assert.Matches(@"_Rnak_point3:\s*\+?" + iChange + @"\s", Player.Screen.Render());
+
+			// Continue goes back to the duel arena's opponents, its rank points changed.
+			host.Click("Battle_Arena");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item"), 60));
+			Assert.Contains("_Text_(RP)_data: " + (iRankPoint + iChange), Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AnArenaTeamWithoutItsAllyOrItsSecondHeroShowsTheCodesPopupAndStartsNoBattle()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			OpenArenaTeamSetting(host);
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_ALLIANCE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+
+			host.Click("m_Script_Setting_Arena_Friend", 1);
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_HERO, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
+			Assert.DoesNotContain("battle_start", host.Server.CommandLog);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	[Fact]
 	public void TooFewCoinsForAPeekOrTooLittleEnergyForABattleLeadToTheirShopTabs()
 	{
