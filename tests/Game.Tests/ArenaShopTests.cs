@@ -408,6 +408,26 @@ public class ArenaShopTests
 		}
 	}
 
+	/// <summary>The highest open floor's battle, with four heroes beside the leader, up to its score.</summary>
+	static void WinTowerFloor(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Arena_Button");
+		Assert.True(host.RunUntil(() => Screen("_title_1: Tower")));
+		host.Click("arena_tower");
+		Assert.True(host.RunUntil(() => Screen("r_Stage_Tower_Scroll_Item")));
+		host.Click("m_Battle_Start_Button");
+
+		// The heroes' tab lists every hero but the leader; four of them join him.
+		host.Click("Tab_Tower_3");
+		Assert.Equal(GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+		for (int i = 1; i <= 4; i++)
+			host.Click("m_Script_Setting_Tower_Second_Hero", i);
+		Assert.Matches(@"_slot_5\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
+		host.Click("bt_battle");
+		Assert.True(host.RunUntil(() => Screen("m_Score_Text"), 300));
+	}
+
 	[Fact]
 	public void TheTowersFourHeroesFightTheFloorWhoseResultPaysThePickAndTheGemDrawAndLeadsToTheNextFloor()
 	{
@@ -415,21 +435,7 @@ public class ArenaShopTests
 		{
 			host.StartToIdleTown();
 			int iGem = host.Account.user.iUserGem;
-			host.Click("MenuTouch");
-			host.Click("Arena_Button");
-			Assert.True(host.RunUntil(() => Screen("_title_1: Tower")));
-			host.Click("arena_tower");
-			Assert.True(host.RunUntil(() => Screen("r_Stage_Tower_Scroll_Item")));
-			host.Click("m_Battle_Start_Button");
-
-			// The heroes' tab lists every hero but the leader; four of them join him.
-			host.Click("Tab_Tower_3");
-			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
-			for (int i = 1; i <= 4; i++)
-				host.Click("m_Script_Setting_Tower_Second_Hero", i);
-			Assert.Matches(@"_slot_5\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
-			host.Click("bt_battle");
-			Assert.True(host.RunUntil(() => Screen("m_Score_Text"), 300));
+			WinTowerFloor(host);
 			GameServer.TowerStageDto floor = host.Account.towerStages.First(t => t.iStaticStageTowerId == 4002);
 			Assert.Equal(2, floor.iStatus);
 			Assert.Contains("m_Score_Text: " + floor.iScore, Player.Screen.Render());
@@ -448,6 +454,33 @@ public class ArenaShopTests
 			host.Click("Battle_World");
 			Assert.True(host.RunUntil(() => Screen("_name: Floor 3"), 60));
 			Assert.Equal(GameStateManager.GAME_STATE.VIEW_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheTowersExitDeclinesTheGemDrawAndARetryWithoutEnergyShowsTheManaShortNotice()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iUserEnergy = 2;
+			host.StartToIdleTown();
+			WinTowerFloor(host);
+			host.Click("m_Battle_Score_Frame");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_Box_1") != null));
+			host.Click("Tower_Box_1");
+			Assert.True(host.RunUntil(() => Engine.Find("Battle_Reset_Button") != null));
+
+			// The first tap on the tower's exit closes the gem draw and shows the way on.
+			host.Click("Battle_Tower_Home");
+			Assert.Null(Engine.Find("Battle_Reset_Button"));
+			Assert.NotNull(Engine.Find("Battle_ReBattle"));
+			host.Click("Battle_ReBattle");
+			Assert.True(host.RunUntil(() => Engine.Find("Back_Button") != null));
+			Assert.Contains("m_Adverture_Popup_Frame", Player.Screen.Render());
+			host.Click("Back_Button");
+			Assert.DoesNotContain("m_Adverture_Popup_Frame", Player.Screen.Render());
+			Assert.Equal(1, host.Server.CommandLog.Count(c => c == "battle_start"));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
