@@ -218,7 +218,7 @@ public class ArenaShopTests
 	}
 
 	//------------------------------------------------------------------
-	// 42 Arena (up to the team setting's request; the battle is issue 21's)
+	// 42 Arena
 	//------------------------------------------------------------------
 
 	static void OpenArenaLobby(GameHost host)
@@ -265,6 +265,68 @@ public class ArenaShopTests
 			Assert.True(host.RunUntil(() => host.Server.CommandLog.Contains("friend_list")));
 			Assert.Equal(1, Popup_UI_Controller.instance.GetStaticNumber());
 			Assert.Equal(905, Popup_UI_Controller.instance.GetlongStaticNumber());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	/// <summary>The last opponent's battle button opens the duel arena's team setting (a squad of three).</summary>
+	static void OpenArenaTeamSetting(GameHost host)
+	{
+		OpenArenaLobby(host);
+		host.Click("m_Battle_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING && Screen("m_Hero_Name: Aria")));
+	}
+
+	[Fact]
+	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentAndTheResultChangesTheRankPoints()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iRankPoint = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint;
+			OpenArenaTeamSetting(host);
+
+			// An ally from the ally tab, a second hero from the heroes' tab: the three slots fill.
+			host.Click("m_Script_Setting_Arena_Friend", 1);
+			host.Click("Tab_Arena_Hero_3");
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_SECOND_HERO_ARENA_SETTING, GameStateManager.instance.GetGameState());
+			host.Click("m_Script_Setting_Second_Arena_Hero", 1);
+			Assert.Matches(@"_slot_sub_A3_3\s+_slot_1\s+case\s+\S+\s+_Level: \+3\s+_slot_2\s+case\s+\S+\s+_Level: \+5\s+_slot_3\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => host.Account.battle != null));
+			Assert.Equal(905, host.Account.battle.lEnemyUserId);
+			Assert.Equal(1, host.Account.battle.iArenaId);
+
+			Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
+			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
+			Assert.NotEqual(0, iChange);
+			Assert.Matches(@"_Rnak_point3:\s*\+?" + iChange + @"\s", Player.Screen.Render());
+
+			// Continue goes back to the duel arena's opponents, its rank points changed.
+			host.Click("Battle_Arena");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item"), 60));
+			Assert.Contains("_Text_(RP)_data: " + (iRankPoint + iChange), Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void AnArenaTeamWithoutItsAllyOrItsSecondHeroShowsTheCodesPopupAndStartsNoBattle()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			OpenArenaTeamSetting(host);
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_ALLIANCE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+
+			host.Click("m_Script_Setting_Arena_Friend", 1);
+			host.Click("bt_battle");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_HERO, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
+			Assert.DoesNotContain("battle_start", host.Server.CommandLog);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -330,7 +392,7 @@ public class ArenaShopTests
 	}
 
 	//------------------------------------------------------------------
-	// 45 Stage tower (up to its team setting; the battle is issue 21's)
+	// 45 Stage tower
 	//------------------------------------------------------------------
 
 	[Fact]
@@ -360,6 +422,83 @@ public class ArenaShopTests
 			Assert.True(Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.activeInHierarchy);
 			Assert.Contains("_name: Floor 2", Player.Screen.Render());
 			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
+		}
+	}
+
+	/// <summary>The highest open floor's battle, with four heroes beside the leader, up to its score.</summary>
+	static void WinTowerFloor(GameHost host)
+	{
+		host.Click("MenuTouch");
+		host.Click("Arena_Button");
+		Assert.True(host.RunUntil(() => Screen("_title_1: Tower")));
+		host.Click("arena_tower");
+		Assert.True(host.RunUntil(() => Screen("r_Stage_Tower_Scroll_Item")));
+		host.Click("m_Battle_Start_Button");
+
+		// The heroes' tab lists every hero but the leader; four of them join him.
+		host.Click("Tab_Tower_3");
+		Assert.Equal(GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+		for (int i = 1; i <= 4; i++)
+			host.Click("m_Script_Setting_Tower_Second_Hero", i);
+		Assert.Matches(@"_slot_5\s+case\s+\S+\s+_Level: \+1", Player.Screen.Render());
+		host.Click("bt_battle");
+		Assert.True(host.RunUntil(() => Screen("m_Score_Text"), 300));
+	}
+
+	[Fact]
+	public void TheTowersFourHeroesFightTheFloorWhoseResultPaysThePickAndTheGemDrawAndLeadsToTheNextFloor()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			int iGem = host.Account.user.iUserGem;
+			WinTowerFloor(host);
+			GameServer.TowerStageDto floor = host.Account.towerStages.First(t => t.iStaticStageTowerId == 4002);
+			Assert.Equal(2, floor.iStatus);
+			Assert.Contains("m_Score_Text: " + floor.iScore, Player.Screen.Render());
+			Assert.Contains(host.Account.towerStages, t => t.iStaticStageTowerId == 4003 && t.iStatus == 1);
+
+			// The score, a reward pick, the second pick for gems, then the next floor's team setting.
+			host.Click("m_Battle_Score_Frame");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_Box_2") != null));
+			host.Click("Tower_Box_2");
+			Assert.True(host.RunUntil(() => Engine.Find("Battle_Reset_Button") != null));
+			host.Click("Battle_Reset_Button");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_2nd_Box_1") != null));
+			Assert.Equal(iGem - SettingManager.instance.m_iTowerBonusDrawCost, host.Account.user.iUserGem);
+			host.Click("Tower_2nd_Box_1");
+			Assert.True(host.RunUntil(() => Screen("_bt_Scenario: Next floor")));
+			host.Click("Battle_World");
+			Assert.True(host.RunUntil(() => Screen("_name: Floor 3"), 60));
+			Assert.Equal(GameStateManager.GAME_STATE.VIEW_HERO_TOWER_SETTING, GameStateManager.instance.GetGameState());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheTowersExitDeclinesTheGemDrawAndARetryWithoutEnergyShowsTheManaShortNotice()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iUserEnergy = 2;
+			host.StartToIdleTown();
+			WinTowerFloor(host);
+			host.Click("m_Battle_Score_Frame");
+			Assert.True(host.RunUntil(() => Engine.Find("Tower_Box_1") != null));
+			host.Click("Tower_Box_1");
+			Assert.True(host.RunUntil(() => Engine.Find("Battle_Reset_Button") != null));
+
+			// The first tap on the tower's exit closes the gem draw and shows the way on.
+			host.Click("Battle_Tower_Home");
+			Assert.Null(Engine.Find("Battle_Reset_Button"));
+			Assert.NotNull(Engine.Find("Battle_ReBattle"));
+			host.Click("Battle_ReBattle");
+			Assert.True(host.RunUntil(() => Engine.Find("Back_Button") != null));
+			Assert.Contains("m_Adverture_Popup_Frame", Player.Screen.Render());
+			host.Click("Back_Button");
+			Assert.DoesNotContain("m_Adverture_Popup_Frame", Player.Screen.Render());
+			Assert.Equal(1, host.Server.CommandLog.Count(c => c == "battle_start"));
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
