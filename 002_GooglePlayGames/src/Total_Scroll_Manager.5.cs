@@ -369,14 +369,13 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	{
 		Hide_Panel();
 
-		List<ArmyManager.UnitDto> TotalArmyList = ArmyManager.instance.GetArmyUnitList();
-		TotalArmyList.Sort(SortingManager.instance.HeroSort);
-
 		int iCardCount = 0;
 		if(TabIdx == Game_Ui_Controller.UNIT_TAB.UNIT_7_TAB)
 		{
 			m_obj_Unit_Inven_Scroll_Frame.SetActive(true);
 
+			List<ArmyManager.UnitDto> TotalArmyList = ArmyManager.instance.GetArmyUnitList();
+			TotalArmyList.Sort(SortingManager.instance.HeroSort);
 			foreach(ArmyManager.UnitDto UnitInfo in TotalArmyList)
 			{
 				if(TableManager.instance.GetUnitTableOnStaticId(UnitInfo.iStaticUnitId).bHero == 1)
@@ -393,12 +392,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 
 		m_obj_Hero_In_Scroll_Frame.SetActive(true);
 
-		List<ArmyManager.UnitDto> HeroList = new List<ArmyManager.UnitDto>();
-		foreach(ArmyManager.UnitDto UnitInfo in TotalArmyList)
-		{
-			if(TableManager.instance.GetUnitTableOnStaticId(UnitInfo.iStaticUnitId).bHero == 1)
-				HeroList.Add(UnitInfo);
-		}
+		List<ArmyManager.UnitDto> HeroList = Get_Setting_Hero_List();
 		// Hero_Card shows a unit of this mastery as the slot expansion card.
 		ArmyManager.UnitDto AddSlot = new ArmyManager.UnitDto();
 		AddSlot.iUnitMastery = SettingManager.instance.m_iAddSlotNumber;
