@@ -270,8 +270,10 @@ public class GameLoopManager : MonoBehaviour
       DRATADEXHub2Manager.instance.ClearFaceImageObjectList();
      
       // Time scale is reset here because a battle may have left the game paused or sped up, and
-      // the town would otherwise run at that rate.
+      // the town would otherwise run at that rate. The town starts idle: no screen of an earlier
+      // load (a return to the title) holds its input.
       Time.timeScale = 1.0f;
+      GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
       // LOAD_GAME runs on the next Update, so the scenes queued above have been loaded before
       // WorldManager and Game_Ui_Controller are touched.
       m_eInit_Step = INIT_STEP.LOAD_GAME;    

@@ -176,6 +176,13 @@ public class ArenaShopTests
 			Assert.True(host.RunUntil(() => Screen("error_code: 10014")));
 			Assert.Equal(iTrophy, host.Account.user.iTrophy);
 			Assert.Equal(iOre, Items(host.Account, 3000402));
+
+			// Its OK goes back to the title; after the next login the town is idle.
+			host.Click("OK_Button");
+			host.StartToTown();
+			Assert.True(host.RunUntil(() => Screen("m_N_Exp_Text: ")));
+			host.Click("MenuTouch");
+			Assert.Equal(GameStateManager.GAME_STATE.SUB_MENU, GameStateManager.instance.GetGameState());
 		}
 	}
 
