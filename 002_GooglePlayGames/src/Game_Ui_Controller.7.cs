@@ -257,6 +257,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 			}
 		}
 		
+		m_N_In_Main_Frame.SetActive(true);
 		m_N_No_Have_Text.gameObject.SetActive(false);
 		m_N_In_PVP_Menu.gameObject.SetActive(false);
 		
@@ -330,6 +331,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 				
 				ComeInBattlePacket.instance.ComeInBattlePacketSendMessage(iTempStageID, true);
 				
+				m_N_In_Main_Frame.SetActive(true);
 				m_N_No_Have_Text.gameObject.SetActive(false);
 				m_N_In_PVP_Menu.gameObject.SetActive(false);
 			}

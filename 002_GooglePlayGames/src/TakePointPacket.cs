@@ -56,20 +56,23 @@ public class TakePointPacket : MonoBehaviour {
 
 	/// <summary>
 	/// The summary popup is shown only when something was earned; its buttons bring the town bars
-	/// back. The town load hid the bars for this summary while the account's flag was unset, so with
-	/// nothing earned they come back at once.
+	/// back. The town load hid the bars for this summary, so with nothing earned they come back at
+	/// once, but for a player before the first node, whose intro story brings them back at its end.
 	/// </summary>
 	public void ReceiveMessage(string strMessage)
 	{
 		ReceivePacket Msgpkt = JsonFx.Json.JsonReader.Deserialize<ReceivePacket>(strMessage);
 		if (Msgpkt.iErrorCode == 0) {
-			UserManager.instance.UserInfoValue = Msgpkt.user;
+			// Only what the points changed: the rest of the record may be older than the client's
+			// (a level-up sent meanwhile).
+			UserManager.instance.UserInfoValue.iFriendshipPoint = Msgpkt.user.iFriendshipPoint;
+			UserManager.instance.UserInfoValue.iTrophy = Msgpkt.user.iTrophy;
 			if(Msgpkt.battleSocialPoint.iFriendshipPoint > 0 || Msgpkt.battleSocialPoint.iTrophy > 0)
 			{
 				GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL_POPUP);
 				Popup_UI_Controller.instance.Set_Popup_First(Popup_UI_Controller.Popup_Mode_Style.FIRST_FRIENDPOINT_INFO, Msgpkt.battleSocialPoint);
 			}
-			else if(!GameLoopManager.instance.GetViewAccountSocialPoint())
+			else if(UserManager.instance.GetNowNodeIdx() != 0)
 			{
 				Game_Ui_Controller.instance.TopBar_Down_Button();
 				Game_Ui_Controller.instance.MainBar_Up_Button();

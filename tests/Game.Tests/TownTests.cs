@@ -27,6 +27,31 @@ public class TownTests
 			host.Click("Menu_Bar_Back_Button");
 			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
 			Assert.False(Game_Ui_Controller.instance.m_N_In_Main_Frame.activeSelf);
+
+			// The battle menu's bottom bar goes with the menu.
+			host.Click("Battle_Button");
+			Assert.True(Game_Ui_Controller.instance.m_N_In_Bottom_Battle_Menu.activeInHierarchy);
+			host.Click("Menu_Bar_Back_Button");
+			Assert.False(Game_Ui_Controller.instance.m_N_In_Bottom_Battle_Menu.activeInHierarchy);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void APlayerWhoHasNotStartedTheFirstQuestGetsTheBarsAtLogin()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				GameServer.Account account = host.Server.State.FindAccount(900);
+				GameServer.QuestDto main = account.quests.Find(q => q.iQuestCategory == 0);
+				main.iStaticQuestId = 1;
+				main.iQuestStep = 0;
+				account.socialPoint = new GameServer.BattleSocialPointDto();
+			}
+			host.StartToTown();
+			Assert.True(host.RunUntil(() => Ui_Link.instance.m_Top_Frame.activeSelf && Player.Screen.Render().Contains("m_N_Coin_Text")));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -69,6 +94,11 @@ public class TownTests
 			Assert.Contains("text_gem: +" + TableManager.instance.GetUserLevelTableList()[14].iGiftGemNum, screen);
 			Assert.True(host.RunUntil(() => host.Account.user.iUserLevel == 15));
 			Assert.Equal(5, host.Account.user.iUserExp);
+			// The start-up's social-point reply, computed before the level-up, leaves the new level.
+			Assert.True(host.RunUntil(() => { lock (host.Server.State) return host.Server.CommandLog.Contains("take_battle_social_point"); }));
+			host.RunUntil(() => false, 1);
+			Assert.Contains("m_N_Level_Text: 15", Player.Screen.Render());
+			Assert.Contains("m_N_Gem_Text: " + host.Account.user.iUserGem, Player.Screen.Render());
 
 			host.Click("ShortCut");
 			Assert.DoesNotContain("m_Level_Up_Frame", Player.Screen.Render());
