@@ -18,12 +18,14 @@ namespace Player
 		{
 			string server = null, udid = null;
 			bool editor = false;
+			System.Collections.Generic.List<string> settings = new System.Collections.Generic.List<string>();
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--server" && i + 1 < args.Length) server = args[++i];
 				else if (args[i] == "--editor") editor = true;
 				else if (args[i] == "--udid" && i + 1 < args.Length) udid = args[++i];
-				else { Console.WriteLine("usage: Player [--server URL] [--editor [--udid N]]"); return 2; }
+				else if (args[i] == "--set" && i + 1 < args.Length) settings.Add(args[++i]);
+				else { Console.WriteLine("usage: Player [--server URL] [--editor [--udid N]] [--set SETTING=VALUE ...]"); return 2; }
 			}
 
 			BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -38,6 +40,14 @@ namespace Player
 			Boot.Start(server, editor, System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 			// The inspector's test UDID, which the editor's emulator login reads.
 			if (udid != null) SettingManager.instance.m_strTestUDID = udid;
+			// The inspector's other settings: a SettingManager field by name, an enum by its value's name.
+			foreach (string setting in settings)
+			{
+				string[] pair = setting.Split(new[] { '=' }, 2);
+				System.Reflection.FieldInfo field = typeof(SettingManager).GetField(pair[0]);
+				if (field == null || pair.Length < 2) { Console.WriteLine("no setting " + setting); return 2; }
+				field.SetValue(SettingManager.instance, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1]) : Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture));
+			}
 			reader.Start();
 
 			Stopwatch clock = Stopwatch.StartNew();

@@ -87,7 +87,7 @@ public class SettingManager : MonoBehaviour {
 	public int				m_iUserGem				= 1000;
 	public int				m_iUserTurn				= 30;
 	public int				m_iStaticQuestId		= 1;
-	public int				m_iStaticLevelQuestId	= 1;
+	public int				m_iStaticLevelQuestId	= 1001;
 	public bool				m_bInitPresentRecord	= false;
 	public int				m_iStaticStageId		= 101;
 	public bool				m_bAcceptAllianceFromFriends = true;

@@ -25,6 +25,61 @@ public class StartTests
 	}
 
 	[Fact]
+	public void ThePassHubSettingLogsInAsItsHubUser()
+	{
+		using (GameHost host = new GameHost(udid: "3000030"))
+		{
+			SettingManager.instance.m_eDRATADEXPassID = SettingManager.C2SHUB_PASS_ID.PASS_1;
+			host.StartToIdleTown();
+			Assert.Contains("pass_hub_login", host.Server.CommandLog);
+			Assert.Equal(SettingManager.instance.m_lHubUid[1], host.Account.lHubUid);
+			Assert.Contains("m_N_Level_Text: " + host.Account.user.iUserLevel, Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void TheTestLevelChangesTheAccountBeforeTheSync()
+	{
+		using (GameHost host = new GameHost())
+		{
+			SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+			SettingManager.instance.m_iTestLevel = 12;
+			host.StartToIdleTown();
+			int iTestMode = host.Server.CommandLog.IndexOf("ts_mod_user_info");
+			Assert.True(iTestMode >= 0 && iTestMode < host.Server.CommandLog.IndexOf("full_synchronize"));
+			GameServer.UserDto user = host.Account.user;
+			Assert.Equal(12, user.iUserLevel);
+			Assert.Equal(SettingManager.instance.m_iUserGem, user.iUserGem);
+			string screen = Player.Screen.Render();
+			Assert.Contains("m_N_Level_Text: 12", screen);
+			Assert.Contains("m_N_Coin_Text: " + SettingManager.instance.m_iUserCoin, screen);
+			Assert.Contains("m_N_Mana_Text: " + SettingManager.instance.m_iUserTurn + "/", screen);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void WithTheCDNTheSheetsComeFromItsBundlesAndADownloadThatFailsShowsItsErrorWhoseConfirmRetries()
+	{
+		using (GameHost host = new GameHost())
+		{
+			SettingManager.instance.m_eAllowCDN = SettingManager.CURRENT_CDN_TYPE.CDN;
+			string szCDN = SettingManager.instance.m_strCDNURL;
+			SettingManager.instance.m_strCDNURL = "http://127.0.0.1:1/cdn/";
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("error_code: " + (int)SysComManager.SYSTEM_ERROR.CLIENT_CDN_DOWN_ERROR)));
+
+			SettingManager.instance.m_strCDNURL = szCDN;
+			host.Click("Not_Button");
+			host.StartToIdleTown();
+			Assert.NotNull(AssetManager.instance.GetAssetBundle("script").Load("tb_unit_csv_en", typeof(UnityEngine.TextAsset)));
+			host.Click("Hero_Button");
+			Assert.Contains("m_Hero_Name: ", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void ANewDeviceUserSignsInAsAHubGuestAndTheIntroStoryPlays()
 	{
 		using (GameHost host = new GameHost(hub: true))
