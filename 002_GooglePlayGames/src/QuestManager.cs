@@ -122,9 +122,20 @@ public class QuestManager : MonoBehaviour
 		return FindQuest(QuestCategory.QUEST_CATEGORY_MAIN, iStaticQuestId, false);
 	}
 
+	/// <summary>
+	/// The player's sub quest of this id; else a product on sale of this id, as a sub quest not yet
+	/// begun (zero progress), which the buy popup shows; else null.
+	/// </summary>
 	public QuestDto GetSubQuestInfoStaticId(int iStaticQuestId)
 	{
-		return FindQuest(QuestCategory.QUEST_CATEGORY_SUB_01, iStaticQuestId, false);
+		QuestDto quest = FindQuest(QuestCategory.QUEST_CATEGORY_SUB_01, iStaticQuestId, false);
+		if (quest == null && m_listQuestProduct.Exists(delegate(QuestProductDto product) { return product.iStaticQuestId == iStaticQuestId; }))
+		{
+			quest = new QuestDto();
+			quest.iStaticQuestId = iStaticQuestId;
+			quest.iQuestCategory = (int)QuestCategory.QUEST_CATEGORY_SUB_01;
+		}
+		return quest;
 	}
 
 	public QuestDto GetLevelQusetInfoStaticId(int iStaticQuestId)

@@ -31,6 +31,7 @@ public class StoryTests
 			Assert.Contains("_Title: Veteran", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => Quest(host, 2).iQuestStep == 2));
+
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -50,10 +51,12 @@ public class StoryTests
 			int iCoin = host.Account.user.iUserCoin, iGem = host.Account.user.iUserGem;
 			host.Click("Quest_Shop_Button");
 			Assert.Contains("_title: Drill Sergeant", Player.Screen.Render());
-			host.Click("r_Quest_Scroll_Item");
+			host.Click("r_Quest_Scroll_Item", 1);
+			Assert.Contains("_Count: 0 / 10", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => host.Account.user.iUserCoin < iCoin));
 			Assert.Contains("Quest bought.", Player.Screen.Render());
+			Assert.Equal(2002, Quest(host, 1).iStaticQuestId);
 			host.Click("Popup_OK_Button");
 
 			host.Click("Sub_Quest_Refresh_Button");
