@@ -63,7 +63,18 @@ namespace GameServer
 		public void PutUser() { Put("user", acc.UserView(tables, lNow)); }
 		public void PutItems() { Put("itemInventory", new { iItemSlotNumber = acc.iItemSlotNumber, item_list = acc.items }); }
 		public void PutUnits() { Put("unitInventory", new { iUnitSlotNumber = acc.iUnitSlotNumber, unit_list = acc.units, equipUnitSlot_list = acc.equipUnitSlots }); }
-		public void PutQuests() { Put("quest_list", acc.quests); }
+		/// <summary>
+		/// The quest slots as the client reads them: the town's bar draws an icon a live quest, in list
+		/// order (Game_Ui_Controller.RefreshQuest), and a tap opens the entry at the icon's place
+		/// (Quest_Select_Controller: main 0, level 1, sub quests 2..). So the main slot comes first,
+		/// then the level slot while it holds a quest, then the running sub quests; empty slots after
+		/// the main one are left out.
+		/// </summary>
+		public void PutQuests()
+		{
+			Put("quest_list", acc.quests.Where(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN || q.iStaticQuestId > 0)
+				.OrderBy(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN ? 0 : q.iQuestCategory == QuestHandlers.CATEGORY_LEVEL ? 1 : 2).ToList());
+		}
 		public void PutSkills() { Put("skillInventory", new { skill_list = acc.skills, equipSkillSlot_list = acc.equipSkillSlots }); }
 	}
 

@@ -32,6 +32,29 @@ public class StoryTests
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => Quest(host, 2).iQuestStep == 2));
 
+			// The last level quest done, the bar's icons and the list's slots still agree.
+			Assert.True(host.RunUntil(() => QuestManager.instance.GetLevelQusetInfoStaticId(1004).iQuestStep == 2));
+			host.Click("m_Quest_Level");
+			host.Click("Popup_Quest_Finish_Button");
+			Assert.True(host.RunUntil(() => Quest(host, 2).iStaticQuestId == -1));
+			host.Click("Quest_Shop_Button");
+			for (int i = 0; i < 2; i++)
+			{
+				host.Click("r_Quest_Scroll_Item", 1);
+				host.Click("Popup_OK_Button");
+				Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Quest bought.")));
+				host.Click("Popup_OK_Button");
+			}
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => Engine.Find("m_Quest_Sub_02") != null));
+			host.Click("m_Quest_Sub_01");
+			Assert.Contains("_Title: Drill Sergeant", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			host.Click("m_Quest_Sub_02");
+			Assert.Contains("_Title: Goblin Hunt", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			host.Click("m_Quest_Level");
+			Assert.Contains("_Title: Bread for All", Player.Screen.Render());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
