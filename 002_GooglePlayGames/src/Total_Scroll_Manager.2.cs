@@ -147,7 +147,10 @@ public partial class Total_Scroll_Manager : MonoBehaviour
                 m_Unit_Equip_InfoList[i].iUnitEquipSlotIdx = i + 2;
             }
 
-            if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UNIT_UNIT_SETTING)
+            // A slot's tap takes a troop out on any tab of the story setting.
+            if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_UNIT_UNIT_SETTING ||
+                GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING ||
+                GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_HERO_UNIT_SETTING)
             {
                 Create_UnitCard_Equip_Setting(UnitInfo, false);
                 m_obj_Setting_Unit_Grid.GetComponent<Setting_Unit_Scroll_Grid>().EquipSetting();

@@ -147,6 +147,11 @@ public class StoryTests
 			Assert.Contains("_name: 1-2  Goblin Trail", screen);
 			Assert.Contains("_Level: +3", screen);
 
+			// A troop slot's tap redraws the formation.
+			host.Click("_slot_2");
+			Assert.DoesNotContain("_Level: 12&", Player.Screen.Render());
+			Assert.Contains("_Text_(Att)_data: 255", Player.Screen.Render());
+
 			UnityEngine.GameObject ally = Engine.Find("m_Script_Setting_Friend");
 			long lAlly = ally.GetComponent<Friend_Equip_Controller>().GetTotalFriendHeroInfo().m_AdventurerList.iUserId;
 			host.Click("m_Script_Setting_Friend");
