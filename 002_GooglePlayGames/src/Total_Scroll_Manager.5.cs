@@ -93,6 +93,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	public GameObject m_obj_Out_Menu;
 	public GameObject m_obj_Setting_Hero_Frame;
 	public GameObject m_obj_Setting_Hero_Grid;
+	public GameObject m_obj_Setting_Unit_Frame;
 	public GameObject m_obj_Setting_Unit_Grid;
 	public GameObject m_obj_Setting_Second_Hero_Arena_Frame;
 	public GameObject m_obj_Setting_Second_Hero_Arena_Grid;
@@ -229,6 +230,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		m_obj_Setting_Friend_Frame.SetActive(false);
 		m_obj_Setting_Friend_Arena_Frame.SetActive(false);
 		m_obj_Setting_Hero_Frame.SetActive(false);
+		m_obj_Setting_Unit_Frame.SetActive(false);
 		m_obj_Setting_Second_Hero_Arena_Frame.SetActive(false);
 		m_obj_Setting_Tower_01_Frame.SetActive(false);
 		m_obj_Setting_Tower_02_Frame.SetActive(false);
@@ -290,6 +292,17 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	/// </summary>
 	Hero_Card Create_Hero_Card(GameObject objGrid, Vector3 v3Pos)
 	{
+		Card_Resize Resize = Create_Resize_Card(r_Hero_Scroll_Item, objGrid, v3Pos);
+		Hero_Card HeroCard = Resize.GetCardFrame().GetComponent<Hero_Card>();
+		HeroCard.SetCardFrame(Resize.gameObject);
+		return HeroCard;
+	}
+
+	/// <summary>
+	/// A card of the template inside a resize frame under the grid; the frame goes into m_Card_Array.
+	/// </summary>
+	Card_Resize Create_Resize_Card(GameObject objTemplate, GameObject objGrid, Vector3 v3Pos)
+	{
 		GameObject objResize = Ui_Link.instance.m_Card_Resize;
 		GameObject CardList = Instantiate(objResize, new Vector3(0f, 0f, 0.0001f), Quaternion.Euler(0f, 0f, 0.0001f)) as GameObject;
 		CardList.transform.parent = objGrid.transform;
@@ -298,17 +311,15 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		CardList.transform.localRotation = objResize.transform.localRotation;
 
 		GameObject ScaleObject = CardList.GetComponent<Card_Resize>().GetScaleFrame();
-		GameObject HeroScrollItemObject = Instantiate(r_Hero_Scroll_Item, new Vector3(0f, 0f, 0.0001f), Quaternion.Euler(0f, 0f, 0.0001f)) as GameObject;
-		HeroScrollItemObject.transform.parent = ScaleObject.transform;
-		HeroScrollItemObject.transform.localPosition = r_Hero_Scroll_Item.transform.localPosition;
-		HeroScrollItemObject.transform.localScale = r_Hero_Scroll_Item.transform.localScale;
-		HeroScrollItemObject.transform.localRotation = r_Hero_Scroll_Item.transform.localRotation;
-		CardList.GetComponent<Card_Resize>().SetCardFrame(HeroScrollItemObject);
+		GameObject objCard = Instantiate(objTemplate, new Vector3(0f, 0f, 0.0001f), Quaternion.Euler(0f, 0f, 0.0001f)) as GameObject;
+		objCard.transform.parent = ScaleObject.transform;
+		objCard.transform.localPosition = objTemplate.transform.localPosition;
+		objCard.transform.localScale = objTemplate.transform.localScale;
+		objCard.transform.localRotation = objTemplate.transform.localRotation;
+		CardList.GetComponent<Card_Resize>().SetCardFrame(objCard);
 
-		Hero_Card HeroCard = HeroScrollItemObject.GetComponent<Hero_Card>();
-		HeroCard.SetCardFrame(CardList);
 		m_Card_Array.Add(CardList);
-		return HeroCard;
+		return CardList.GetComponent<Card_Resize>();
 	}
 
 	/// <summary>
@@ -705,11 +716,13 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The main hero list of the arena team setting: the main hero first, then every hero not in
-	/// the team yet (at most nine cards, as the other setting lists).
+	/// The main hero list of the arena and story team settings (the card's story script in the
+	/// story's hero tab state): the main hero first, then every hero not in the team yet (at most
+	/// nine cards, as the other setting lists).
 	/// </summary>
 	public void Create_Setting_Hero_Scroll_Frame()
 	{
+		bool bStory = GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_HERO_UNIT_SETTING;
 		Hide_Panel();
 		m_obj_Setting_Hero_Frame.SetActive(true);
 
@@ -726,8 +739,11 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		for(int i = 0; i < iCardCount; i++)
 		{
 			Hero_Card HeroCard = Create_Hero_Card(m_obj_Setting_Hero_Grid, new Vector3(i * 270, 0f, 0f));
-			HeroCard.m_Script_Setting_Arena_Hero.GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Hero_Frame.GetComponent<UIPanel>();
-			HeroCard.SetSettingArenaHeroInfo(Hero_List[i], Is_Main_Hero(Hero_List[i]));
+			(bStory ? HeroCard.m_Script_Setting_Hero : HeroCard.m_Script_Setting_Arena_Hero).GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Hero_Frame.GetComponent<UIPanel>();
+			if(bStory)
+				HeroCard.SetSettingHeroInfo(Hero_List[i], Is_Main_Hero(Hero_List[i]));
+			else
+				HeroCard.SetSettingArenaHeroInfo(Hero_List[i], Is_Main_Hero(Hero_List[i]));
 		}
 
 		m_obj_Setting_Hero_Grid.GetComponent<Setting_Hero_Scroll_Grid>().EquipSetting();
@@ -767,6 +783,35 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The troop list of the story team setting: a card a troop held (Setting_Unit_Scroll_Grid's
+	/// rule and order), those in the team marked; a card's tap puts its troop in or takes it out.
+	/// </summary>
+	public void Create_Setting_Unit_Scroll_Frame()
+	{
+		Hide_Panel();
+		m_obj_Setting_Unit_Frame.SetActive(true);
+
+		int iCardCount = 0;
+		foreach(ArmyManager.UnitDto UnitInfo in ArmyManager.instance.GetArmyUnitList())
+		{
+			if(UnitInfo.iUnitNumber <= 0 || TableManager.instance.GetUnitTableOnStaticId(UnitInfo.iStaticUnitId).bHero == 1)
+				continue;
+
+			Card_Resize Resize = Create_Resize_Card(r_Unit_Scroll_Item, m_obj_Setting_Unit_Grid, new Vector3(iCardCount * 270, 0f, 0f));
+			Resize.GetCardFrame().GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Unit_Frame.GetComponent<UIPanel>();
+			Resize.GetCardFrame().GetComponent<Unit_Card>().SetSettingUnitInfo(UnitInfo, Is_Equip_Unit(UnitInfo));
+			m_Card_Unit_Info[Resize.gameObject] = UnitInfo;
+			iCardCount++;
+		}
+
+		Setting_Unit_Scroll_Grid Grid = m_obj_Setting_Unit_Grid.GetComponent<Setting_Unit_Scroll_Grid>();
+		Grid.EquipSetting();
+		Grid.SetArray(m_Card_Array);
+		Grid.UnitSetting();
+		Set_Scroll_Drag(m_obj_Setting_Unit_Frame, iCardCount);
+	}
+
+	/// <summary>
 	/// The player's heroes in the order the hero lists show them.
 	/// </summary>
 	List<ArmyManager.UnitDto> Get_Setting_Hero_List()
@@ -777,7 +822,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A tab of the tower or arena team setting, as its tab button opens it: the setting's state
+	/// A tab of the story, tower or arena team setting, as its tab button opens it: the setting's state
 	/// for the tab, the tab's mark, the other tabs' buttons (the open tab's own is hidden), and the
 	/// tab's list, made anew.
 	/// </summary>
@@ -836,6 +881,41 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	{
 		Open_Arena_Setting_Tab(GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING, 2);
 		Create_Setting_Arena_Friend_Scroll_Frame();
+	}
+
+	/// <summary>
+	/// The story's tabs and marks (a hero battle's hero tab in the troop tab's place, as the
+	/// setting bar shows them): the main hero, the troops, the ally.
+	/// </summary>
+	void Open_Story_Setting_Tab(GameStateManager.GAME_STATE eState, int iTab)
+	{
+		string szSecondTab = StoryMapManager.instance.GetStoryStageType() == StoryMapManager.STORY_STAGE_TYPE.HERO_MODE ? "Tab_Hero_Battle" : "Tab_Unit";
+		Open_Setting_Tab(eState, new string[] { "Tab_Hero", szSecondTab, "Tab_Friend" },
+			new string[] { "Select_Mark_Hero", "Select_Mark_Unit", "Select_Mark_Friend" }, iTab);
+	}
+
+	public void Setting_Tab_Story_Hero()
+	{
+		Open_Story_Setting_Tab(GameStateManager.GAME_STATE.VIEW_HERO_UNIT_SETTING, 0);
+		Create_Setting_Hero_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Story_Unit()
+	{
+		Open_Story_Setting_Tab(GameStateManager.GAME_STATE.VIEW_UNIT_UNIT_SETTING, 1);
+		Create_Setting_Unit_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Story_Hero_Battle()
+	{
+		Open_Story_Setting_Tab(GameStateManager.GAME_STATE.VIEW_SECOND_HERO_ARENA_SETTING, 1);
+		Create_Setting_Second_Hero_Arena_Scroll_Frame();
+	}
+
+	public void Setting_Tab_Story_Friend()
+	{
+		Open_Story_Setting_Tab(GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, 2);
+		Create_Setting_Friend_Scroll_Frame();
 	}
 
 	/// <summary>

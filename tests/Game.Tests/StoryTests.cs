@@ -147,10 +147,18 @@ public class StoryTests
 			Assert.Contains("_name: 1-2  Goblin Trail", screen);
 			Assert.Contains("_Level: +3", screen);
 
-			// A troop slot's tap redraws the formation.
+			// A troop slot's tap redraws the formation; the tabs choose the troops and the leader.
 			host.Click("_slot_2");
 			Assert.DoesNotContain("_Level: 12&", Player.Screen.Render());
 			Assert.Contains("_Text_(Att)_data: 255", Player.Screen.Render());
+			host.Click("Tab_Unit");
+			host.Click("r_Unit_Scroll_Item", 1);
+			Assert.Contains("_Level: 12&", Player.Screen.Render());
+			host.Click("Tab_Hero");
+			host.Click("m_Script_Setting_Hero", 2);
+			Assert.Contains("_Text_(skill): Hero skill : Spell +5% (Elemental)", Player.Screen.Render());
+			long lLeader = Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iUnitId;
+			host.Click("Tab_Friend");
 
 			UnityEngine.GameObject ally = Engine.Find("m_Script_Setting_Friend");
 			long lAlly = ally.GetComponent<Friend_Equip_Controller>().GetTotalFriendHeroInfo().m_AdventurerList.iUserId;
@@ -161,6 +169,7 @@ public class StoryTests
 			Assert.Equal(102, host.Account.battle.iStageId);
 			Assert.Equal(new[] { lAlly }, host.Account.battle.allies);
 			Assert.Equal(iEnergy - 2, host.Account.user.iUserEnergy);
+			Assert.Contains(host.Account.equipUnitSlots, s => s.iUnitId == lLeader);
 		}
 	}
 
@@ -337,7 +346,7 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void AHeroBattlesTeamWithoutItsThreeHeroesShowsTheMissingHeroPopup()
+	public void AHeroBattleWantsItsThreeHeroesChosenOnItsTabAndPlaysWithThem()
 	{
 		using (GameHost host = new GameHost())
 		{
@@ -354,6 +363,17 @@ public class StoryTests
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_HERO, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
 			Assert.Null(host.Account.battle);
+			host.Click("Popup_OK_Button");
+
+			host.Click("Tab_Hero_Battle");
+			for (int i = 1; i <= 3; i++)
+				host.Click("m_Script_Setting_Second_Arena_Hero", i);
+			Assert.Equal(3, Total_Scroll_Manager.instance.GetArenaSecondHeroEquipList().Count);
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => Engine.Find("MeCard4") != null, 30));
+			Assert.Equal(9101, host.Account.battle.iStageId);
+			Assert.True(host.RunUntil(() => WinLose_Controller.instance.m_Battle_Result_Frame.activeSelf, 300));
+			Assert.True(host.RunUntil(() => host.Account.battle.bReported));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
