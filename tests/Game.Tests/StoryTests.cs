@@ -31,6 +31,30 @@ public class StoryTests
 			Assert.Contains("_Title: Veteran", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => Quest(host, 2).iQuestStep == 2));
+
+			// The last level quest done, the bar's icons and the list's slots still agree.
+			Assert.True(host.RunUntil(() => QuestManager.instance.GetLevelQusetInfoStaticId(1004).iQuestStep == 2));
+			host.Click("m_Quest_Level");
+			host.Click("Popup_Quest_Finish_Button");
+			Assert.True(host.RunUntil(() => Quest(host, 2).iStaticQuestId == -1));
+			host.Click("Quest_Shop_Button");
+			for (int i = 0; i < 2; i++)
+			{
+				host.Click("r_Quest_Scroll_Item", 1);
+				host.Click("Popup_OK_Button");
+				Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Quest bought.")));
+				host.Click("Popup_OK_Button");
+			}
+			host.Click("Menu_Bar_Back_Button");
+			Assert.True(host.RunUntil(() => Engine.Find("m_Quest_Sub_02") != null));
+			host.Click("m_Quest_Sub_01");
+			Assert.Contains("_Title: Drill Sergeant", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			host.Click("m_Quest_Sub_02");
+			Assert.Contains("_Title: Goblin Hunt", Player.Screen.Render());
+			host.Click("Popup_OK_Button");
+			host.Click("m_Quest_Level");
+			Assert.Contains("_Title: Bread for All", Player.Screen.Render());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -50,10 +74,12 @@ public class StoryTests
 			int iCoin = host.Account.user.iUserCoin, iGem = host.Account.user.iUserGem;
 			host.Click("Quest_Shop_Button");
 			Assert.Contains("_title: Drill Sergeant", Player.Screen.Render());
-			host.Click("r_Quest_Scroll_Item");
+			host.Click("r_Quest_Scroll_Item", 1);
+			Assert.Contains("_Count: 0 / 10", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => host.Account.user.iUserCoin < iCoin));
 			Assert.Contains("Quest bought.", Player.Screen.Render());
+			Assert.Equal(2002, Quest(host, 1).iStaticQuestId);
 			host.Click("Popup_OK_Button");
 
 			host.Click("Sub_Quest_Refresh_Button");
@@ -121,6 +147,19 @@ public class StoryTests
 			Assert.Contains("_name: 1-2  Goblin Trail", screen);
 			Assert.Contains("_Level: +3", screen);
 
+			// A troop slot's tap redraws the formation; the tabs choose the troops and the leader.
+			host.Click("_slot_2");
+			Assert.DoesNotContain("_Level: 12&", Player.Screen.Render());
+			Assert.Contains("_Text_(Att)_data: 255", Player.Screen.Render());
+			host.Click("Tab_Unit");
+			host.Click("r_Unit_Scroll_Item", 1);
+			Assert.Contains("_Level: 12&", Player.Screen.Render());
+			host.Click("Tab_Hero");
+			host.Click("m_Script_Setting_Hero", 2);
+			Assert.Contains("_Text_(skill): Hero skill : Spell +5% (Elemental)", Player.Screen.Render());
+			long lLeader = Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iUnitId;
+			host.Click("Tab_Friend");
+
 			UnityEngine.GameObject ally = Engine.Find("m_Script_Setting_Friend");
 			long lAlly = ally.GetComponent<Friend_Equip_Controller>().GetTotalFriendHeroInfo().m_AdventurerList.iUserId;
 			host.Click("m_Script_Setting_Friend");
@@ -130,6 +169,7 @@ public class StoryTests
 			Assert.Equal(102, host.Account.battle.iStageId);
 			Assert.Equal(new[] { lAlly }, host.Account.battle.allies);
 			Assert.Equal(iEnergy - 2, host.Account.user.iUserEnergy);
+			Assert.Contains(host.Account.equipUnitSlots, s => s.iUnitId == lLeader);
 		}
 	}
 
@@ -306,7 +346,7 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void AHeroBattlesTeamWithoutItsThreeHeroesShowsTheMissingHeroPopup()
+	public void AHeroBattleWantsItsThreeHeroesChosenOnItsTabAndPlaysWithThem()
 	{
 		using (GameHost host = new GameHost())
 		{
@@ -323,6 +363,17 @@ public class StoryTests
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_NO_EQUIP_HERO, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.True(host.RunUntil(() => UnityEngine.WWW.pendingCount == 0));
 			Assert.Null(host.Account.battle);
+			host.Click("Popup_OK_Button");
+
+			host.Click("Tab_Hero_Battle");
+			for (int i = 1; i <= 3; i++)
+				host.Click("m_Script_Setting_Second_Arena_Hero", i);
+			Assert.Equal(3, Total_Scroll_Manager.instance.GetArenaSecondHeroEquipList().Count);
+			host.Click("bt_battle");
+			Assert.True(host.RunUntil(() => Engine.Find("MeCard4") != null, 30));
+			Assert.Equal(9101, host.Account.battle.iStageId);
+			Assert.True(host.RunUntil(() => WinLose_Controller.instance.m_Battle_Result_Frame.activeSelf, 300));
+			Assert.True(host.RunUntil(() => host.Account.battle.bReported));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
