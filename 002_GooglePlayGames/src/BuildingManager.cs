@@ -56,8 +56,8 @@ public class BuildingManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts the building in hand at the map origin (under this manager, not the world root), then lets the town UI check the caps of its kind
-	/// (houses 2, business 3, convenience 6, mana crystal 7, deco 17); a full cap cancels again.
+	/// Puts the building in hand at the map origin (under this manager, not the world root). The caps were checked by
+	/// the popup (BuildingLevelMaxCheck); the town UI's Check* count the building in hand as placed, so they would drop the last one a cap allows.
 	/// </summary>
 	public void SetBuildStart(int iStaticBuildId)
 	{
@@ -68,16 +68,6 @@ public class BuildingManager : MonoBehaviour
 
 		m_iBuildStaticId	= iStaticBuildId;
 		m_objBuildObject	= WorldManager.instance.CreateBuildObject(stBuilding, transform);
-
-		switch(TableManager.instance.GetBuildTableOnStaticId(iStaticBuildId).iBuildingType)
-		{
-		case 2:		Game_Ui_Controller.instance.CheckPopul(iStaticBuildId);		break;
-		case 3:		Game_Ui_Controller.instance.CheckBusiness(iStaticBuildId);	break;
-		case 4:		Game_Ui_Controller.instance.CheckFarm();					break;
-		case 6:		Game_Ui_Controller.instance.CheckMilitary(iStaticBuildId);	break;
-		case 7:		Game_Ui_Controller.instance.CheckCircle(iStaticBuildId);	break;
-		case 17:	Game_Ui_Controller.instance.CheckDeco(iStaticBuildId);		break;
-		}
 	}
 
 	public GameObject GetBuildObject()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class BuildingTests
 {
-	const int FARM = 401, ARCHER = 2002;
+	const int FARM = 401, CHAPEL = 604, ARCHER = 2002;
 
 	/// <summary>The Veteran's account on the server, before the login.</summary>
 	static GameServer.Account Veteran(GameHost host)
@@ -38,6 +38,21 @@ public class BuildingTests
 			Assert.Equal(iCoin - 100, host.Account.user.iUserCoin);
 			Assert.True(Shows(host, "m_N_Coin_Text: " + (iCoin - 100)));
 			Assert.Equal(iFarms + 1, BuildResourceManager.instance.m_objWorldBuild.GetComponentsInChildren<FarmObject>().Length);
+
+			// A building whose cap is 1 goes into the hand and is placed; then its popup offers no OK.
+			host.Click("Build_Button");
+			host.Click("Build_Tab_Army");
+			host.Click("r_Build_Scroll_Item", 4);
+			host.Click("bt_OK");
+			Assert.NotNull(BuildingManager.instance.GetBuildObject());
+			host.Click("BaseBuild");
+			Assert.True(host.RunUntil(() => host.Account.buildings.Any(b => b.iStaticBuildingId == CHAPEL)));
+			Assert.True(Shows(host, "m_N_Coin_Text: " + (iCoin - 100 - 4000)));
+			host.Click("Build_Button");
+			host.Click("Build_Tab_Army");
+			host.Click("r_Build_Scroll_Item", 4);
+			Assert.Contains("_count: [FF0000]1/1", Player.Screen.Render());
+			Assert.DoesNotContain("_OK_text", Player.Screen.Render());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
