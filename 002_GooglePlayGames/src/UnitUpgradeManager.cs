@@ -155,7 +155,7 @@ public class UnitUpgradeManager : MonoBehaviour
 	/// Draws the upgrade center from ArmyManager: a card per hero, a tap sets it; once a hero is set,
 	/// its level, grade and growth, and a card per unit that can feed it (not the hero, not in the
 	/// team, not locked), a tap chooses or drops it while material slots are open; then the cost of
-	/// the upgrade and the gems of the next material slot. The frame's buttons and the cards call
+	/// the upgrade and the gems of the next material slot (offered from its iOpenSlotLv). The frame's buttons and the cards call
 	/// this manager.
 	/// </summary>
 	public void Set_Upgrade_Center()
@@ -196,7 +196,7 @@ public class UnitUpgradeManager : MonoBehaviour
 		foreach(Transform child in objFrame.GetComponentsInChildren<Transform>(true))
 		{
 			if(child.name == "Upgrade_Slot_Open")
-				child.gameObject.SetActive(stSlot != null);
+				child.gameObject.SetActive(stSlot != null && stSlot.iOpenSlotLv <= Game_Ui_Controller.instance.GetLevel());
 			if(child.name == "_slot_gem" && stSlot != null)
 				child.GetComponent<UILabel>().text = stSlot.iOpenSlotGem.ToString();
 		}

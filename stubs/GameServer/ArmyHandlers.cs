@@ -131,8 +131,9 @@ namespace GameServer
 			public int iNumber;
 		}
 
-		/// <summary>Finds the materials; null when one is missing, is the target, or is short.</summary>
-		public static List<Material> Materials(Call c, long lTargetId)
+		/// <summary>Finds the materials; null when one is missing, is the target, is short, or stands in the
+		/// team (with bTeamTroops a troop of the team may: its stack gives the units, the team keeps the rest).</summary>
+		public static List<Material> Materials(Call c, long lTargetId, bool bTeamTroops = false)
 		{
 			List<Material> list = new List<Material>();
 			foreach (var m in c.List<MaterialDto>("material_list"))
@@ -144,7 +145,7 @@ namespace GameServer
 				if (item == null && unit == null) return null;
 				int iUsed = list.Where(x => (item != null && x.item == item) || (unit != null && x.unit == unit)).Sum(x => x.iNumber);
 				if ((item != null ? item.iItemNumber : unit.iUnitNumber) < iUsed + iNumber) return null;
-				if (unit != null && c.acc.equipUnitSlots.Any(s => s.iUnitId == unit.iUnitId)) return null;
+				if (unit != null && c.acc.equipUnitSlots.Any(s => s.iUnitId == unit.iUnitId) && !(bTeamTroops && !c.tables.IsHero(unit.iStaticUnitId))) return null;
 				list.Add(new Material { item = item, unit = unit, iNumber = iNumber });
 			}
 			return list;
@@ -220,7 +221,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Evolves a hero by its tb_herogrowth row: the units of iSlot (col 2) in the numbers of iNum
-		/// (col 3) and iCost (col 5) coins make it the iGrowthUnitID hero (col 4), back at level 1.
+		/// (col 3) and iCost (col 5) coins make it the iGrowthUnitID hero (col 4), back at level 1. The
+		/// troops come from their stacks, the team's too, as the client counts them.
 		/// </summary>
 		[Command("evolve_unit")]
 		static void Evolve(Call c)
@@ -229,7 +231,7 @@ namespace GameServer
 			if (hero == null) { c.Fail(Err.SERVER_NOT_EXIST_UNIT); return; }
 			Tables.Row growth = c.tables.HeroGrowth(hero.iStaticUnitId);
 			if (growth == null || c.tables.Unit(growth.Int(4)) == null) { c.Fail(Err.SERVER_ERROR_IS_NOT_ABLE_TO_EVOLVE); return; }
-			List<Material> materials = Materials(c, hero.iUnitId);
+			List<Material> materials = Materials(c, hero.iUnitId, true);
 			if (materials == null) { c.Fail(Err.SERVER_ERROR_MATERIAL_OBJ_ID_ON_EVOLVE_MATERIAL_SLOT); return; }
 			string[] kinds = growth.Str(2).Split(';'), numbers = growth.Str(3).Split(';');
 			for (int i = 0; i < kinds.Length; i++)

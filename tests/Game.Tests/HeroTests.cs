@@ -245,6 +245,9 @@ public class HeroTests
 			Assert.True(host.RunUntil(() => UnitUpgradeManager.instance.GetMaterialSlotNumber() == iSlots + 1));
 			Assert.Equal(iSlots + 1, account.iMaterialSlotNumber);
 			Assert.Equal(iGems - slot.iOpenSlotGem, account.user.iUserGem);
+			// The next slot opens at a level the account has not reached: it is not offered.
+			Assert.True(TableManager.instance.GetUpgradeCenterSlotTableStaticID(iSlots + 1).iOpenSlotLv > account.user.iUserLevel);
+			Assert.True(host.RunUntil(() => !Player.Screen.Render().Contains("_slot_gem")));
 
 			host.Click("Upgrade_Hero_Card_1");
 			host.Click("Upgrade_Material_Card_1");
@@ -296,12 +299,9 @@ public class HeroTests
 			Assert.Equal(hero.iStaticUnitId, account.FindUnit(hero.iUnitId).iStaticUnitId);
 			host.Click("UpGrade_Back_Button");
 
-			// At its top level, with the growth's units out of the team.
-			lock (host.Server.State)
-			{
-				hero.iUnitMastery = TableManager.instance.GetUnitTableOnStaticId(hero.iStaticUnitId).iMaxLv;
-				account.equipUnitSlots.RemoveAll(s => s.iUnitId != hero.iUnitId);
-			}
+			// At its top level, with the growth's units in the team: their stacks give them, the team keeps the rest.
+			lock (host.Server.State) hero.iUnitMastery = TableManager.instance.GetUnitTableOnStaticId(hero.iStaticUnitId).iMaxLv;
+			int iTeam = account.equipUnitSlots.Count;
 			int iCoins = account.user.iUserCoin;
 			int iUnits = account.units.Where(u => !IsHero(u.iStaticUnitId)).Sum(u => u.iUnitNumber);
 			int iNeed = growth.iNum.Split(';').Sum(int.Parse);
@@ -311,6 +311,7 @@ public class HeroTests
 			Assert.True(host.RunUntil(() => account.FindUnit(hero.iUnitId).iStaticUnitId == growth.iGrowthUnitID));
 			Assert.Equal(iCoins - growth.iCost, account.user.iUserCoin);
 			Assert.Equal(iUnits - iNeed, account.units.Where(u => !IsHero(u.iStaticUnitId)).Sum(u => u.iUnitNumber));
+			Assert.Equal(iTeam, account.equipUnitSlots.Count);
 			UnitTable evolved = TableManager.instance.GetUnitTableOnStaticId(growth.iGrowthUnitID);
 			Assert.True(evolved.iHeroGrade > TableManager.instance.GetUnitTableOnStaticId(growth.iUnitID).iHeroGrade);
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_hero_name: " + evolved.szName + "\n")));
