@@ -34,8 +34,13 @@ public class RemoveArmyPacket : MonoBehaviour {
 		public bool bHero;
 	}
 
+	/// <summary>
+	/// Sells a kind from the hero list; the line-up set there reaches the server first, as leaving sends it,
+	/// so a troop taken out of the team on the screen is out of it on the server too.
+	/// </summary>
 	public void RemoveArmyPacketSendMessage(int iStaticUnitId, bool bHero)
 	{
+		EquipUnitPacket.instance.EquipUnitPacketSendMessage(ArmyManager.instance.GetEquipList());
 		SendPacket Msgpkt = new SendPacket();
 		Msgpkt.iCommandTime = UserManager.instance.GetCommandTime();
 		Msgpkt.iStaticUnitId = iStaticUnitId;

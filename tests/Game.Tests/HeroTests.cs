@@ -359,10 +359,10 @@ public class HeroTests
 	{
 		using (GameHost host = new GameHost())
 		{
-			// The archers (2002) are out of the team.
-			lock (host.Server.State) host.Server.State.FindAccount(900).equipUnitSlots.RemoveAll(s => s.iStaticUnitId == 2002);
+			// The archers (2002) leave the team on the screen only: the sale sends the new team first.
 			host.StartToIdleTown();
 			host.Click("Hero_Button");
+			host.Click("_slot_3");
 			host.Click("Unit_Tab_Unit");
 			Assert.Contains("m_Unit_Name: Archer", Player.Screen.Render());
 
@@ -370,6 +370,7 @@ public class HeroTests
 			host.Click("bt_OK");
 			Assert.True(host.RunUntil(() => !host.Account.units.Any(u => u.iStaticUnitId == 2002)));
 			Assert.True(host.RunUntil(() => !Player.Screen.Render().Contains("m_Unit_Name: Archer")));
+			Assert.False(SysComManager.instance.m_AlertFrame.activeSelf);
 			Assert.Contains("m_Unit_Name: Footman", Player.Screen.Render());
 
 			// The footmen leave the team from the bar and come back from their card.
