@@ -103,6 +103,11 @@ public class GachaPacket : MonoBehaviour {
 			}
 			GaChaManager.instance.PlayGachaReward(receivePacket.reward_list, m_eGachaType, m_eDropType);
 		}
+		else if(receivePacket.iErrorCode == ModuleManager.instance.GetItemLimitError() || receivePacket.iErrorCode == ModuleManager.instance.GetUnitLimitError())
+		{
+			// Full slots: the slot popups, as the start-up summary's way and the battle start show them.
+			Popup_UI_Controller.instance.Set_Popup_Normal(receivePacket.iErrorCode == ModuleManager.instance.GetItemLimitError() ? Popup_UI_Controller.Popup_Mode_Style.ITEM_LIMIT_SLOT : Popup_UI_Controller.Popup_Mode_Style.UNIT_LIMIT_SLOT, 0);
+		}
 		else
 		{
 			SysComManager.instance.ViewErrorCheck(receivePacket.iErrorCode);

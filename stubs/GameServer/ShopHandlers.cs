@@ -136,7 +136,9 @@ namespace GameServer
 		/// story's summons are free. The draws: tb_droplist_gacha rows of the drop type (a coupon,
 		/// ten or event summon draws from its kind's normal type: 2 items, 12 heroes) and of the highest
 		/// iLV (col 0) up to the user's level (the story's: iLV 1000), by iMaxRate (col 2), then one
-		/// entry of the row (col 3).
+		/// entry of the row (col 3). As the start-up summary's way checks (PopupOK: CheckItemMax, then
+		/// CheckUnitMax), a summon other than the story's is refused while the items or the heroes fill
+		/// their slots, and nothing is drawn.
 		/// </summary>
 		[Command("gacha")]
 		static void Gacha(Call c)
@@ -160,6 +162,8 @@ namespace GameServer
 				default: c.Fail(Err.SERVER_ERROR_ILLEGAL_PAY_TYPE); return;
 			}
 			if (!bStory && iPayValue != iPrice) { c.Fail(Err.SERVER_ERROR_ILLEGAL_PAY_PRICE); return; }
+			if (!bStory && c.acc.items.Count >= c.acc.iItemSlotNumber) { c.Fail(Err.SERVER_INVENTORY_ITEM_LIMIT_SLOT); return; }
+			if (!bStory && c.acc.units.Count(u => c.tables.IsHero(u.iStaticUnitId)) >= c.acc.iUnitSlotNumber) { c.Fail(Err.SERVER_ERROR_LIMIT_OVER_UNIT_SLOT_MAX_COUNT); return; }
 			if (!bStory && iPayType == PAY_FRIEND_POINT && user.iFriendshipPoint < iPrice) { c.Fail(Err.SERVER_LACK_FP); return; }
 			if (!bStory && iPayType == PAY_GEM && user.iUserGem < iPrice) { c.Fail(Err.SERVER_LACK_GEM); return; }
 			if (!bStory && iPayType == PAY_COUPON && user.iCoupon < iPrice) { c.Fail(Err.SERVER_LACK_COUPON); return; }

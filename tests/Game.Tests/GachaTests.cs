@@ -87,6 +87,37 @@ public class GachaTests
 		}
 	}
 
+	/// <summary>At full item or hero slots the server refuses the summon screen's summon: nothing is drawn or
+	/// paid, and the slot popup of the code shows.</summary>
+	[Theory]
+	[InlineData("bt_Hole2", true)]
+	[InlineData("bt_Hole3", false)]
+	public void AtFullSlotsTheServerRefusesASummonAndTheSlotPopupShows(string szHole, bool bItems)
+	{
+		using (GameHost host = new GameHost())
+		{
+			GameServer.Account account;
+			lock (host.Server.State)
+			{
+				account = host.Server.State.FindAccount(VETERAN_ID);
+				if (bItems) account.iItemSlotNumber = account.items.Count;
+				else account.iUnitSlotNumber = Heroes(account);
+			}
+			host.StartToIdleTown();
+			int iCoupon = account.user.iCoupon, iItems = account.items.Count, iHeroes = Heroes(account);
+			OpenSummons(host);
+			host.Click(szHole);
+			host.Click("bt_call");
+			Popup_UI_Controller.Popup_Mode_Style eSlot = bItems ? Popup_UI_Controller.Popup_Mode_Style.ITEM_LIMIT_SLOT : Popup_UI_Controller.Popup_Mode_Style.UNIT_LIMIT_SLOT;
+			Assert.True(host.RunUntil(() => Popup_UI_Controller.instance.GetModeStyle() == eSlot && Player.Screen.Render().Contains("m_Popup_Normal_Frame")));
+			Assert.Equal(iCoupon, account.user.iCoupon);
+			Assert.Equal(iItems, account.items.Count);
+			Assert.Equal(iHeroes, Heroes(account));
+			Assert.False(SysComManager.instance.m_AlertFrame.activeSelf);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	[Fact]
 	public void ATenSummonTakesTheTenPriceInGemsAndPutsTenCardsInTheIconSet()
 	{
