@@ -95,7 +95,7 @@ public class FriendListPacket : MonoBehaviour {
 				Total_Scroll_Manager.instance.Destroy_Card();
 				Game_Ui_Controller.instance.Set_Close_In_Menu_Bar();
 				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
-				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ARENA_SOLDIER_SETTING, Popup_UI_Controller.instance.GetStaticNumber());
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ARENA_SOLDIER_SETTING, Popup_UI_Controller.instance.GetStaticNumber(), FriendManager.instance.GetEnemyUserInfo());
 				Game_Ui_Controller.instance.Reset_Setting_Scroll();
 				Total_Scroll_Manager.instance.Setting_Tab_Arena_Friend();
 				Total_Scroll_Manager.instance.Destroy_Unit_Setting_EquipImage();

@@ -254,8 +254,8 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 				NtransformSetting =  m_N_Out_Soldier_Setting_Bar.GetComponentsInChildren<Transform>(true);
 			foreach( Transform child in NtransformSetting )
 			{
-				// The battle button keeps the enemy passed in by the caller. For other menu types
-				// the argument goes unused.
+				// The battle button keeps the enemy passed in by the caller, as in the arena's
+				// squad setup below.
 				if( child.name == "bt_battle" )
 				{
 					child.GetComponent<BattleItemClick>().SetEnemyUserInfo(stEnemyDto);
@@ -724,7 +724,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 
 			
 		// Arena squad setup. Index is the arena number, and the story stage comes from the
-		// selected story stage.
+		// selected story stage; the battle button keeps the enemy (a PvP battle's target).
 		case SCROLL_TYPE.MENU_ARENA_SOLDIER_SETTING:
 			
 			m_N_Out_Menu_Bar.gameObject.SetActive(false);
@@ -737,6 +737,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
 				{					
 					child.GetComponent<BattleItemClick>().SetArenaNumber((int)Index);
 					child.GetComponent<BattleItemClick>().SetStoryStageNumber(StoryManager.instance.GetSelectStageNumber());
+					child.GetComponent<BattleItemClick>().SetEnemyUserInfo(stEnemyDto);
 				}
 				
 				if( child.name == "info_attribute" )

@@ -312,6 +312,8 @@ namespace GameServer
 		public int iLoseCountInArena;
 		public int iHighestWinningPointInArena;
 		public int iFreeBattleCoupon;
+		/// <summary>The arena whose opponents were searched last, where a PvP battle is fought.</summary>
+		public int iSearchArenaId;
 		/// <summary>Last week's arena and rank whose reward waits, 0 when none.</summary>
 		public int iRankRewardArenaId;
 		public int iRankRewardRank;

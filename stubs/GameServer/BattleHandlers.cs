@@ -128,13 +128,15 @@ namespace GameServer
 			c.Put("userRanking_list", Rankings(c, c.acc));
 		}
 
-		/// <summary>Opponents for an arena: the other users nearest in level, iEnemyNumber of them.</summary>
+		/// <summary>Opponents for an arena: the other users nearest in level, iEnemyNumber of them. The arena
+		/// is kept: a PvP battle (its battleGround names no arena) is fought in it.</summary>
 		[Command("search_battle_enemys")]
 		static void SearchBattleEnemys(Call c)
 		{
 			Tables.Row arena = c.tables.Arena(c.Int("iArenaId"));
 			if (arena == null || arena.Int(23) != 1) { c.Fail(Err.SERVER_ERROR_NOT_RELEASED_ARENA); return; }
 			if (c.acc.user.iUserLevel < arena.Int(2)) { c.Fail(Err.SERVER_LIMIT_USER_LEVEL); return; }
+			c.acc.iSearchArenaId = arena.Id;
 			int iCount = Math.Max(1, c.Int("iEnemyNumber"));
 			c.Put("enemy_list", c.state.Accounts.Where(a => a != c.acc).OrderBy(a => Math.Abs(a.user.iUserLevel - c.acc.user.iUserLevel)).ThenBy(a => a.iAccountId).Take(iCount).Select(EnemyDto).ToList());
 		}
@@ -338,9 +340,9 @@ namespace GameServer
 					Account other = c.state.FindAccount(lEnemyId);
 					if (other == null || other == c.acc) { c.Fail(Err.SERVER_ERROR_NOT_EXIST_ENEMY); return; }
 					if (iType == BATTLE_FRIEND && !c.acc.friends.Contains(lEnemyId)) { c.Fail(Err.SERVER_ERROR_NOT_EXIST_FRIEND); return; }
-					if (iType == BATTLE_ARENA)
+					if (iType != BATTLE_FRIEND)
 					{
-						Tables.Row arena = c.tables.Arena((int)info["iArenaId"]);
+						Tables.Row arena = c.tables.Arena(iType == BATTLE_ARENA ? (int)info["iArenaId"] : c.acc.iSearchArenaId);
 						if (arena == null || arena.Int(23) != 1) { c.Fail(Err.SERVER_ERROR_NOT_RELEASED_ARENA); return; }
 						battle.iArenaId = arena.Id;
 						battle.iManaCost = arena.Int(5);
@@ -376,8 +378,8 @@ namespace GameServer
 		/// The result of the battle started last. A won story or event stage pays its wave drops
 		/// (battleReward_list) and its iRewardExp (tb_stage col 15, tb_stage_event col 20); a won story
 		/// stage at the frontier moves the story to its iNextID (col 1), or marks the last stage ended.
-		/// An arena pays tb_arena iTrophyWin (col 9) or iTrophyLose (col 10) trophies and a rank point
-		/// change drawn from iDownRankPointWin..iTopRankPointWin (cols 17-18) or minus
+		/// An arena or PvP battle pays its tb_arena iTrophyWin (col 9) or iTrophyLose (col 10) trophies
+		/// and a rank point change drawn from iDownRankPointWin..iTopRankPointWin (cols 17-18) or minus
 		/// iDownRankPointLose..iTopRankPointLose (cols 19-20). A friend battle pays tb_manage
 		/// iFriendshipPoint (col 0) on a win; the friend and every ally lent earn iGiveHonorPointAlliance
 		/// (col 1) friendship points, collected with take_battle_social_point. A won tower floor pays

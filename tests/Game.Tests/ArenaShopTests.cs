@@ -310,6 +310,56 @@ public class ArenaShopTests
 		}
 	}
 
+	/// <summary>The team setting's first ally and first other hero join the leader; the battle up to its result.</summary>
+	static void FightWithAllyAndHero(GameHost host)
+	{
+		host.Click("m_Script_Setting_Arena_Friend", 1);
+		host.Click("Tab_Arena_Hero_3");
+		host.Click("m_Script_Setting_Second_Arena_Hero", 1);
+		host.Click("bt_battle");
+		Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
+	}
+
+	[Fact]
+	public void APvPBattleFromItsTabFightsTheTappedOpponentInTheSearchedArenaAndTheArenaShowsItsResult()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			int iTrophy = account.user.iTrophy, iWins = account.iWinCountInArena, iRankPoint = account.rankings.First(r => r.iArenaId == 1).iRankPoint;
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			host.Click("Tab_PVP");
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("m_User_Name: Fenwick")));
+			host.Click("m_Battle_Button", 5);
+			Assert.True(host.RunUntil(() => Screen("m_Hero_Name: Aria")));
+			FightWithAllyAndHero(host);
+			Assert.Equal((int)BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP, host.Account.battle.iBattleType);
+			Assert.Equal(906, host.Account.battle.lEnemyUserId);
+			Assert.Equal(1, host.Account.battle.iArenaId);
+
+			// A win: the duel arena's trophies and rank points, as the arena list and lobby show them.
+			Assert.True(host.Account.battle.bWon);
+			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
+			Assert.True(iChange > 0);
+			Assert.Equal(iTrophy + 10, host.Account.user.iTrophy);
+			Assert.Equal(iWins + 1, host.Account.iWinCountInArena);
+			Assert.DoesNotContain(host.Account.rankings, r => r.iArenaId == 0);
+			host.Click("Battle_Arena");
+			Assert.True(host.RunUntil(() => UnityEngine.Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.BATTLE
+				&& GameLoopManager.instance.GetGameState() == GameLoopManager.INIT_STEP.INGAME, 60));
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("Trophies: " + host.Account.user.iTrophy)));
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("_Text_(RP)_data: " + (iRankPoint + iChange))));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	[Fact]
 	public void AnArenaTeamWithoutItsAllyOrItsSecondHeroShowsTheCodesPopupAndStartsNoBattle()
 	{
