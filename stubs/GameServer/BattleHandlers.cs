@@ -258,6 +258,8 @@ namespace GameServer
 		/// tb_stage_event col 21) or the arena (tb_arena col 5; the tower uses arena 4), and answers the
 		/// enemy, its waves and, for story and event stages, what each wave drops (tb_stage iDroplistID
 		/// col 11 and iDroplistNum col 12; the tower's waves draw from its droplists, cols 9 to 11).
+		/// An arena or PvP battle is paid with a free battle coupon while the player holds one (the
+		/// lobby then shows the coupon as its price, ViewArenaLobby_Manager), else with the energy.
 		/// </summary>
 		[Command("battle_start")]
 		static void BattleStart(Call c)
@@ -356,7 +358,8 @@ namespace GameServer
 					c.Fail(Err.SERVER_UNDEFINED_TYPE);
 					return;
 			}
-			if (c.acc.user.iUserEnergy < battle.iManaCost) { c.Fail(Err.SERVER_LACK_TURN); return; }
+			bool bCoupon = battle.iArenaId > 0 && c.acc.iFreeBattleCoupon > 0;
+			if (!bCoupon && c.acc.user.iUserEnergy < battle.iManaCost) { c.Fail(Err.SERVER_LACK_TURN); return; }
 			if (info != null && info["alliesUnit_map"] is JObject allies)
 				foreach (var ally in allies.Properties())
 				{
@@ -365,7 +368,8 @@ namespace GameServer
 				}
 			List<EquipUnitSlotDto> team = c.List<EquipUnitSlotDto>("equipUnitSlot_list");
 			if (team.Count > 0 && team.All(s => s.iUnitId == 0 || c.acc.FindUnit(s.iUnitId) != null)) c.acc.equipUnitSlots = team;
-			c.acc.SpendEnergy(battle.iManaCost, c.lNow);
+			if (bCoupon) c.acc.iFreeBattleCoupon--;
+			else c.acc.SpendEnergy(battle.iManaCost, c.lNow);
 			c.acc.battle = battle;
 			c.Put("enemy", enemy);
 			c.Put("wave_list", waves);

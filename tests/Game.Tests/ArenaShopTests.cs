@@ -278,10 +278,12 @@ public class ArenaShopTests
 	}
 
 	[Fact]
-	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentAndTheResultChangesTheRankPoints()
+	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentOnTheFreeCouponAndTheResultChangesTheRankPoints()
 	{
 		using (GameHost host = new GameHost())
 		{
+			// No energy: the seed's free coupon pays for the battle.
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iUserEnergy = 0;
 			host.StartToIdleTown();
 			int iRankPoint = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint;
 			OpenArenaTeamSetting(host);
@@ -296,6 +298,8 @@ public class ArenaShopTests
 			Assert.True(host.RunUntil(() => host.Account.battle != null));
 			Assert.Equal(905, host.Account.battle.lEnemyUserId);
 			Assert.Equal(1, host.Account.battle.iArenaId);
+			Assert.Equal(0, host.Account.iFreeBattleCoupon);
+			Assert.Equal(0, host.Account.user.iUserEnergy);
 
 			Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
 			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
@@ -306,6 +310,10 @@ public class ArenaShopTests
 			host.Click("Battle_Arena");
 			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item"), 60));
 			Assert.Contains("_Text_(RP)_data: " + (iRankPoint + iChange), Player.Screen.Render());
+
+			// The coupon spent, the energy is short.
+			host.Click("m_Battle_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
