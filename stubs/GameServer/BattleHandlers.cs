@@ -26,8 +26,10 @@ namespace GameServer
 		const int MAX_WAVE_UNITS = 5;
 		/// <summary>SettingManager.m_iOpenUserCoin.</summary>
 		const int PEEK_COINS_PER_LEVEL = 100;
-		/// <summary>Every STREAK_BONUS_EVERY arena wins in a row pay tb_arena iTrophyStreak (col 11) trophies more.</summary>
-		const int STREAK_BONUS_EVERY = 10;
+		/// <summary>From STREAK_BONUS_FROM arena wins in a row on, each win pays tb_arena iTrophyStreak (col 11)
+		/// trophies more; the result's iCntOfAddBonusStraightVictories is this mark (WinLose_Controller
+		/// shows the bonus while the streak reaches it).</summary>
+		const int STREAK_BONUS_FROM = 10;
 		/// <summary>The exp boost (tb_useitem): while the user's iExpUpEndTime lasts, a won stage's exp is
 		/// raised by its iFirstParam01 (col 16) percent.</summary>
 		const int EXP_BOOST_ITEM = 3000301;
@@ -399,7 +401,7 @@ namespace GameServer
 			battle.bReported = true;
 			battle.bWon = bWin;
 			List<RewardDto> battleRewards = new List<RewardDto>(), resultRewards = new List<RewardDto>();
-			int iRankPoint = 0, iBonus = 0, iChoice = 0;
+			int iRankPoint = 0, iChoice = 0;
 			List<RewardDto> trick = new List<RewardDto>();
 			Tables.Row manage = c.tables.Manage();
 			int iHonor = manage == null ? 0 : manage.Int(1);
@@ -442,7 +444,7 @@ namespace GameServer
 						c.acc.iWinCountInArena++;
 						c.acc.iStraightVictoriesInArena++;
 						c.acc.iHighestWinningPointInArena = Math.Max(c.acc.iHighestWinningPointInArena, c.acc.iStraightVictoriesInArena);
-						if (c.acc.iStraightVictoriesInArena % STREAK_BONUS_EVERY == 0 && arena != null) { iBonus = 1; iTrophy += arena.Int(11); }
+						if (c.acc.iStraightVictoriesInArena >= STREAK_BONUS_FROM && arena != null) iTrophy += arena.Int(11);
 					}
 					else
 					{
@@ -505,7 +507,7 @@ namespace GameServer
 			c.acc.Give(c.tables, resultRewards);
 			c.Put("iRewardRankPoint", iRankPoint);
 			c.Put("iStraightVictoriesInArena", bWin ? c.acc.iStraightVictoriesInArena : 0);
-			c.Put("iCntOfAddBonusStraightVictories", iBonus);
+			c.Put("iCntOfAddBonusStraightVictories", STREAK_BONUS_FROM);
 			c.Put("battleReward_list", battle.iBattleType == BATTLE_TOWER ? new List<RewardDto>() : battleRewards);
 			c.Put("resultReward_list", resultRewards);
 			c.Put("adventurerUserId_list", battle.allies);

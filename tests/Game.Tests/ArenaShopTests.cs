@@ -244,12 +244,13 @@ public class ArenaShopTests
 			string screen = Player.Screen.Render();
 			Assert.Contains("Trophies: " + host.Account.user.iTrophy, screen);
 			Assert.Contains("_title_1: Tower", screen);
-			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]", screen);
+			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]\s+r_PVP_Scroll_Item", screen);
 
 			host.Click("arena_duel");
 			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
 			screen = Player.Screen.Render();
 			Assert.Contains("_title2: Duel Grounds", screen);
+			Assert.DoesNotContain("_rank2", screen);
 			Assert.Contains("m_User_Name: Elka", screen);
 			Assert.Contains("m_User_Power: ?", screen);
 
@@ -257,6 +258,7 @@ public class ArenaShopTests
 			host.Click("m_Info_Button");
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_USER_INFO, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.Contains("text_Gem: " + iLevel * SettingManager.instance.m_iOpenUserCoin, Player.Screen.Render());
+			Assert.Contains("_Contents: See Elka's power and HP?", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"Elka\s+m_User_Level: \d+\s+m_User_Power: \d+\s+m_User_HP: [1-9]")));
 			Assert.Equal(iCoin - iLevel * SettingManager.instance.m_iOpenUserCoin, host.Account.user.iUserCoin);
@@ -305,6 +307,8 @@ public class ArenaShopTests
 			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
 			Assert.NotEqual(0, iChange);
 			Assert.Matches(@"_Rnak_point3:\s*\+?" + iChange + @"\s", Player.Screen.Render());
+			// The second win in a row, below the streak bonus's mark.
+			Assert.Matches(@"_Trophy:\s+\+10\s+_Rnak_point3:\s+\+\d+\s+_info: Trophies\n", Player.Screen.Render());
 
 			// Continue goes back to the duel arena's opponents, its rank points changed.
 			host.Click("Battle_Arena");
@@ -326,6 +330,24 @@ public class ArenaShopTests
 		host.Click("m_Script_Setting_Second_Arena_Hero", 1);
 		host.Click("bt_battle");
 		Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
+	}
+
+	[Fact]
+	public void TheTenthArenaWinInARowPaysAndShowsTheStreakBonus()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).iStraightVictoriesInArena = 9;
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy;
+			OpenArenaTeamSetting(host);
+			FightWithAllyAndHero(host);
+			Assert.True(host.Account.battle.bWon);
+			Assert.Contains("_info: Trophies / 10 wins in a row! Bonus trophies.", Player.Screen.Render());
+			Assert.Contains("_Trophy: [FFFF00] +12[-]", Player.Screen.Render());
+			Assert.Equal(iTrophy + 12, host.Account.user.iTrophy);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 
 	[Fact]
