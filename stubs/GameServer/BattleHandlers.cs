@@ -26,8 +26,10 @@ namespace GameServer
 		const int MAX_WAVE_UNITS = 5;
 		/// <summary>SettingManager.m_iOpenUserCoin.</summary>
 		const int PEEK_COINS_PER_LEVEL = 100;
-		/// <summary>Every STREAK_BONUS_EVERY arena wins in a row pay tb_arena iTrophyStreak (col 11) trophies more.</summary>
-		const int STREAK_BONUS_EVERY = 10;
+		/// <summary>From STREAK_BONUS_FROM arena wins in a row on, each win pays tb_arena iTrophyStreak (col 11)
+		/// trophies more; the result's iCntOfAddBonusStraightVictories is this mark (WinLose_Controller
+		/// shows the bonus while the streak reaches it).</summary>
+		const int STREAK_BONUS_FROM = 10;
 		/// <summary>The exp boost (tb_useitem): while the user's iExpUpEndTime lasts, a won stage's exp is
 		/// raised by its iFirstParam01 (col 16) percent.</summary>
 		const int EXP_BOOST_ITEM = 3000301;
@@ -128,13 +130,15 @@ namespace GameServer
 			c.Put("userRanking_list", Rankings(c, c.acc));
 		}
 
-		/// <summary>Opponents for an arena: the other users nearest in level, iEnemyNumber of them.</summary>
+		/// <summary>Opponents for an arena: the other users nearest in level, iEnemyNumber of them. The arena
+		/// is kept: a PvP battle (its battleGround names no arena) is fought in it.</summary>
 		[Command("search_battle_enemys")]
 		static void SearchBattleEnemys(Call c)
 		{
 			Tables.Row arena = c.tables.Arena(c.Int("iArenaId"));
 			if (arena == null || arena.Int(23) != 1) { c.Fail(Err.SERVER_ERROR_NOT_RELEASED_ARENA); return; }
 			if (c.acc.user.iUserLevel < arena.Int(2)) { c.Fail(Err.SERVER_LIMIT_USER_LEVEL); return; }
+			c.acc.iSearchArenaId = arena.Id;
 			int iCount = Math.Max(1, c.Int("iEnemyNumber"));
 			c.Put("enemy_list", c.state.Accounts.Where(a => a != c.acc).OrderBy(a => Math.Abs(a.user.iUserLevel - c.acc.user.iUserLevel)).ThenBy(a => a.iAccountId).Take(iCount).Select(EnemyDto).ToList());
 		}
@@ -256,6 +260,8 @@ namespace GameServer
 		/// tb_stage_event col 21) or the arena (tb_arena col 5; the tower uses arena 4), and answers the
 		/// enemy, its waves and, for story and event stages, what each wave drops (tb_stage iDroplistID
 		/// col 11 and iDroplistNum col 12; the tower's waves draw from its droplists, cols 9 to 11).
+		/// An arena or PvP battle is paid with a free battle coupon while the player holds one (the
+		/// lobby then shows the coupon as its price, ViewArenaLobby_Manager), else with the energy.
 		/// </summary>
 		[Command("battle_start")]
 		static void BattleStart(Call c)
@@ -338,9 +344,9 @@ namespace GameServer
 					Account other = c.state.FindAccount(lEnemyId);
 					if (other == null || other == c.acc) { c.Fail(Err.SERVER_ERROR_NOT_EXIST_ENEMY); return; }
 					if (iType == BATTLE_FRIEND && !c.acc.friends.Contains(lEnemyId)) { c.Fail(Err.SERVER_ERROR_NOT_EXIST_FRIEND); return; }
-					if (iType == BATTLE_ARENA)
+					if (iType != BATTLE_FRIEND)
 					{
-						Tables.Row arena = c.tables.Arena((int)info["iArenaId"]);
+						Tables.Row arena = c.tables.Arena(iType == BATTLE_ARENA ? (int)info["iArenaId"] : c.acc.iSearchArenaId);
 						if (arena == null || arena.Int(23) != 1) { c.Fail(Err.SERVER_ERROR_NOT_RELEASED_ARENA); return; }
 						battle.iArenaId = arena.Id;
 						battle.iManaCost = arena.Int(5);
@@ -354,7 +360,8 @@ namespace GameServer
 					c.Fail(Err.SERVER_UNDEFINED_TYPE);
 					return;
 			}
-			if (c.acc.user.iUserEnergy < battle.iManaCost) { c.Fail(Err.SERVER_LACK_TURN); return; }
+			bool bCoupon = battle.iArenaId > 0 && c.acc.iFreeBattleCoupon > 0;
+			if (!bCoupon && c.acc.user.iUserEnergy < battle.iManaCost) { c.Fail(Err.SERVER_LACK_TURN); return; }
 			if (info != null && info["alliesUnit_map"] is JObject allies)
 				foreach (var ally in allies.Properties())
 				{
@@ -363,7 +370,8 @@ namespace GameServer
 				}
 			List<EquipUnitSlotDto> team = c.List<EquipUnitSlotDto>("equipUnitSlot_list");
 			if (team.Count > 0 && team.All(s => s.iUnitId == 0 || c.acc.FindUnit(s.iUnitId) != null)) c.acc.equipUnitSlots = team;
-			c.acc.SpendEnergy(battle.iManaCost, c.lNow);
+			if (bCoupon) c.acc.iFreeBattleCoupon--;
+			else c.acc.SpendEnergy(battle.iManaCost, c.lNow);
 			c.acc.battle = battle;
 			c.Put("enemy", enemy);
 			c.Put("wave_list", waves);
@@ -376,8 +384,8 @@ namespace GameServer
 		/// The result of the battle started last. A won story or event stage pays its wave drops
 		/// (battleReward_list) and its iRewardExp (tb_stage col 15, tb_stage_event col 20); a won story
 		/// stage at the frontier moves the story to its iNextID (col 1), or marks the last stage ended.
-		/// An arena pays tb_arena iTrophyWin (col 9) or iTrophyLose (col 10) trophies and a rank point
-		/// change drawn from iDownRankPointWin..iTopRankPointWin (cols 17-18) or minus
+		/// An arena or PvP battle pays its tb_arena iTrophyWin (col 9) or iTrophyLose (col 10) trophies
+		/// and a rank point change drawn from iDownRankPointWin..iTopRankPointWin (cols 17-18) or minus
 		/// iDownRankPointLose..iTopRankPointLose (cols 19-20). A friend battle pays tb_manage
 		/// iFriendshipPoint (col 0) on a win; the friend and every ally lent earn iGiveHonorPointAlliance
 		/// (col 1) friendship points, collected with take_battle_social_point. A won tower floor pays
@@ -393,7 +401,7 @@ namespace GameServer
 			battle.bReported = true;
 			battle.bWon = bWin;
 			List<RewardDto> battleRewards = new List<RewardDto>(), resultRewards = new List<RewardDto>();
-			int iRankPoint = 0, iBonus = 0, iChoice = 0;
+			int iRankPoint = 0, iChoice = 0;
 			List<RewardDto> trick = new List<RewardDto>();
 			Tables.Row manage = c.tables.Manage();
 			int iHonor = manage == null ? 0 : manage.Int(1);
@@ -436,7 +444,7 @@ namespace GameServer
 						c.acc.iWinCountInArena++;
 						c.acc.iStraightVictoriesInArena++;
 						c.acc.iHighestWinningPointInArena = Math.Max(c.acc.iHighestWinningPointInArena, c.acc.iStraightVictoriesInArena);
-						if (c.acc.iStraightVictoriesInArena % STREAK_BONUS_EVERY == 0 && arena != null) { iBonus = 1; iTrophy += arena.Int(11); }
+						if (c.acc.iStraightVictoriesInArena >= STREAK_BONUS_FROM && arena != null) iTrophy += arena.Int(11);
 					}
 					else
 					{
@@ -499,7 +507,7 @@ namespace GameServer
 			c.acc.Give(c.tables, resultRewards);
 			c.Put("iRewardRankPoint", iRankPoint);
 			c.Put("iStraightVictoriesInArena", bWin ? c.acc.iStraightVictoriesInArena : 0);
-			c.Put("iCntOfAddBonusStraightVictories", iBonus);
+			c.Put("iCntOfAddBonusStraightVictories", STREAK_BONUS_FROM);
 			c.Put("battleReward_list", battle.iBattleType == BATTLE_TOWER ? new List<RewardDto>() : battleRewards);
 			c.Put("resultReward_list", resultRewards);
 			c.Put("adventurerUserId_list", battle.allies);

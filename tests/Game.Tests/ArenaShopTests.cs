@@ -251,12 +251,13 @@ public class ArenaShopTests
 			string screen = Player.Screen.Render();
 			Assert.Contains("Trophies: " + host.Account.user.iTrophy, screen);
 			Assert.Contains("_title_1: Tower", screen);
-			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]", screen);
+			Assert.Matches(@"Duel Grounds\s+ranking: [1-9]\s+r_PVP_Scroll_Item", screen);
 
 			host.Click("arena_duel");
 			Assert.True(host.RunUntil(() => Screen("r_Battle_Lobby_Scroll_Item")));
 			screen = Player.Screen.Render();
 			Assert.Contains("_title2: Duel Grounds", screen);
+			Assert.DoesNotContain("_rank2", screen);
 			Assert.Contains("m_User_Name: Elka", screen);
 			Assert.Contains("m_User_Power: ?", screen);
 
@@ -264,6 +265,7 @@ public class ArenaShopTests
 			host.Click("m_Info_Button");
 			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.BATTLE_USER_INFO, Popup_UI_Controller.instance.GetModeStyle());
 			Assert.Contains("text_Gem: " + iLevel * SettingManager.instance.m_iOpenUserCoin, Player.Screen.Render());
+			Assert.Contains("_Contents: See Elka's power and HP?", Player.Screen.Render());
 			host.Click("Popup_OK_Button");
 			Assert.True(host.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Player.Screen.Render(), @"Elka\s+m_User_Level: \d+\s+m_User_Power: \d+\s+m_User_HP: [1-9]")));
 			Assert.Equal(iCoin - iLevel * SettingManager.instance.m_iOpenUserCoin, host.Account.user.iUserCoin);
@@ -285,10 +287,12 @@ public class ArenaShopTests
 	}
 
 	[Fact]
-	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentAndTheResultChangesTheRankPoints()
+	public void TheArenaTeamOfLeaderAllyAndSecondHeroFightsTheOpponentOnTheFreeCouponAndTheResultChangesTheRankPoints()
 	{
 		using (GameHost host = new GameHost())
 		{
+			// No energy: the seed's free coupon pays for the battle.
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).user.iUserEnergy = 0;
 			host.StartToIdleTown();
 			int iRankPoint = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint;
 			OpenArenaTeamSetting(host);
@@ -303,16 +307,92 @@ public class ArenaShopTests
 			Assert.True(host.RunUntil(() => host.Account.battle != null));
 			Assert.Equal(905, host.Account.battle.lEnemyUserId);
 			Assert.Equal(1, host.Account.battle.iArenaId);
+			Assert.Equal(0, host.Account.iFreeBattleCoupon);
+			Assert.Equal(0, host.Account.user.iUserEnergy);
 
 			Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
 			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
 			Assert.NotEqual(0, iChange);
 			Assert.Matches(@"_Rnak_point3:\s*\+?" + iChange + @"\s", Player.Screen.Render());
+			// The second win in a row, below the streak bonus's mark.
+			Assert.Matches(@"_Trophy:\s+\+10\s+_Rnak_point3:\s+\+\d+\s+_info: Trophies\n", Player.Screen.Render());
 
 			// Continue goes back to the duel arena's opponents, its rank points changed.
 			host.Click("Battle_Arena");
 			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY && Screen("r_Battle_Lobby_Scroll_Item"), 60));
 			Assert.Contains("_Text_(RP)_data: " + (iRankPoint + iChange), Player.Screen.Render());
+
+			// The coupon spent, the energy is short.
+			host.Click("m_Battle_Button");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	/// <summary>The team setting's first ally and first other hero join the leader; the battle up to its result.</summary>
+	static void FightWithAllyAndHero(GameHost host)
+	{
+		host.Click("m_Script_Setting_Arena_Friend", 1);
+		host.Click("Tab_Arena_Hero_3");
+		host.Click("m_Script_Setting_Second_Arena_Hero", 1);
+		host.Click("bt_battle");
+		Assert.True(host.RunUntil(() => Engine.Find("m_Battle_Arena_Button_Frame") != null, 300));
+	}
+
+	[Fact]
+	public void TheTenthArenaWinInARowPaysAndShowsTheStreakBonus()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State) host.Server.State.FindAccount(VETERAN_ID).iStraightVictoriesInArena = 9;
+			host.StartToIdleTown();
+			int iTrophy = host.Account.user.iTrophy;
+			OpenArenaTeamSetting(host);
+			FightWithAllyAndHero(host);
+			Assert.True(host.Account.battle.bWon);
+			Assert.Contains("_info: Trophies / 10 wins in a row! Bonus trophies.", Player.Screen.Render());
+			Assert.Contains("_Trophy: [FFFF00] +12[-]", Player.Screen.Render());
+			Assert.Equal(iTrophy + 12, host.Account.user.iTrophy);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
+	public void APvPBattleFromItsTabFightsTheTappedOpponentInTheSearchedArenaAndTheArenaShowsItsResult()
+	{
+		using (GameHost host = new GameHost())
+		{
+			host.StartToIdleTown();
+			GameServer.Account account = host.Account;
+			int iTrophy = account.user.iTrophy, iWins = account.iWinCountInArena, iRankPoint = account.rankings.First(r => r.iArenaId == 1).iRankPoint;
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("_title_1: Hero Duel")));
+			host.Click("Tab_PVP");
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("m_User_Name: Fenwick")));
+			host.Click("m_Battle_Button", 5);
+			Assert.True(host.RunUntil(() => Screen("m_Hero_Name: Aria")));
+			FightWithAllyAndHero(host);
+			Assert.Equal((int)BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP, host.Account.battle.iBattleType);
+			Assert.Equal(906, host.Account.battle.lEnemyUserId);
+			Assert.Equal(1, host.Account.battle.iArenaId);
+
+			// A win: the duel arena's trophies and rank points, as the arena list and lobby show them.
+			Assert.True(host.Account.battle.bWon);
+			int iChange = host.Account.rankings.First(r => r.iArenaId == 1).iRankPoint - iRankPoint;
+			Assert.True(iChange > 0);
+			Assert.Equal(iTrophy + 10, host.Account.user.iTrophy);
+			Assert.Equal(iWins + 1, host.Account.iWinCountInArena);
+			Assert.DoesNotContain(host.Account.rankings, r => r.iArenaId == 0);
+			host.Click("Battle_Arena");
+			Assert.True(host.RunUntil(() => UnityEngine.Application.loadedLevel != (int)GameLoopManager.GAME_SCENE.BATTLE
+				&& GameLoopManager.instance.GetGameState() == GameLoopManager.INIT_STEP.INGAME, 60));
+			host.Click("MenuTouch");
+			host.Click("Arena_Button");
+			Assert.True(host.RunUntil(() => Screen("Trophies: " + host.Account.user.iTrophy)));
+			host.Click("arena_duel");
+			Assert.True(host.RunUntil(() => Screen("_Text_(RP)_data: " + (iRankPoint + iChange))));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
