@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Cancel of the two-button popups. The popup closes and what it was shown over comes back: the
 /// bundle offer under its purchase question, the town bars hidden for a popup or for the hub
-/// login question, the screen a card popup was opened from.
+/// login question (and its guest-data question), the screen a card popup was opened from.
 /// </summary>
 public class PopupCancel : MonoBehaviour
 {
@@ -37,14 +37,21 @@ public class PopupCancel : MonoBehaviour
 		Ui_Link.instance.Destroy_Popup_Card();
 		Popup_UI_Controller.instance.SetModeStyle(Popup_UI_Controller.Popup_Mode_Style.POPUP_NORMAL);
 
-		if (eMode == Popup_UI_Controller.Popup_Mode_Style.HUB_LOGIN_POPUP)
+		if (eMode == Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT_NOW_DATA)
+		{
+			// The hub sign-in waits on this choice: cancelling it cancels the change and the guest stays.
+			DRATADEXHub2Manager.instance.CancelChangeRealHubAccountSchedule();
+			DRATADEXHub2Manager.instance.SetOpenExistCandidateUI(false);
+		}
+		bool bHubLogin = eMode == Popup_UI_Controller.Popup_Mode_Style.HUB_LOGIN_POPUP || eMode == Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT_NOW_DATA;
+		if (bHubLogin)
 		{
 			Game_Ui_Controller.instance.SetPostBarView(true);
 			Game_Ui_Controller.instance.SetBarView(true);
 		}
 
 		GameStateManager.GAME_STATE eState = GameStateManager.instance.GetGameState();
-		if (eState == GameStateManager.GAME_STATE.NORMAL_POPUP || eMode == Popup_UI_Controller.Popup_Mode_Style.HUB_LOGIN_POPUP)
+		if (eState == GameStateManager.GAME_STATE.NORMAL_POPUP || bHubLogin)
 		{
 			Game_Ui_Controller.instance.MainBar_Up_Button();
 			Game_Ui_Controller.instance.TopBar_Down_Button();

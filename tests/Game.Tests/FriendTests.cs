@@ -223,6 +223,20 @@ public class FriendTests
 			long lGuestAccount = host.Account.iAccountId;
 			int iGem = host.Account.user.iUserGem;
 			Assert.True(DRATADEXHub2Manager.instance.IsGuest());
+
+			// Cancel on the guest-data question cancels the change: the town is back, the guest unbound.
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Hub_Login_Frame")));
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Keep playing with the guest data?")));
+			host.Click("Popup_NO_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL));
+			host.RunUntil(() => false, 2f);
+			Assert.DoesNotContain("popups:", Player.Screen.Render());
+			Assert.True(DRATADEXHub2Manager.instance.IsGuest());
+			Assert.Equal(0, host.Account.lHubUid);
+			host.Click("Friend_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND));
+			host.Click("Tab_Invite_Friend");
 			BindToHub(host);
 			Assert.False(DRATADEXHub2Manager.instance.IsGuest());
 			Assert.Equal(lGuestAccount, UserManager.instance.GetAccountKey());
