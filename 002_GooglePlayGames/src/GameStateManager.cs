@@ -80,7 +80,8 @@ public class GameStateManager : MonoBehaviour {
 		HUB_POPUP_CASH_MODE,
 		QUEST_POPUP,
 		VIEW_MAIN_GAME,
-		MAINUI,
+		// The main UI is the idle town: the hub login popup is built in it (Popup_UI_Controller.6.cs).
+		MAINUI = NORMAL,
 	}
 
 	GAME_STATE m_eGameState = GAME_STATE.NORMAL;

@@ -113,6 +113,28 @@ public class ArenaShopTests
 		}
 	}
 
+	[Fact]
+	public void AGuestsShortageLeadsToTheHubLoginWhoseCancelBringsTheTownBack()
+	{
+		using (GameHost host = new GameHost(hub: true))
+		{
+			FriendTests.GuestToTown(host);
+			host.Click("GaCha_Button");
+			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
+			host.Click("bt_Hole3");
+			host.Click("bt_call_booster");
+			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+			host.Click("Popup_OK_Button");
+			Assert.True(host.RunUntil(() => Screen("m_Popup_Hub_Login_Frame")));
+			Assert.Equal(GameStateManager.GAME_STATE.HUB_POPUP_CASH_MODE, GameStateManager.instance.GetGameState());
+			Assert.Equal(CashManager.CASH_TAB.GEM_PACK, CashManager.instance.GetCashType());
+			host.Click("Popup_NO_Button");
+			Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+			Assert.DoesNotContain("popups:", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	//------------------------------------------------------------------
 	// 44 Honor shop
 	//------------------------------------------------------------------

@@ -188,8 +188,8 @@ public class FriendTests
 		}
 	}
 
-	/// <summary>A new device's HUB2 guest, through the intro story to the town, then the friend screen's invite tab.</summary>
-	static void GuestToInviteTab(GameHost host)
+	/// <summary>A new device's HUB2 guest, through the intro story to the idle town.</summary>
+	internal static void GuestToTown(GameHost host)
 	{
 		host.StartToTown();
 		for (int i = 0; i < 3; i++)
@@ -197,6 +197,12 @@ public class FriendTests
 		Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
 		host.Click("bt_call_booster");
 		Assert.True(host.RunUntil(() => !StoryManager.instance.GetStoryPlay() && GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL, 30));
+	}
+
+	/// <summary>The guest's friend screen, on its invite tab.</summary>
+	static void GuestToInviteTab(GameHost host)
+	{
+		GuestToTown(host);
 		host.Click("Friend_Button");
 		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND));
 		host.Click("Tab_Invite_Friend");
