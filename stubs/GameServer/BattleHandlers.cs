@@ -30,7 +30,7 @@ namespace GameServer
 		const int STREAK_BONUS_EVERY = 10;
 		/// <summary>The exp boost (tb_useitem): while the user's iExpUpEndTime lasts, a won stage's exp is
 		/// raised by its iFirstParam01 (col 16) percent.</summary>
-		const int EXP_BOOST_ITEM = 3000301;
+		public const int EXP_BOOST_ITEM = 3000301;
 
 		//------------------------------------------------------------------
 		// Shared pieces of the replies

@@ -25,10 +25,13 @@ namespace GameServer
 
 		/// <summary>Gives what a cash product holds: gems, coins, energy, coupons, friend slots, boost hours; its
 		/// item (iStaticItemId, the tb_useitem row that names the pack) only for a product that gives
-		/// none of these, whose item is what it sells.</summary>
+		/// none of these, whose item is what it sells. The exp boost item is not kept: it starts (or
+		/// lengthens) the user's iExpUpEndTime by its row's iFirstparam02 (col 17) seconds.</summary>
 		static void GiveProduct(Call c, CashProductDto product)
 		{
 			UserDto user = c.acc.user;
+			Tables.Row expUp = product.iStaticItemId == BattleHandlers.EXP_BOOST_ITEM ? c.tables.UseItem(product.iStaticItemId) : null;
+			if (expUp != null) { user.iExpUpEndTime = Math.Max(user.iExpUpEndTime, c.lNow) + expUp.Int(17); return; }
 			user.iUserGem += product.iRealGiveGem;
 			user.iUserCoin += product.iRealGiveCoin;
 			user.iUserEnergy += product.iRealGiveMana;

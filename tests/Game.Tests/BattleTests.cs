@@ -205,14 +205,27 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void WhileAnExpBoostLastsAWonStagesExpIsRaisedAndTheResultShowsTheBoost()
+	public void ABoughtExpBoostRaisesAWonStagesExpAndTheResultAndTheTownShowItsTime()
 	{
 		using (GameHost host = new GameHost())
 		{
 			host.StartToIdleTown();
-			lock (host.Server.State) host.Account.user.iExpUpEndTime = GameServer.GameState.Clock() + 3600;
-			UserManager.instance.UserInfoValue.iExpUpEndTime = UserManager.instance.GetCommandTime() + 3600;
-			int iExp = host.Account.user.iUserExp;
+			int iExp = host.Account.user.iUserExp, iGem = host.Account.user.iUserGem, iOwned = Owned(host);
+			// The hot item tab's first card, the Exp Boost (tb_useitem: an hour), for its gems.
+			host.Click("MenuTouch");
+			host.Click("Shop_Button");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Name_02: Coins")));
+			host.Click("Cash_Tab_HotItem");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Name_02: Hot")));
+			host.Click("[Card]41_Goods", 1);
+			host.Click("bt_OK");
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Purchase complete.")));
+			Assert.Equal(iGem - 20, host.Account.user.iUserGem);
+			Assert.Equal(iOwned, Owned(host));
+			Assert.InRange(host.Account.user.iExpUpEndTime - GameServer.GameState.Clock(), 3590, 3600);
+			host.Click("OK_Button");
+			host.Click("Menu_Bar_Back_Button");
+
 			ToBattle(host, "Stage_102");
 			Assert.True(Result(host));
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_text_time: 00:5")));
@@ -220,6 +233,11 @@ public class BattleTests
 			Assert.Contains("m_Battle_Scenario_Exp_Text: " + STAGE_EXP * 3 / 2, screen);
 			Assert.Contains("Battle_EXP_Boost(Clone)", screen);
 			Assert.Equal(iExp + STAGE_EXP * 3 / 2, host.Account.user.iUserExp);
+			host.Click("m_Battle_Box_Open_Button");
+			Assert.True(host.RunUntil(() => Engine.Find("Battle_Home") != null, 10));
+			host.Click("Battle_Home");
+			DeclineAllyToTown(host);
+			Assert.True(host.RunUntil(() => Player.Screen.Render().Replace("\r", "").Contains("ExpUp_Item_Timer\n      _text_time: 00:5")));
 		}
 	}
 
@@ -308,6 +326,9 @@ public class BattleTests
 			host.Click("Battle_Reset_Button");
 			Assert.True(host.RunUntil(() => Engine.Find("Reward_gem") != null));
 			Assert.Contains("PriceInfo: 50Gems", Player.Screen.Render());
+			// The battle packs (the view's two slots), none of another tab.
+			Assert.Contains("PriceInfo: 100Gems", Player.Screen.Render());
+			Assert.Equal(2, Count(Player.Screen.Render(), "PriceInfo:"));
 			host.Click("Reward_gem", 1);
 			Assert.Contains("_text_(info): Buy 50Gems(Gem Pouch) for $0.99?", Player.Screen.Render());
 			host.Click("bt_1_Button");
