@@ -584,12 +584,13 @@ public class ItemSellPacket : MonoBehaviour
 				// id is still listed, or the list is empty, local items stay as they are.
 				if(bItemCheck == false)
 				{
-					// Outside the army inventory, the item is deleted first and the buttons are
-					// rebuilt for the current tab. In the army inventory, only the server list is
-					// merged.
+					// Outside the army inventory, the item is deleted first, its card leaves the
+					// list (as in ItemInvenFuncPacket's sale) and the buttons are rebuilt for the
+					// current tab. In the army inventory, only the server list is merged.
 					if( GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY )
 					{
 						ItemManager.instance.DeleteItemInven( lItemId );
+						Ui_Link.instance.m_Item_Scroll_Grid.GetComponent<Item_Scroll_Grid>().ReView( lItemId );
 						ItemManager.instance.SetItemInfoReceiveOnServer(receivePacket.itemInventory);
 						Game_Ui_Controller.instance.Set_Item_Button_Setting( (Game_Ui_Controller.ITEM_TAB)Game_Ui_Controller.instance.Get_Item_Tab_Push_Number() );
 					}

@@ -11,7 +11,8 @@ namespace GameServer
 	{
 		/// <summary>ItemInvenFuncPacket.INSTALL_STATE.</summary>
 		const int INSTALL = 0, UNINSTALL = 1, SELL = 2;
-		/// <summary>Gear breaks down into Iron Ore (tb_useitem 3000401), as many as its tb_item iItemRank (col 3).</summary>
+		/// <summary>Gear breaks down into Iron Ore (tb_useitem 3000401), as many as its tb_item iItemRank (col 3),
+		/// a stack of its own: the reward the client may sell at once by its id.</summary>
 		const int ITEM_ANALYZE_ITEM = 3000401;
 		/// <summary>tb_useitem iType (col 7) of jewels.</summary>
 		const int USEITEM_TYPE_JEWEL = 20;
@@ -217,10 +218,11 @@ namespace GameServer
 			if (row == null || item.bLock || item.bItemEquip) { c.Fail(Err.SERVER_ERROR_ERROR_ITEM_IS_NOT_ABLE_TO_ANALYZE); return; }
 			int iNumber = Math.Max(1, row.Int(3));
 			c.acc.items.Remove(item);
-			ItemDto stack = c.acc.AddItem(c.tables, ITEM_ANALYZE_ITEM, iNumber);
+			ItemDto ore = new ItemDto { iItemId = (int)c.acc.NewId(), iStaticItemId = ITEM_ANALYZE_ITEM, iItemNumber = iNumber };
+			c.acc.items.Add(ore);
 			c.PutItems();
 			c.Put("item", item);
-			c.Put("reward", new RewardDto { iRewardType = Tables.REWARD_ITEM, item = new ItemDto { iItemId = stack.iItemId, iStaticItemId = ITEM_ANALYZE_ITEM, iItemNumber = iNumber } });
+			c.Put("reward", new RewardDto { iRewardType = Tables.REWARD_ITEM, item = ore });
 		}
 	}
 }

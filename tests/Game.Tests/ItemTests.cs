@@ -81,6 +81,7 @@ public class ItemTests
 			host.Click("Item_Delete_Button", 3);
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("_OK_text")));
 			Assert.Contains("Plain Mail", Player.Screen.Render());
+			Assert.Matches("_OK_text: Sell\r?\n", Player.Screen.Render());
 			host.Click("bt_OK");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_Popup_Notice_Frame")));
 			host.Click("Popup_OK_Button");
@@ -102,6 +103,10 @@ public class ItemTests
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("m_N_Coin_Text: " + (iCoin + 115))));
 			Assert.DoesNotContain("Rare Sword", Player.Screen.Render());
 			Assert.Equal(10, host.Account.items.Single(i => i.iStaticItemId == 3000401).iItemNumber);
+			// The reward's own card went with its sale: the list holds the ore left.
+			string screen = Player.Screen.Render().Replace("\r", "");
+			Assert.Contains("Iron Ore[-]\n            m_Item_Info_Text: Owned 10", screen);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "Iron Ore"));
 
 			host.Click("Menu_Bar_Back_Button");
 			Assert.True(host.RunUntil(() => host.Account.items.Single(i => i.iItemId == 3).bLock));
