@@ -348,10 +348,8 @@ public class GameLoopManager : MonoBehaviour
     case INIT_STEP.INIT_BATTLE:
     {
       // Loading the battle scene replaces the town and its UI, which is why returning needs the
-      // NEXTSCENE step again. The screen the battle was started from goes with it, so no screen
-      // holds the town's input when the town comes back.
+      // NEXTSCENE step again.
       Application.LoadLevel((int)GAME_SCENE.BATTLE);
-      GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
 
       m_eInit_Step = INIT_STEP.INGAME_BATTLE;
     }
