@@ -805,7 +805,11 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
                 Create_HeroCard_Equip_Setting(UnitInfo, Hero_Equip);
                 m_obj_Setting_Second_Hero_Arena_Grid.GetComponent<Setting_Second_Hero_Arena_Scroll_Grid>().EquipSetting();
                 Destroy_Unit_Setting_EquipImage();
-                Create_Arena_Setting_Equip_Frame(5);
+                // A story hero battle's setting (the same state) keeps the story's formation.
+                if (BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_HERO_BATTLE)
+                    Create_Unit_Setting_Equip_Frame(5);
+                else
+                    Create_Arena_Setting_Equip_Frame(5);
             }
 
             if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING)
@@ -846,7 +850,11 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
                 Create_HeroCard_Equip_Setting(UnitInfo, Hero_Equip);
                 m_obj_Setting_Second_Hero_Arena_Grid.GetComponent<Setting_Second_Hero_Arena_Scroll_Grid>().EquipSetting();
                 Destroy_Unit_Setting_EquipImage();
-                Create_Arena_Setting_Equip_Frame(5);
+                // A story hero battle's setting (the same state) keeps the story's formation.
+                if (BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_HERO_BATTLE)
+                    Create_Unit_Setting_Equip_Frame(5);
+                else
+                    Create_Arena_Setting_Equip_Frame(5);
             }
 
             if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_SUB_HERO_TOWER_SETTING)

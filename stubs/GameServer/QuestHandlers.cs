@@ -16,7 +16,7 @@ namespace GameServer
 		/// <summary>The sheets' iType: what a quest counts.</summary>
 		public const int TYPE_BUILD = 1, TYPE_HARVEST = 2, TYPE_TRAIN = 3, TYPE_CLEAR = 4, TYPE_LEVEL = 5, TYPE_EXPAND = 6;
 		const int EMPTY_QUEST_ID = -1;
-		const int SUB_QUEST_MAX = 3;
+		public const int SUB_QUEST_MAX = 3;
 		/// <summary>SettingManager.m_iSubQuestRefreshGem: gems for new sub-quest products.</summary>
 		const int SUB_QUEST_REFRESH_GEMS = 5;
 		/// <summary>How many sub quests the shop offers.</summary>

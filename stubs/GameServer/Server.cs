@@ -67,13 +67,21 @@ namespace GameServer
 		/// The quest slots as the client reads them: the town's bar draws an icon a live quest, in list
 		/// order (Game_Ui_Controller.RefreshQuest), and a tap opens the entry at the icon's place
 		/// (Quest_Select_Controller: main 0, level 1, sub quests 2..). So the main slot comes first,
-		/// then the level slot while it holds a quest, then the running sub quests; empty slots after
-		/// the main one are left out.
+		/// then the level slot while it holds a quest, then the sub quest slots, the running ones first.
 		/// </summary>
 		public void PutQuests()
 		{
-			Put("quest_list", acc.quests.Where(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN || q.iStaticQuestId > 0)
-				.OrderBy(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN ? 0 : q.iQuestCategory == QuestHandlers.CATEGORY_LEVEL ? 1 : 2).ToList());
+			List<QuestDto> list = acc.quests.Where(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN || q.iStaticQuestId > 0)
+				.OrderBy(q => q.iQuestCategory == QuestHandlers.CATEGORY_MAIN ? 0 : q.iQuestCategory == QuestHandlers.CATEGORY_LEVEL ? 1 : 2).ToList();
+			// Without a main quest the bar also turns on the slot after its last icon: every sub quest
+			// slot is sent, the empty ones last, so that slot's tap finds its (empty) entry.
+			while (list.Count(q => q.iQuestCategory == QuestHandlers.CATEGORY_SUB) < QuestHandlers.SUB_QUEST_MAX)
+				list.Add(new QuestDto { iQuestCategory = QuestHandlers.CATEGORY_SUB, iStaticQuestId = -1 });
+			// With neither a main nor a level quest the bar shows the first sub quest on the main
+			// slot (entry 0) and the next on m_Quest_Sub_01 (entry 2): the empty main slot goes between.
+			if (list[0].iStaticQuestId <= 0 && list[1].iStaticQuestId > 0 && list[1].iQuestCategory == QuestHandlers.CATEGORY_SUB)
+				list.Reverse(0, 2);
+			Put("quest_list", list);
 		}
 		public void PutSkills() { Put("skillInventory", new { skill_list = acc.skills, equipSkillSlot_list = acc.equipSkillSlots }); }
 	}

@@ -60,6 +60,32 @@ public class StoryTests
 	}
 
 	[Fact]
+	public void WithNoMainOrLevelQuestEachQuestBarIconOpensTheSubQuestItShows()
+	{
+		using (GameHost host = new GameHost())
+		{
+			lock (host.Server.State)
+			{
+				foreach (GameServer.QuestDto quest in host.Server.State.FindAccount(900).quests)
+				{
+					if (quest.iQuestCategory != 1) quest.iStaticQuestId = -1;
+					else if (quest.iStaticQuestId == -1) { quest.iStaticQuestId = 2002; quest.iQuestStep = 1; }
+				}
+			}
+			host.StartToIdleTown();
+			// The empty slot the bar turns on after its last icon opens nothing.
+			host.Click("m_Quest_Sub_02");
+			Assert.DoesNotContain("m_Popup_Quest_Frame", Player.Screen.Render());
+			host.Click("m_Quest_Sub_01");
+			Assert.Contains("_Title: Drill Sergeant", Player.Screen.Render());
+			host.Back();
+			host.Click("m_Quest_Main");
+			Assert.Contains("_Title: Bread for All", Player.Screen.Render());
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void ARunningSubQuestIsDeletedAndTheShopSellsAndRefreshesSubQuests()
 	{
 		using (GameHost host = new GameHost())
@@ -345,6 +371,13 @@ public class StoryTests
 		}
 	}
 
+	static string Formation()
+	{
+		string screen = Player.Screen.Render();
+		int iStart = screen.IndexOf("m_N_Out_Soldier_Setting_Bar");
+		return screen.Substring(iStart, screen.IndexOf("_Text_(Mana)_data", iStart) - iStart);
+	}
+
 	[Fact]
 	public void AHeroBattleWantsItsThreeHeroesChosenOnItsTabAndPlaysWithThem()
 	{
@@ -365,9 +398,17 @@ public class StoryTests
 			Assert.Null(host.Account.battle);
 			host.Click("Popup_OK_Button");
 
+			// The formation stays as the story drew it while heroes are chosen and taken out.
+			string szFormation = Formation();
+			Assert.Contains("_Text_(HP)_data: ", szFormation);
 			host.Click("Tab_Hero_Battle");
 			for (int i = 1; i <= 3; i++)
 				host.Click("m_Script_Setting_Second_Arena_Hero", i);
+			Assert.Equal(szFormation, Formation());
+			host.Click("m_Script_Setting_Second_Arena_Hero", 2);
+			Assert.Equal(szFormation, Formation());
+			Assert.Equal(2, Player.Screen.Render().Split("_equip: Equipped").Length - 1);
+			host.Click("m_Script_Setting_Second_Arena_Hero", 2);
 			Assert.Equal(3, Total_Scroll_Manager.instance.GetArenaSecondHeroEquipList().Count);
 			host.Click("bt_battle");
 			Assert.True(host.RunUntil(() => Engine.Find("MeCard4") != null, 30));
