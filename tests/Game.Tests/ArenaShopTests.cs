@@ -20,6 +20,17 @@ public class ArenaShopTests
 	// 47 Cash shop and billing
 	//------------------------------------------------------------------
 
+	/// <summary>The bt_Hole3 summon without the gems it costs: the gem shortage popup, and its OK.</summary>
+	static void GemShortageFromSummon(GameHost host)
+	{
+		host.Click("GaCha_Button");
+		Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
+		host.Click("bt_Hole3");
+		host.Click("bt_call_booster");
+		Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+		host.Click("Popup_OK_Button");
+	}
+
 	[Fact]
 	public void TheShopListsTheCoinPacksAndACoinPackBoughtForGemsIsCreditedHereAndOnTheServer()
 	{
@@ -80,12 +91,7 @@ public class ArenaShopTests
 			int iGem = host.Account.user.iUserGem;
 			GameServer.CashProductDto product = Product(host, 10002);
 
-			host.Click("GaCha_Button");
-			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
-			host.Click("bt_Hole3");
-			host.Click("bt_call_booster");
-			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
-			host.Click("Popup_OK_Button");
+			GemShortageFromSummon(host);
 			Assert.True(host.RunUntil(() => Screen("_summary: " + product.iRealGiveGem + " Gems")));
 			Assert.Contains("Name_02: Gems", Player.Screen.Render());
 			Assert.Contains("_price: " + product.fPrice.ToString("N2"), Player.Screen.Render());
@@ -119,12 +125,7 @@ public class ArenaShopTests
 		using (GameHost host = new GameHost(hub: true))
 		{
 			FriendTests.GuestToTown(host);
-			host.Click("GaCha_Button");
-			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE));
-			host.Click("bt_Hole3");
-			host.Click("bt_call_booster");
-			Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
-			host.Click("Popup_OK_Button");
+			GemShortageFromSummon(host);
 			Assert.True(host.RunUntil(() => Screen("m_Popup_Hub_Login_Frame")));
 			Assert.Equal(GameStateManager.GAME_STATE.HUB_POPUP_CASH_MODE, GameStateManager.instance.GetGameState());
 			Assert.Equal(CashManager.CASH_TAB.GEM_PACK, CashManager.instance.GetCashType());
