@@ -539,9 +539,9 @@ public class BattlePlayerManager : MonoBehaviour
 		}
 		
 		// Each pass builds one wave. The loop stops on the first WIN or LOSE, or when the wave
-		// index reaches iTotalWave, in which case that last wave is forced to LOSE. With
-		// iTotalWave = 3, waves 0, 1, 2 and 3 can all be built before that check fires, so up to
-		// iTotalWave + 1 waves can be created.
+		// index reaches iTotalWave - 1, in which case that last wave is forced to LOSE. With
+		// iTotalWave = 3, at most waves 0, 1 and 2 are built, so no more than iTotalWave
+		// waves can be created.
 		while(bFinish == false)
 		{
 			// Wave 0 builds my cards fresh and adds their max HP and hero grade into the stage
@@ -598,7 +598,7 @@ public class BattlePlayerManager : MonoBehaviour
 			{
 				bFinish = true;
 			}
-			else if(iCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave)
+			else if(iCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave - 1)
 			{
 				bFinish = true;
 				listBattleStory.eResult = BattleCreateManager.RESULT.LOSE;
@@ -991,7 +991,7 @@ public class BattlePlayerManager : MonoBehaviour
 			{
 				bFinish = true;
 			}
-			else if(iCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave)
+			else if(iCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave - 1)
 			{
 				bFinish = true;
 				listBattleStory.eResult = BattleCreateManager.RESULT.LOSE;
