@@ -490,6 +490,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		}
 		else
 		{
+			StopCoroutine("ChangeRealHubAccountSchedule");
 			SysComManager.instance.HideDelayFrame("DRATADEXHub2Manager.GuestBindCallback Error", false);
 		}
 	}
