@@ -183,26 +183,26 @@ public class GaChaManager : MonoBehaviour
 				trans.GetComponent<UILabel> ().text = "*" + SettingManager.instance.m_iFriendshipGachaCost.ToString ();	
 			}
 
-			// While coupons are held, both the single and the ten cost show "*1" with a coupon
-			// icon. Otherwise both show the gem cost.
+			// While coupons are held, the single cost shows "*1" with a coupon icon. Otherwise
+			// it shows the gem cost. The ten cost always shows the straight gem cost.
 			if (UserManager.instance.UserInfoValue.iCoupon > 0) {
 				if (trans.name == "icon_Gem") {
 					trans.gameObject.SetActive (false);
 				}
 				if (trans.name == "icon_Gem_Ten") {
-					trans.gameObject.SetActive (false);
+					trans.gameObject.SetActive (true);
 				}
 				if (trans.name == "icon_Coupon") {
 					trans.gameObject.SetActive (true);
 				}
 				if (trans.name == "icon_Coupon_Ten") {
-					trans.gameObject.SetActive (true);
+					trans.gameObject.SetActive (false);
 				}
 				if (trans.name == "_text_info") {
 					trans.GetComponent<UILabel> ().text = "*1";		
 				}
 				if (trans.name == "_text_info_Ten") {
-					trans.GetComponent<UILabel> ().text = "*1";		
+					trans.GetComponent<UILabel> ().text = "*" + SettingManager.instance.m_iStraightGachaCost.ToString ();		
 				}
 				
 				
@@ -223,7 +223,7 @@ public class GaChaManager : MonoBehaviour
 					trans.GetComponent<UILabel> ().text = "*" + SettingManager.instance.m_iGemGachaCost.ToString ();		
 				}
 				if (trans.name == "_text_info_Ten") {
-					trans.GetComponent<UILabel> ().text = "*" + SettingManager.instance.m_iGemGachaCost.ToString ();		
+					trans.GetComponent<UILabel> ().text = "*" + SettingManager.instance.m_iStraightGachaCost.ToString ();		
 				}
 			}
 		}

@@ -17,6 +17,7 @@ public class GachaTests
 
 			host.Click("GaCha_Button");
 			Assert.True(host.RunUntil(() => GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GAMBLE && Player.Screen.Render().Contains("_Count_2: " + iCoupon)));
+			Assert.Contains("_text_info_Ten: *" + SettingManager.instance.m_iStraightGachaCost, Player.Screen.Render());
 			host.Click("bt_Hole3");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("text_Summons_booster")));
 			host.Click("bt_call");
