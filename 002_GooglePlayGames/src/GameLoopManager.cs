@@ -118,15 +118,13 @@ public class GameLoopManager : MonoBehaviour
   //----------------------------------------------------------------------
   public void StartGame()
   {
-    // This assignment is always overwritten by one of the two branches below, so offline play
-    // still goes through a login or a sync step.
+    // Offline play skips the login and sync steps and goes straight to the town scenes.
     if(SettingManager.instance.m_eSetNetState == SettingManager.NETWORK.OFF_LINE)
     {
       m_eInit_Step = INIT_STEP.NEXTSCENE;
     }
-
     // With the hub switch on, login is skipped and the loop goes straight to the full sync.
-    if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
+    else if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
     {
       m_eInit_Step = INIT_STEP.FULLSYNC_USERINFO;
     }
