@@ -387,7 +387,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                         ImageStreamManager.instance.ChangeTexture(tr.gameObject, UserManager.instance.GetAvataImage());
                     }
                     
-                    if (Type == (int)SCROLL_TYPE.MENU_ARENA)
+                    if (Type == (int)SCROLL_TYPE.MENU_BATTLE)
                     {
 						if (tr.name == "4_TROPHY")
 						{
@@ -580,6 +580,13 @@ public partial class Game_Ui_Controller : MonoBehaviour
                             // child. The prefab's own local transform is copied over, so it keeps
                             // its authored layout after being parented.
                             GameObject jewel_icon = Resources.Load("Prefab/UI/Icon_jewel") as GameObject;
+                            foreach (Transform old_icon in tm)
+                            {
+                                if (old_icon.name == jewel_icon.name + "(Clone)")
+                                {
+                                    Destroy(old_icon.gameObject);
+                                }
+                            }
                             GameObject jewel_obje = Instantiate(jewel_icon, new Vector3(0, 0, 0.0001f), Quaternion.Euler(0, 0, 0.0001f)) as GameObject;
 
                             jewel_obje.transform.parent = tm.transform;
