@@ -38,17 +38,20 @@ public class Global_Ui_Controller : MonoBehaviour {
 	void Awake()
 	{
 		DontDestroyOnLoad(this);
-		m_ObjDelayBox.SetActiveRecursively(false);
+		if (m_ObjDelayBox != null)
+			m_ObjDelayBox.SetActiveRecursively(false);
 	}
 	
 	public GameObject m_ObjDelayBox;
 	
 	public void ViewDelayBox()
 	{
-		m_ObjDelayBox.SetActiveRecursively(true);
+		if (m_ObjDelayBox != null)
+			m_ObjDelayBox.SetActiveRecursively(true);
 	}
 	public void HideDelayBox()
 	{
-		m_ObjDelayBox.SetActiveRecursively(false);
+		if (m_ObjDelayBox != null)
+			m_ObjDelayBox.SetActiveRecursively(false);
 	}
 }
