@@ -33,8 +33,8 @@ public class Help_Out_Button : MonoBehaviour {
         {
             //필드전 스크롤 활성화
             Ui_Link.instance.m_Arena_Scroll_Panel.gameObject.SetActive(true);
-            // The battle lobby also restores the tower scroll next to the arena panel.
-            Total_Scroll_Manager.instance.ShowTowerScroll(true);
+            // The battle lobby keeps the tower scroll hidden next to the arena panel.
+            Total_Scroll_Manager.instance.ShowTowerScroll(false);
         }
 
         if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY_TOWER)
