@@ -867,11 +867,13 @@ public class Hero_Card : MonoBehaviour {
 		}
 
 		// This runs after both the add-slot branch and the hero branch. It is the last word on
-		// sell and lock visibility, so anything set above can be overridden here. Tower cards
-		// never show either button, and every other mode defers to SetLockInfo.
+		// sell and lock visibility, so anything set above can be overridden here. Tower cards and
+		// another player's hero (friend mode) never show either button, and every other mode
+		// defers to SetLockInfo.
 		if(m_Hero_Mode == HERO_MODE.SETTING_TOWER_HERO ||
 		   m_Hero_Mode == HERO_MODE.SETTING_TOWER_SECOND_HERO ||
-		   m_Hero_Mode == HERO_MODE.SETTING_TOWER_SUB_HERO)
+		   m_Hero_Mode == HERO_MODE.SETTING_TOWER_SUB_HERO ||
+		   m_Hero_Mode == HERO_MODE.FRIEND_MODE)
 		{
 			m_Hero_Sell_Button.gameObject.SetActive(false);
 			m_Hero_Lock_Button.SetActive(false);

@@ -176,6 +176,8 @@ public class FriendTests
 			Assert.Contains("ObjTotalWinLose: " + borin.iWinCountInArena + " wins / " + borin.iLoseCountInArena + " losses", screen);
 			Assert.Contains("ObjDeleteText: Remove friend", screen);
 			Assert.DoesNotContain("ObjAddText", screen);
+			Hero_Card card = UnityEngine.Object.FindObjectOfType(typeof(Hero_Card)) as Hero_Card;
+			Assert.False(card.m_Hero_Sell_Button.activeSelf || card.m_Hero_Lock_Button.activeSelf);
 
 			host.Click("ObjDeletFriend");
 			Assert.True(host.RunUntil(() => Player.Screen.Render().Contains("Label(info)2: Borin leaves your alliance.")));
