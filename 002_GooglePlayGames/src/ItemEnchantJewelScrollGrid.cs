@@ -99,11 +99,11 @@ public class ItemEnchantJewelScrollGrid : MonoBehaviour
 						}
 						else
 						{
-							int RealTotalIndex = numJ*3;
-							if(CardMaxCount > numJ)
+							int RealTotalIndex = Index*3;
+							if(CardMaxCount > Index)
 							{
-								((GameObject)m_Card_Array[numI]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * numJ, 0);
-								((GameObject)m_Card_Array[numI]).GetComponent<MeterialItemListInfo>().SetItemListInfo(m_ItemList, RealTotalIndex , m_Type);
+								((GameObject)m_Card_Array[N]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * Index, 0);
+								((GameObject)m_Card_Array[N]).GetComponent<MeterialItemListInfo>().SetItemListInfo(m_ItemList, RealTotalIndex , m_Type);
 							}
 						}
 						
