@@ -1163,18 +1163,21 @@ public class ItemManager : MonoBehaviour
                                 AddOptionEffect(BattleInfoReturn, TempItemTable.iOptionSecond, TempItemTable.iSecondParam01 + GetNormalEnchantOptionParamInfo(TempOptionEffectTemp.iOptionNum, TempOptionEffectTemp.iGrowthRate, TempItemGrowth.iBonusSececondOption), TempItemTable.iSecondParam02, 0);
                             }
 
-                            // Jewel ids are read by position 0..count-1, which assumes every slot
-                            // id above zero comes before any empty slot in the list.
+                            // Every jewel slot is read, and empty slots (id zero or less) are
+                            // skipped.
                             if (GetJewelOptionCount(TempInstallItem) > 0)
                             {
-                                for (int j = 0; j < GetJewelOptionCount(TempInstallItem); j++)
+                                for (int j = 0; j < TempInstallItem.iEnchantStaticItemIdList.Count; j++)
                                 {
+                                    if (TempInstallItem.iEnchantStaticItemIdList[j] <= 0)
+                                        continue;
                                     UseItemTable UseItemTemp = TableManager.instance.GetUseItemTableOnStaticId(TempInstallItem.iEnchantStaticItemIdList[j]);
                                     AddOptionEffect(BattleInfoReturn, UseItemTemp.iJewelOption, UseItemTemp.iFirstParam01, UseItemTemp.iFirstparam02, 0);
                                 }
                             }
 
-                            // Hidden enchants are read by position the same way as jewels.
+                            // Hidden enchants are read by position 0..count-1, which assumes
+                            // filled slots come before any empty slot in the list.
                             if (GetHidenOptionCount(TempInstallItem) > 0)
                             {
                                 for (int j = 0; j < GetHidenOptionCount(TempInstallItem); j++)
