@@ -368,6 +368,7 @@ public class JewelEnchantManager
 			if(m_ArrJewel[i].iItemId == _Item.iItemId)
 			{
 				m_ArrJewel.RemoveAt(i);
+				--i;
 			}
 		}
 		for(int j = 0; j < m_ArrConfirmList.Count; ++j)
@@ -375,6 +376,7 @@ public class JewelEnchantManager
 			if(m_ArrConfirmList[j].iItemId == _Item.iItemId)
 			{
 				m_ArrConfirmList.RemoveAt(j);
+				--j;
 			}
 		}
 	}
