@@ -1060,6 +1060,10 @@ public class NetProcManager : MonoBehaviour
 		SysComManager.instance.CheckNetworkErrorFrame();
 
 		ReceiveCommandType ObjReceiveMessage = JsonFx.Json.JsonReader.Deserialize<ReceiveCommandType>(strReceiveMessage);
+		if (ObjReceiveMessage == null) {
+			SysComManager.instance.ViewErrorCheck(4000);
+			return;
+		}
 
 		// A reply with no command field gives a null string. In C#, a null string matches no case,
 		// so it falls to default and shows iErrorCode.
