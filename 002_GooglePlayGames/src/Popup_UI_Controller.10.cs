@@ -314,6 +314,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 				}
 				if (tr.name == "Option_EXIT")
 				{
+					tr.gameObject.SetActive(true);
 				}
 			}
 			SetViewButtonMode(Button_Mode.TWO_BUTTON_OK_CANCEL);
