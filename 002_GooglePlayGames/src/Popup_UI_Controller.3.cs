@@ -218,7 +218,6 @@ public partial class Popup_UI_Controller : MonoBehaviour {
             if (child.name == "bt_OK")
             {
                 if (Popup_Mode == Popup_Mode_Style.NO_HAVE_MAKE_UNIT ||
-                   Popup_Mode == Popup_Mode_Style.ALLIANCE_UNEQUIP ||
                    Popup_Mode == Popup_Mode_Style.UNIT_MAKE_INFO ||
                    Popup_Mode == Popup_Mode_Style.HERO_INFO ||
                    Popup_Mode == Popup_Mode_Style.UNIT_INVEN_INFO ||
