@@ -595,15 +595,15 @@ public partial class Popup_UI_Controller : MonoBehaviour
 					}
 				}
 			}
-			else if(Popup_Mode == Popup_Mode_Style.HONOR_SHOP)
-			{
-				ItemManager.ItemDto HonorItemInfo = new ItemManager.ItemDto();
-				// The honour shop detail view is built from the stored static id alone, in info
-				// style.
-				HonorItemInfo.iStaticItemId = m_Static_Number;
-				Setting_Item_Equip_CardInfo( Move_Case_Temp , HonorItemInfo, true ) ;	
-			}
-		}				
+		}
+		if(Popup_Mode == Popup_Mode_Style.HONOR_SHOP)
+		{
+			ItemManager.ItemDto HonorItemInfo = new ItemManager.ItemDto();
+			// The honour shop detail view is built from the stored static id alone, in info
+			// style.
+			HonorItemInfo.iStaticItemId = m_Static_Number;
+			Setting_Item_Equip_CardInfo( Move_Case_Temp , HonorItemInfo, true ) ;	
+		}
     }
 
 	#endregion	
