@@ -27,16 +27,16 @@ public class Soldier_Select_Controller : MonoBehaviour {
 				}
 			}
 	
-			// Static id 0 means an empty slot, which only plays the warning sound; the state stays
-			// PUSH_MODE.
+			// Static id 0 means an empty slot, which only plays the warning sound; the previous state
+			// is restored.
 			if(m_UnitInfo.iStaticUnitId != 0)
 			{
 				
 				Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_OBJECT, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 				if(bSoldier_Equip == true)		// 유닛 착용
 				{
-					// From the friend unit setting state no popup opens, though the card is still
-					// shrunk.
+					// From the friend unit setting state no popup opens and the card is left as
+					// it is.
 					if(PreGameState == GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY){
 						Popup_UI_Controller.instance.Set_Unit_Popup(this.transform.gameObject, Popup_UI_Controller.Popup_Mode_Style.INVEN_UNIT_EQUIP, m_UnitInfo);
 					}
@@ -49,10 +49,15 @@ public class Soldier_Select_Controller : MonoBehaviour {
 				}
 				
 				// Hides the card by near-zero scale while its popup is shown.
-				this.transform.localScale = new Vector3(0.0001f,0.0001f,1);
+				if(PreGameState == GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY){
+					this.transform.localScale = new Vector3(0.0001f,0.0001f,1);
+				}else{
+					GameStateManager.instance.SetGameState(PreGameState);
+				}
 				
 			}else{
 				Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_WARNING, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+				GameStateManager.instance.SetGameState(PreGameState);
 			}			
 			
 			
