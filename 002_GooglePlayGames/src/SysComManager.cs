@@ -1193,8 +1193,8 @@ public class SysComManager : MonoBehaviour
                 ViewDelayFrame("GetHubUserInfoCallback");
                 // GetHubUserInfo is the only hub retry with a limit. It is sent while
                 // m_iHubErrorCount is 0 or 1, so at most two retries follow one reset. On the
-                // third failure the counter goes back to 0 and no request is sent, but the delay
-                // overlay above stays shown.
+                // third failure the counter goes back to 0 and no request is sent, so the delay
+                // overlay above is hidden again.
                 if (m_iHubErrorCount < 2)
                 {
                     EvneRen.DRATADEXHub.plugin.AsyncRequest("user/me", string.Empty, DRATADEXHub2Manager.instance.gameObject, "GetHubUserInfoCallback");
@@ -1205,6 +1205,7 @@ public class SysComManager : MonoBehaviour
                     // Resetting here means the next failure starts a fresh cycle of two retries.
                     // InitHubErrorCount does the same reset from outside.
                     m_iHubErrorCount = 0;
+                    HideDelayFrame("GetHubUserInfoCallback");
                 }
                 break;
 
