@@ -172,7 +172,7 @@ public class TestBattleSimulator : MonoBehaviour
             int iWaveCount = 0;
             // One pass per wave. The loop ends on the first WIN or LOSE, or when the wave cap is
             // reached. With iTotalWave 3, a run that never resolves goes through wave indexes 0 to
-            // 3 and is then recorded as a loss.
+            // 2 and is then recorded as a loss.
             while (!bLastWave)
             {
                 //처음
@@ -211,7 +211,7 @@ public class TestBattleSimulator : MonoBehaviour
                 {
                     bLastWave = true;
                 }
-                else if (iWaveCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave)
+                else if (iWaveCount >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave - 1)
                 {
                     bLastWave = true;
                     _TempRoundInfo.eResult = BattleCreateManager.RESULT.LOSE;
@@ -497,8 +497,10 @@ public class TestBattleSimulator : MonoBehaviour
 
         // The enemy item buffer for this wave has to be installed before the enemy option effects
         // are read from it on the next line.
-        AddEnemyItemBuffer(iWaveCount);
-        ArmyBufferManager.instance.SetAllOptionEffectEnemy(BattleUserManager.instance.GetItemBufferEnemyInfo().listOptionEffect, GetEnemyUnitList(iWaveCount), iWaveCount);
+        bool bOffLine = SettingManager.instance.m_eSetNetState == SettingManager.NETWORK.OFF_LINE;
+        if (!bOffLine)
+            AddEnemyItemBuffer(iWaveCount);
+        ArmyBufferManager.instance.SetAllOptionEffectEnemy(BattleUserManager.instance.GetItemBufferEnemyInfo().listOptionEffect, bOffLine ? listArmyUnitInfo : GetEnemyUnitList(iWaveCount), iWaveCount);
         
         for (int i = 0; i < listArmyUnitInfo.Count; i++)
         {
