@@ -64,7 +64,11 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			{
 				// When the first arena entry is the same unit as the support hero, the entries are
 				// read one place further back (ii - 3) than in the normal case.
-				if( m_Arena_Hero_Equip_InfoList.Count > 0 && m_Arena_Hero_Equip_InfoList[ 0 ].UnitInfo.iUnitId == m_Sub_Hero_Equip_Info.UnitInfo.iUnitId )
+				if( m_Arena_Hero_Equip_InfoList.Count > 0 && m_Arena_Hero_Equip_InfoList[ 0 ].UnitInfo.iUnitId == m_Sub_Hero_Equip_Info.UnitInfo.iUnitId && ii - 3 < 0 )
+				{
+					Empty_Info.UnitInfo.iStaticUnitId = 0;
+				}
+				else if( m_Arena_Hero_Equip_InfoList.Count > 0 && m_Arena_Hero_Equip_InfoList[ 0 ].UnitInfo.iUnitId == m_Sub_Hero_Equip_Info.UnitInfo.iUnitId )
 				{
 					Empty_Info.UnitInfo.iStaticUnitId = m_Arena_Hero_Equip_InfoList[ ii - 3 ].UnitInfo.iStaticUnitId;
 					Empty_Info.UnitInfo.iUnitId = m_Arena_Hero_Equip_InfoList[ ii - 3 ].UnitInfo.iUnitId;
