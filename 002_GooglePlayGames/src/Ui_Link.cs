@@ -211,8 +211,8 @@ public UIFont m_Font_2;
 	/// </summary>
 	private ArrayList m_Card_Array = new ArrayList();
 	/// <summary>
-	/// Popup cards registered through Set_Popup_Card; like the card list it is only ever appended
-	/// to.
+	/// Popup cards registered through Set_Popup_Card; entries are removed only when the newest one
+	/// is closed.
 	/// </summary>
 	private ArrayList m_Popup_Array = new ArrayList();
 	
@@ -267,12 +267,13 @@ public UIFont m_Font_2;
 	}
 	
 	/// <summary>
-	/// Destroys only the newest popup card and leaves its entry in the list, so calling it twice
-	/// targets the same object; an empty list is a no-op.
+	/// Destroys only the newest popup card and removes its entry from the list, so calling it twice
+	/// closes the two newest; an empty list is a no-op.
 	/// </summary>
 	public void Desytory_Popup_Card_Last(){
 		if(m_Popup_Array.Count > 0){
 			GameObject Popup_Object = (GameObject)m_Popup_Array[m_Popup_Array.Count - 1];
+			m_Popup_Array.RemoveAt(m_Popup_Array.Count - 1);
 			Destroy(Popup_Object);
 		}
 	}
