@@ -1544,10 +1544,39 @@ public class WinLose_Controller : MonoBehaviour
 					}
 				}				
 			}
+			else if(SelectBox == 1)
+			{
+				int initNum = -1;
+				for (int i = 0 ; i < m_Reward_list.Count; i++ )
+				{
+					if(i != m_Tower_ChoiceIdx)
+					{
+						initNum = i;
+						m_Temp_Reward_list.Add(m_Reward_list[i]);
+						break;
+					}
+				}
+				
+				for (int i = 0 ; i < m_Reward_list.Count; i++ )
+				{
+					if(i == SelectBox)
+					{
+						m_Temp_Reward_list.Add(m_Reward_list[m_Tower_ChoiceIdx]);
+					}
+				}
+				
+				for (int i = 0 ; i < m_Reward_list.Count; i++ )
+				{
+					if(i != m_Tower_ChoiceIdx && i != initNum)
+					{					
+						m_Temp_Reward_list.Add(m_Reward_list[i]);
+					}
+				}
+			}
 			else
 			{
-				// This method has no separate case for SelectBox 1. Every nonzero SelectBox takes
-				// this path, which puts the chosen reward after all the others.
+				// Any other SelectBox takes this path, which puts the chosen reward after all
+				// the others.
 				for (int i = 0 ; i < m_Reward_list.Count; i++ )
 				{
 					if(i != m_Tower_ChoiceIdx)
@@ -3101,8 +3130,7 @@ public class WinLose_Controller : MonoBehaviour
 	
 	public void Set_Middle_Coin_Setting(int Coin)
 	{
-		// The coin total only grows here, and nothing in this class resets it.
-		// Set_Get_Reward_Clear zeroes the labels but not the total.
+		// The coin total only grows here. Set_Get_Reward_Clear resets it along with the labels.
 		m_Middle_Reward_Coin += Coin;
 		
 		Transform[] transChildArray = m_Wave_Reward_Bar.GetComponentsInChildren<Transform>(true);
@@ -3122,6 +3150,8 @@ public class WinLose_Controller : MonoBehaviour
 	
 	public void Set_Get_Reward_Clear()
 	{
+		m_Middle_Reward_list.Clear();
+		m_Middle_Reward_Coin = 0;
 		Transform[] transChildArray = m_Wave_Reward_Bar.GetComponentsInChildren<Transform>(true);
 		foreach(Transform transChild in transChildArray)
 		{
