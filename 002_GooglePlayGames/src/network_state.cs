@@ -525,12 +525,12 @@ public class ItemSellPacket : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns true once for each send with an id above 0. It then clears the id and m_bSellOK, so
-	/// the next call returns false until another sell is sent.
+	/// Returns true once for each successful sell with an id above 0. It then clears the id and
+	/// m_bSellOK, so the next call returns false until another sell succeeds.
 	/// </summary>
 	public bool GetItemSellCheck()
 	{
-		if( lItemId > 0 )
+		if( lItemId > 0 && m_bSellOK )
 		{
 			lItemId		= 0;
 			m_bSellOK	= false;
@@ -550,6 +550,7 @@ public class ItemSellPacket : MonoBehaviour
 		
 		// Kept so the reply can tell whether the server still lists the sold item.
 		lItemId					= _Item.iItemId;
+		m_bSellOK				= false;
 		
 		if( !SettingManager.instance.GetPostUse() )
 		{
