@@ -347,9 +347,11 @@ public class JewelEnchantManager
 		if (ItemEnchantManager.instance.GetSelectedItem() != null)
 		{
 			List<int>	jewelIdList	= ItemEnchantManager.instance.GetSelectedItem().iEnchantStaticItemIdList;
-			// Expects iEnchantStaticItemIdList to hold at least GetJewelOptionCount entries.
-			for (int i = 0; i < ItemManager.instance.GetJewelOptionCount(ItemEnchantManager.instance.GetSelectedItem()); ++i)
+			// Every jewel slot is read, and empty slots (id zero or less) are skipped.
+			for (int i = 0; i < jewelIdList.Count; ++i)
 			{
+				if (jewelIdList[i] <= 0)
+					continue;
 				ItemManager.ItemDto	item	= new ItemManager.ItemDto();
 				item.iStaticItemId	= jewelIdList[i];
 				m_ArrConfirmList.Add(item);
