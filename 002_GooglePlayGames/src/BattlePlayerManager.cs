@@ -1520,10 +1520,13 @@ public class BattlePlayerManager : MonoBehaviour
 		ArmyBufferManager.instance.SetAllOptionEffectMe(BattleUserManager.instance.GetItemBufferMeInfo().listOptionEffect, 
 			ArmyManager.instance.GetArmyUnitListOnBattlePlay());
 		
-		AddEnemyItemBuffer(iWaveCount);
+		// Offline there is no enemy wave data, and the enemy side mirrors my own army.
+		bool bOffLine = SettingManager.instance.m_eSetNetState == SettingManager.NETWORK.OFF_LINE;
+		if(!bOffLine)
+			AddEnemyItemBuffer(iWaveCount);
 		
 		ArmyBufferManager.instance.SetAllOptionEffectEnemy(BattleUserManager.instance.GetItemBufferEnemyInfo().listOptionEffect, 
-			GetEnemyUnitList(iWaveCount), iWaveCount);
+			bOffLine ? ArmyManager.instance.GetArmyUnitListOnBattlePlay() : GetEnemyUnitList(iWaveCount), iWaveCount);
 	}
 	
 	/// <summary>
