@@ -80,7 +80,7 @@ public class GameStateManager : MonoBehaviour {
 		HUB_POPUP_CASH_MODE,
 		QUEST_POPUP,
 		VIEW_MAIN_GAME,
-		// The main UI is the idle town: the hub login popup is built in it (Popup_UI_Controller.6.cs).
+		// The main UI is the idle town: the hub login popup is built in it (Popup_UI_Controller.NoticePopup.cs).
 		MAINUI = NORMAL,
 	}
 

@@ -57,7 +57,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 	private GameObject m_objRankImg;
 	
 	
-#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.12.cs
+#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.TypesAndStartPopups.cs
 	/// <summary>
 	/// Values 0 to 7 are info pop-ups; 100 and above are action and confirm pop-ups. The numbers
 	/// are explicit and have gaps, so a new member needs an unused number.
@@ -175,7 +175,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 
 	private bool		m_bHubWebClick;
 
-#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.12.cs
+#if POPUP_ENUMS_OF_ANOTHER_VERSION	// the callers use the enums of Popup_UI_Controller.TypesAndStartPopups.cs
 	enum POPUPBACKSTYLE
 	{
 		NONE		= -1,
