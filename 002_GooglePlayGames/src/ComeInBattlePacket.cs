@@ -131,7 +131,7 @@ public class ComeInBattlePacket : MonoBehaviour
 				Game_Ui_Controller.instance.m_N_In_Main_Menu.gameObject.SetActive(true);
 				Game_Ui_Controller.instance.m_N_In_Battle_Arena.gameObject.SetActive(true);
 				Total_Scroll_Manager.instance.Create_Stage_Tower_Scroll_Frame();
-				Game_Ui_Controller.instance.Menu_Bar_Option_Setting(30);
+				Game_Ui_Controller.instance.Menu_Bar_Option_Setting((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STAGE_TOWER);
 				ViewArenaLobby_Manager.instance.ShowViewArenaLobby(TableManager.instance.GetArenaTableOnStaticID(4));
 				ModuleManager.instance.SetInfinityTowerMenu(false);
 			}
@@ -140,7 +140,7 @@ public class ComeInBattlePacket : MonoBehaviour
 				if(!ReBattleFlag)
 				{
 					Total_Scroll_Manager.instance.Create_Battle_Arena_Scroll_Frame();
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(21);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ARENA);
 					
 					// Sum of iWinCount over all ranking entries, e.g. entries with 2, 0 and 5 wins
 					// give 7; an empty list gives 0.

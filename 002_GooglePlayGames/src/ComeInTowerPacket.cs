@@ -101,7 +101,7 @@ public class ComeInTowerPacket : MonoBehaviour {
 				Game_Ui_Controller.instance.m_N_In_Main_Menu.gameObject.SetActive(true);
 				Game_Ui_Controller.instance.m_N_In_Battle_Arena.gameObject.SetActive(true);
 				
-				Game_Ui_Controller.instance.Menu_Bar_Option_Setting(30 );			// 화살표키와 같이 나오게된다.
+				Game_Ui_Controller.instance.Menu_Bar_Option_Setting((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STAGE_TOWER );			// 화살표키와 같이 나오게된다.
 				
 				
 				Total_Scroll_Manager.instance.Create_Stage_Tower_Scroll_Frame();
@@ -132,7 +132,7 @@ public class ComeInTowerPacket : MonoBehaviour {
 	
 					Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
 					
-					Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar(30 , BattleManager.instance.GetReStartBattleInfo().iStaticStageId , null );
+					Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STAGE_TOWER , BattleManager.instance.GetReStartBattleInfo().iStaticStageId , null );
 					
 					Game_Ui_Controller.instance.Reset_Setting_Scroll();	// 2014.03.13
 					Total_Scroll_Manager.instance.Create_Setting_Tower_Hero_Scroll_Frame();

@@ -324,7 +324,7 @@ public class PopupOK : MonoBehaviour
 			if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.ITEM_LIMIT_SLOT)
 			{
 				GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.SUB_MENU);
-				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(6);
+				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ITEM);
 				Game_Ui_Controller.instance.Reset_Item_Scroll();
 				Total_Scroll_Manager.instance.Destroy_Card();
 				Game_Ui_Controller.instance.Set_Item_Button_Setting(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ALL);
@@ -336,7 +336,7 @@ public class PopupOK : MonoBehaviour
 				// VIEW_ARMY_INVENTORY before the hero scroll is rebuilt. The hero tab is selected
 				// both before and after the card list is cleared.
 				GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.SUB_MENU);
-				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(7);
+				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_SOILDER);
 				Game_Ui_Controller.instance.Set_Unit_Button_Setting(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB);
 				GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY);
 				Game_Ui_Controller.instance.Reset_Hero_Scroll();
@@ -377,7 +377,7 @@ public class PopupOK : MonoBehaviour
 				if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.BATTLE_LIMIT_ITEM_SLOT)
 				{
 					GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.SUB_MENU);
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(6);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ITEM);
 					Game_Ui_Controller.instance.Reset_Item_Scroll();
 					Total_Scroll_Manager.instance.Destroy_Card();
 					Game_Ui_Controller.instance.Set_Item_Button_Setting(Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ALL);
@@ -386,7 +386,7 @@ public class PopupOK : MonoBehaviour
 				else
 				{
 					GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.SUB_MENU);
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(7);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_SOILDER);
 					Game_Ui_Controller.instance.Set_Unit_Button_Setting(Game_Ui_Controller.UNIT_TAB.HERO_6_TAB);
 					GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY);
 					Game_Ui_Controller.instance.Reset_Hero_Scroll();
@@ -454,7 +454,7 @@ public class PopupOK : MonoBehaviour
 					}
 					// Non-guest with the hub on: the shop menu opens. The cash-pod list is
 					// requested only when the market check returns false.
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(5);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_COIN);
 					if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE && !ModuleManager.instance.CallDRATADEXMarketCheck(CashManager.CASH_TAB.ENERGY_PACK, ModuleManager.LEBICALLINDEX.INGAMESHORTAGE, -1))
 					{
 						SearchCashPodPacket.instance.SearchCashPodSendMessage(CashManager.CASH_TAB.ENERGY_PACK);
@@ -463,7 +463,7 @@ public class PopupOK : MonoBehaviour
 				else
 				{
 					// Hub switched off: same shop path as for a non-guest account.
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(5);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_COIN);
 					if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE && !ModuleManager.instance.CallDRATADEXMarketCheck(CashManager.CASH_TAB.ENERGY_PACK, ModuleManager.LEBICALLINDEX.INGAMESHORTAGE, -1))
 					{
 						SearchCashPodPacket.instance.SearchCashPodSendMessage(CashManager.CASH_TAB.ENERGY_PACK);
@@ -618,7 +618,7 @@ public class PopupOK : MonoBehaviour
 						}
 						return;
 					}
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(5);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_COIN);
 					// For a non-guest account on the hub, the cash tab is set before the market
 					// check. The hub-off path below does not set it.
 					if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE)
@@ -640,7 +640,7 @@ public class PopupOK : MonoBehaviour
 				}
 				else
 				{
-					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(5);
+					Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_COIN);
 					if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE && !ModuleManager.instance.CallDRATADEXMarketCheck(CashManager.CASH_TAB.COIN_PACK, ModuleManager.LEBICALLINDEX.INGAMESHORTAGE, -1))
 					{
 						SearchCashPodPacket.instance.SearchCashPodSendMessage(CashManager.CASH_TAB.COIN_PACK);
@@ -807,7 +807,7 @@ public class PopupOK : MonoBehaviour
 			}
 			if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.HUMAN_SHORTAGE)
 			{
-				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(8);
+				Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_BUILD);
 				Total_Scroll_Manager.instance.DecoBuildingTableSort();
 				Total_Scroll_Manager.instance.Create_Building_Scroll_Frame(11);
 				Game_Ui_Controller.instance.Set_Build_Button_Setting(Game_Ui_Controller.BUILD_TAB.HOUSE_FARM_BUILDING);
@@ -1050,7 +1050,7 @@ public class PopupOK : MonoBehaviour
 				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
 				// Opens menu 18 with the long number, then rebuilds the friend list and 5 equip
 				// slots before entering the friend unit setting state.
-				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar(18, Popup_UI_Controller.instance.GetlongStaticNumber(), null);
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STORY_SOLDIER_SETTING, Popup_UI_Controller.instance.GetlongStaticNumber(), null);
 				Total_Scroll_Manager.instance.Create_Setting_Friend_Scroll_Frame();
 				Total_Scroll_Manager.instance.Destroy_Unit_Setting_EquipImage();
 				Total_Scroll_Manager.instance.Create_Unit_Setting_Equip_Frame(5);

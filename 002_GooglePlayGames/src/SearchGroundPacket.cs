@@ -121,7 +121,7 @@ public class SearchGroundPacket : MonoBehaviour
 			{
 				Game_Ui_Controller.instance.m_N_In_Main_Menu.gameObject.SetActive(true);
 				Game_Ui_Controller.instance.m_N_In_Battle_Arena.gameObject.SetActive(true);
-				Game_Ui_Controller.instance.Menu_Bar_Option_Setting(4);
+				Game_Ui_Controller.instance.Menu_Bar_Option_Setting((int)Game_Ui_Controller.SCROLL_TYPE.MENU_BATTLE);
 				
 				Total_Scroll_Manager.instance.Destroy_Card();	
 				Total_Scroll_Manager.instance.Create_User_Battle_Lobby_Scroll_Frame(m_iArenaID);

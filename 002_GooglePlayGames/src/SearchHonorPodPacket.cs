@@ -121,7 +121,7 @@ public class SearchHonorPodPacket : MonoBehaviour
                         Total_Scroll_Manager.instance.Destroy_Card();
                         Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
                         Game_Ui_Controller.instance.Set_TrophyShop_Button_Setting(Game_Ui_Controller.TROPHY_TAB.TROPHY_TAB);
-                        Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(23);                        
+                        Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_HONOR_SHOP);                        
                     }
 
                     //오픈기간일 경우

@@ -53,7 +53,7 @@ public class Soldier_Setting_Controller : MonoBehaviour {
 						
 						Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
 						
-						Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar(30, m_ArenaID);
+						Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STAGE_TOWER, m_ArenaID);
 						Game_Ui_Controller.instance.Reset_Setting_Scroll();
 
 			
