@@ -300,12 +300,12 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else if ((int)jsonErrorCode.n == 1400 || (int)jsonErrorCode.n == 1401)
 		{
 			SysComManager.instance.HideDelayFrame("DeviceRegisterdCallback", false);
-			SysComManager.instance.ViewErrorCheck(2014);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED);
 		}
 		else
 		{
 			SysComManager.instance.HideDelayFrame("DeviceRegisterdCallback", false);
-			SysComManager.instance.ViewErrorCheck(2004);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DEVICEREGISTERD_ERROR);
 		}
 	}
 
@@ -324,7 +324,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 			m_bLoggedin = true;
 			StopCoroutine("HubLogoutSchedule");
 			SysComManager.instance.HideDelayFrame("Error!!! DRATADEXHub2Manager.LogoutCallback", false);
-			SysComManager.instance.ViewErrorCheck(2013);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_LOGOUTCALLBACK_ERROR);
 		}
 	}
 
@@ -346,7 +346,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! DRATADEXHub2Manager.FacekbookBindHubWebCallback", false);
-			SysComManager.instance.ViewErrorCheck(2012);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_FACEKBOOKBINDHUBWEBCALLBACK_ERROR);
 		}
 	}
 
@@ -415,12 +415,12 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else if ((int)jsonErrorCode.n == 1400 || (int)jsonErrorCode.n == 1401)
 		{
 			SysComManager.instance.HideDelayFrame("CreateGuestCallback", false);
-			SysComManager.instance.ViewErrorCheck(2014);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED);
 		}
 		else
 		{
 			SysComManager.instance.HideDelayFrame("CreateGuestCallback ", false);
-			SysComManager.instance.ViewErrorCheck(2002);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_CREATEGUEST_ERROR);
 		}
 	}
 
@@ -438,12 +438,12 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else if ((int)jsonErrorCode.n == 1400 || (int)jsonErrorCode.n == 1401)
 		{
 			SysComManager.instance.HideDelayFrame("GuestLoginCallback", false);
-			SysComManager.instance.ViewErrorCheck(2014);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED);
 		}
 		else
 		{
 			SysComManager.instance.HideDelayFrame("GuestLoginCallback", false);
-			SysComManager.instance.ViewErrorCheck(2003);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GUESTLOGIN_ERROR);
 		}
 	}
 
@@ -466,7 +466,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("RequestUidCallback", false);
-			SysComManager.instance.ViewErrorCheck(2005);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_REQUESTUID_ERROR);
 		}
 	}
 
@@ -536,7 +536,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! GetHubUserInfoCallback", false);
-			SysComManager.instance.ViewErrorCheck(2000);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBUSERINFO_ERROR);
 		}
 	}
 
@@ -568,7 +568,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! GetHubGameFriendCallback", false);
-			SysComManager.instance.ViewErrorCheck(2001);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBGAMEFRIEND_ERROR);
 		}
 	}
 
@@ -602,7 +602,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! GetHubOtherFriendCallback", false);
-			SysComManager.instance.ViewErrorCheck(2006);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBOTHERFRIENDCALLBACK_ERROR);
 		}
 	}
 
@@ -637,7 +637,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 			// on to the next request instead of waiting forever.
 			m_bHubCallbackFuncSuccess = true;
 			SysComManager.instance.HideDelayFrame("Error!!! FBInvitationListCallback", false);
-			SysComManager.instance.ViewErrorCheck(2007);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_FBINVITATIONLISTCALLBACK_ERROR);
 		}
 	}
 
@@ -653,7 +653,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! SendHubInviteMsgCallback", false);
-			SysComManager.instance.ViewErrorCheck(2010);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_HUBAPPINVITATIONCALLBACK_ERROR);
 		}
 	}
 
@@ -703,7 +703,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! RequestHubFriendCallback", false);
-			SysComManager.instance.ViewErrorCheck(2008);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_REQUESTHUBFRIENDCALLBACK_ERROR);
 		}
 	}
 
@@ -719,7 +719,7 @@ public class DRATADEXHub2Manager : MonoBehaviour
 		else
 		{
 			SysComManager.instance.HideDelayFrame("Error!!! AcceptHubFriendCallback", false);
-			SysComManager.instance.ViewErrorCheck(2009);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_ACCEPTHUBFRIENDCALLBACK_ERROR);
 		}
 	}
 

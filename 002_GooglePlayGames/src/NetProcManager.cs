@@ -605,7 +605,7 @@ public class NetProcManager : MonoBehaviour
 			ReceivePacketProcess(NetMessageType.NONE, responseBody);
 		}
 		else {
-			SysComManager.instance.ViewErrorCheck(4000);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLITEN_HACKING_ERROR);
 		}
 		
 		m_WWW.Dispose();
@@ -1061,7 +1061,7 @@ public class NetProcManager : MonoBehaviour
 
 		ReceiveCommandType ObjReceiveMessage = JsonFx.Json.JsonReader.Deserialize<ReceiveCommandType>(strReceiveMessage);
 		if (ObjReceiveMessage == null) {
-			SysComManager.instance.ViewErrorCheck(4000);
+			SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLITEN_HACKING_ERROR);
 			return;
 		}
 

@@ -100,7 +100,7 @@ public class SearchGroundPacket : MonoBehaviour
 			if(cReceive.enemy_list.Count <= 0)
 			{
 				//검색된 대상이 없음
-				SysComManager.instance.ViewErrorCheck(16000);
+				SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.SERVER_ERROR_FAIL_SEARCH_ENEMY);
 				return;
 			}
 			
