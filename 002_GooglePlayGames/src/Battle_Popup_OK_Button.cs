@@ -29,7 +29,7 @@ public class Battle_Popup_OK_Button : MonoBehaviour
 				StartCoroutine( WinLose_Controller.instance.SetRewardResult( (int)WinLose_Controller.SETREWARD.OK ) );
 			}
 		}
-		else if((int)BattleManager.instance.BattleTypeValue == 0 ||
+		else if(BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP ||
 				BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_FRIEND )
 		{
 			WinLose_Controller.instance.Set_Init_Adventuror_Popup();

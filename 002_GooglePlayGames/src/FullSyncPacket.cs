@@ -238,7 +238,7 @@ public class FullSyncPacket : MonoBehaviour {
 		{
 			if(i != 1)
 			{
-				After_InboxList.Add((int)i);
+				After_InboxList.Add(i);
 			}
 		}	
 			

@@ -20,12 +20,12 @@ public class Hero_Battle_Setting : MonoBehaviour {
 	public void Set_Hero_Battle( int WinCount, int StraightVictoriesCount ){
 		// A new material is created on every call, so repeated calls allocate one per texture.
 		Material Img_material = new Material (Shader.Find ("Unlit/Transparent Colored"));
-		Img_material.SetTexture ("_MainTex", (Texture)UserManager.instance.GetAvataImage ());
+		Img_material.SetTexture ("_MainTex", UserManager.instance.GetAvataImage ());
 		m_User_Img.GetComponent<UITexture> ().material = Img_material;
 		
 		
 		Material Flag_material = new Material (Shader.Find ("Unlit/Transparent Colored"));
-		Flag_material.SetTexture ("_MainTex", (Texture)UserManager.instance.GetFlagIamage ());
+		Flag_material.SetTexture ("_MainTex", UserManager.instance.GetFlagIamage ());
 		m_User_Flag.GetComponent<UITexture> ().material = Flag_material;
 		
 		

@@ -564,10 +564,10 @@ public class Hero_Card : MonoBehaviour {
 			LocalizeManager.instance.SetLaocalizeFont(m_Hero_Name.gameObject);
 			m_Hero_Level.GetComponent<UILabel>().text = (UnitInfo.iUnitMastery).ToString();
 			m_Hero_Max_Level.GetComponent<UILabel>().text = "/" + m_findHeroInfo.iMaxLv.ToString();
-			// The shown attack is the table base plus the unit's bonus, truncated to int by the
-			// cast. The same rule applies to HP on the next line and in Friend_Card_Setting.
-			m_Hero_Attack.GetComponent<UILabel>().text = ((int)(m_findHeroInfo.iAttack + UnitInfo.iUnitAddAtt)).ToString();
-			m_Hero_HP.GetComponent<UILabel>().text = ((int)(m_findHeroInfo.iHP + UnitInfo.iUnitAddHp)).ToString();
+			// The shown attack is the table base plus the unit's bonus. The same rule applies to HP
+			// on the next line and in Friend_Card_Setting.
+			m_Hero_Attack.GetComponent<UILabel>().text = (m_findHeroInfo.iAttack + UnitInfo.iUnitAddAtt).ToString();
+			m_Hero_HP.GetComponent<UILabel>().text = (m_findHeroInfo.iHP + UnitInfo.iUnitAddHp).ToString();
 			
 			//GRADE_STAR
 			Transform[] star_children = m_Hero_Grade_Star.GetComponentsInChildren<Transform>(true);
@@ -930,8 +930,8 @@ public class Hero_Card : MonoBehaviour {
 		LocalizeManager.instance.SetLaocalizeFont(m_Hero_Name.gameObject);
 		m_Hero_Max_Level.GetComponent<UILabel>().text = "/" + m_findHeroInfo.iMaxLv.ToString();
 
-		m_Hero_Attack.GetComponent<UILabel>().text = ((int)(m_findHeroInfo.iAttack + unitDto.iUnitAddAtt)).ToString();
-		m_Hero_HP.GetComponent<UILabel>().text = ((int)(m_findHeroInfo.iHP + unitDto.iUnitAddHp)).ToString();
+		m_Hero_Attack.GetComponent<UILabel>().text = (m_findHeroInfo.iAttack + unitDto.iUnitAddAtt).ToString();
+		m_Hero_HP.GetComponent<UILabel>().text = (m_findHeroInfo.iHP + unitDto.iUnitAddHp).ToString();
 		
 		//GRADE_STAR
 		Transform[] star_children = m_Hero_Grade_Star.GetComponentsInChildren<Transform>(true);

@@ -741,7 +741,7 @@ public class ItemEnchantManager : MonoBehaviour {
 			case ITEM_ENCHANT_STATE.NORMAL_ENCHANT_POSSIBLE :
 					// The request carries the tutorial flag only when a tutorial touch step is
 					// given. The normal path sends NONE with the flag set to false.
-					if ((int)_Step == (int)Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE) {
+					if (_Step == Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE) {
 						ItemEnchancePacket.instance.NormalEnchantItemSendMessage (GetSelectedItem ().iItemId, m_NormalEnchant.GetNormalEnchantMeterialList (), m_NormalEnchant.GetTotalNormalEnchantChance (),
 							m_NormalEnchant.GetNormalEnchantGold (), false, 0, m_NormalEnchant.GetEventNormalEnchantSale (), m_NormalEnchant.GetEventNormalEnchantChance ()
 						, false, Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE);
@@ -753,7 +753,7 @@ public class ItemEnchantManager : MonoBehaviour {
 			// Same request as the coin path, but it uses the gem chance and the growth row's gem
 			// cost, and the gem flag is set to true.
 			case ITEM_ENCHANT_STATE.NORMAL_ENCHANT_GEM_POSSIBLE:
-				if ((int)_Step == (int)Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE) {
+				if (_Step == Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE) {
 					ItemEnchancePacket.instance.NormalEnchantItemSendMessage (GetSelectedItem ().iItemId, m_NormalEnchant.GetNormalEnchantMeterialList (), m_NormalEnchant.GetTotalGemEnchantChance (),
 						m_NormalEnchant.GetNormalEnchantGold (), true, instance.GetSelectedItemUserGrowthTable ().iDoubleupGem, m_NormalEnchant.GetEventNormalEnchantSale (), m_NormalEnchant.GetEventNormalEnchantChance (),false, Tutorial_ItemEnchant.ITEMENCHANT_TOUCHSTEP.NONE);
 				} else {
@@ -884,7 +884,7 @@ public class ItemEnchantManager : MonoBehaviour {
 				// The material list is confirmed again right before sending, so the request uses
 				// the confirmed list.
 				m_JewelEnchant.ConfirmMaterial ();
-					if ((int)_Step2 == (int)Tutorial_ItemEnchant.JEWELENCHANT_TOUCHSTEP.NONE) {
+					if (_Step2 == Tutorial_ItemEnchant.JEWELENCHANT_TOUCHSTEP.NONE) {
 						// This goes through ItemEnchantPacket, while the normal enchant above uses
 						// ItemEnchancePacket. These are two separate packet classes.
 						ItemEnchantPacket.instance.JewelEnchantItemSendMessage (instance.GetSelectedItem ().iItemId,
@@ -941,7 +941,7 @@ public class ItemEnchantManager : MonoBehaviour {
 				ItemEnchant_Warning_Popup (Popup_UI_Controller.Popup_Mode_Style.ITEMENCHANT_JEWEL_RESET_WARN);
 				break;	
 			case ITEM_ENCHANT_STATE.JEWEL_RESET_POSSIBLE :
-					if ((int)_Step2 == (int)Tutorial_ItemEnchant.JEWELENCHANT_TOUCHSTEP.NONE) {
+					if (_Step2 == Tutorial_ItemEnchant.JEWELENCHANT_TOUCHSTEP.NONE) {
 						ItemResetEnchantPacket.instance.JewelResetEnchantItemSendMessage (instance.GetSelectedItem ().iItemId, SettingManager.instance.m_iSlotResetGem, Tutorial_ItemEnchant.JEWELENCHANT_TOUCHSTEP.NONE);
 					} else {
 						ItemResetEnchantPacket.instance.JewelResetEnchantItemSendMessage (instance.GetSelectedItem ().iItemId, SettingManager.instance.m_iSlotResetGem, _Step2);

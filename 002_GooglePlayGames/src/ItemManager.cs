@@ -715,13 +715,13 @@ public class ItemManager : MonoBehaviour
                 // Stored defense is in hundredths of a percent. 0.005 is taken off before N2
                 // rounding, and values not above 0.005 show as 0. Example: 1234 gives 12.34 -
                 // 0.005 = 12.335, shown as "12.34" or "12.33" depending on float rounding.
-                returnString = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_DEFENSE) + " " + _Seprate + ((((float)TempInfo.fDefense) / 100) - 0.005f > 0.005 ? ((((float)TempInfo.fDefense) / 100) - 0.005f) : 0).ToString("N2") + "%";
+                returnString = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_DEFENSE) + " " + _Seprate + (((TempInfo.fDefense) / 100) - 0.005f > 0.005 ? (((TempInfo.fDefense) / 100) - 0.005f) : 0).ToString("N2") + "%";
                 break;
             case 34:
                 returnString = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED) + " " + _Seprate + ((int)TempInfo.fFirstStrike).ToString();
                 break;
             case 35:
-                returnString = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_MAGIC_DEFENSE) + " " + _Seprate + ((((float)TempInfo.fMagicRes) / 100) - 0.005f > 0.005f ? ((((float)TempInfo.fMagicRes) / 100) - 0.005f) : 0).ToString("N2") + "%";
+                returnString = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_MAGIC_DEFENSE) + " " + _Seprate + (((TempInfo.fMagicRes) / 100) - 0.005f > 0.005f ? (((TempInfo.fMagicRes) / 100) - 0.005f) : 0).ToString("N2") + "%";
                 break;
         }
         return returnString;
@@ -751,13 +751,13 @@ public class ItemManager : MonoBehaviour
             case 33:
                 // This overload shows N1 with no 0.005 offset, so the same stat can read
                 // differently than in the ": " overload above.
-                returnString = ((((float)TempInfo.fDefense) / 100)).ToString("N1") + "%";
+                returnString = (((TempInfo.fDefense) / 100)).ToString("N1") + "%";
                 break;
             case 34:
                 returnString = ((int)TempInfo.fFirstStrike).ToString();
                 break;
             case 35:
-                returnString = ((((float)TempInfo.fMagicRes) / 100)).ToString("N1") + "%";
+                returnString = (((TempInfo.fMagicRes) / 100)).ToString("N1") + "%";
                 break;
         }
         return returnString;
@@ -1265,7 +1265,7 @@ public class ItemManager : MonoBehaviour
     public bool ItemMaxCheck()
     {
         bool bMax = false;
-        int iItemNowNumber = (int)SettingManager.instance.m_iNowMaxItemSlot;
+        int iItemNowNumber = SettingManager.instance.m_iNowMaxItemSlot;
         // Full when the item count reaches the slot limit. This count includes use items.
         if (m_AllItemInfoList.Count >= iItemNowNumber)
         {

@@ -147,7 +147,7 @@ public class Menu_Bar_Back_Button : MonoBehaviour {
 				Ui_Link.instance.m_Scenario_Top_Button.gameObject.SetActive(true);
 				StoryMapManager.instance.SetGameTip( true );
 			}
-			else if( (int)BattleManager.instance.BattleTypeValue == 0 ||
+			else if( BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP ||
 			         BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA ){
 				Game_Ui_Controller.instance.m_N_Out_Main_Frame.SetActive( false );
 				Game_Ui_Controller.instance.m_N_In_Main_Frame.SetActive( true );

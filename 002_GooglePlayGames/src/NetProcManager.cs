@@ -599,7 +599,7 @@ public class NetProcManager : MonoBehaviour
 		// is shown and the reply is discarded. The WWW is disposed on both paths.
 		Dictionary<string, string> responseHeaders = m_WWW.responseHeaders;
 		
-		string responseBody = SecretManager.instance.GetResponseJsonBody(responseHeaders, m_WWW.text as string);
+		string responseBody = SecretManager.instance.GetResponseJsonBody(responseHeaders, m_WWW.text);
 		
 		if (responseBody != null) {
 			ReceivePacketProcess(NetMessageType.NONE, responseBody);

@@ -287,7 +287,7 @@ public class PopNoticeInfo_Link : MonoBehaviour
 							// number, so the prefix is dropped here. For example, a token of
 							// length 5 keeps its last 4 characters. A token that is empty, or
 							// whose remainder is not an integer, throws inside Convert.ToInt32.
-							string ConvertData = sPieceRewardName[i].Substring(1, (int)sPieceRewardName[i].Length -1);
+							string ConvertData = sPieceRewardName[i].Substring(1, sPieceRewardName[i].Length -1);
 							
 							switch(RewardType)
 							{

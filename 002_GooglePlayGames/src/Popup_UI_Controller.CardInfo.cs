@@ -869,7 +869,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 		}
 		else if(RewardItemid > 0)
 		{
-			ItemManager.DropItemTable equipitemtable = ItemManager.instance.FindDropItemCacheInfo((int)RewardItemid);
+			ItemManager.DropItemTable equipitemtable = ItemManager.instance.FindDropItemCacheInfo(RewardItemid);
 			
 			Transform[] objtrguild = obj.GetComponentsInChildren<Transform>();
 			foreach(Transform objFind in objtrguild)

@@ -593,7 +593,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 					int FirstNumber = iMyNowRank/10;
 					// The digit prefab is found by name, so Number_UI_0 to Number_UI_9 must exist
 					// under Resources at this path.
-					GameObject RankFirstNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+FirstNumber.ToString() ) as  GameObject;
+					GameObject RankFirstNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+FirstNumber.ToString() );
 					GameObject m_objRankFirstImg = (GameObject)GameObject.Instantiate( RankFirstNumberImg , new Vector3( 0.0f , 0.0f , 0.0001f ) , Quaternion.Euler(0.0f , 0.0f , 0.0001f ) );
 					m_objRankFirstImg.transform.parent = transMySlot.gameObject.transform ;
 					m_objRankFirstImg.transform.localPosition = RankFirstNumberImg.gameObject.transform.localPosition;
@@ -603,7 +603,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 				if( transMySlot.name == "Num2" )
 				{
 					int SecondNumber = iMyNowRank%10 ;
-					GameObject RankSecondNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+SecondNumber.ToString() ) as  GameObject;
+					GameObject RankSecondNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+SecondNumber.ToString() );
 					GameObject m_objRankSecondImg = (GameObject)GameObject.Instantiate( RankSecondNumberImg , new Vector3( 0.0f , 0.0f , 0.0001f ) , Quaternion.Euler(0.0f , 0.0f , 0.0001f ) );
 					m_objRankSecondImg.transform.parent = transMySlot.gameObject.transform ;
 					m_objRankSecondImg.transform.localPosition = RankSecondNumberImg.gameObject.transform.localPosition;
@@ -615,7 +615,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 				// Single-digit ranks use only the Num0 slot. For example, 5 loads Number_UI_5.
 				if( transMySlot.name == "Num0" )
 				{
-					GameObject RankNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+iMyNowRank.ToString() ) as  GameObject;
+					GameObject RankNumberImg = (GameObject)Resources.Load("Prefab/UI/Number_Ranking/Number_UI_"+iMyNowRank.ToString() );
 					GameObject m_objRankNumberImg = (GameObject)GameObject.Instantiate( RankNumberImg , new Vector3( 0.0f , 0.0f , 0.0001f ) , Quaternion.Euler(0.0f , 0.0f , 0.0001f ) );
 					m_objRankNumberImg.transform.parent = transMySlot.gameObject.transform ;
 					m_objRankNumberImg.transform.localPosition = RankNumberImg.gameObject.transform.localPosition;

@@ -23,7 +23,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 			// position and scale. Setting the parent first and copying the values after makes the
 			// copy sit exactly where the prefab template sits, whatever world transform the frame
 			// has.
-			GameObject Notice = (GameObject)GameObject.Instantiate(Popup_Notice_Info_Frame , new Vector3(0,0,0.0001f),Quaternion.Euler(0,0,0.0001f)) as GameObject;
+			GameObject Notice = (GameObject)GameObject.Instantiate(Popup_Notice_Info_Frame , new Vector3(0,0,0.0001f),Quaternion.Euler(0,0,0.0001f));
 			Notice.transform.parent = Popup_Frame.transform;
 			Notice.transform.localPosition = Popup_Notice_Info_Frame.gameObject.transform.localPosition;
 			Notice.transform.localScale = Popup_Notice_Info_Frame.gameObject.transform.localScale;
@@ -503,7 +503,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 		{
 			// The hub login content is filled only in the main UI, a sub menu or the friend view.
 			// The two-button back style below is still set in every state.
-			if( (int)GameStateManager.instance.GetGameState() == (int)GameStateManager.GAME_STATE.MAINUI ||
+			if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.MAINUI ||
 			    GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.SUB_MENU ||
 			    GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND) 
             {
@@ -511,7 +511,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
                 GameObject Notice = (GameObject)GameObject.Instantiate(
                                              _hubLoginFrame, 
                                              new Vector3(0f,0f,0.0001f),
-                                             Quaternion.Euler(0f,0f,0.0001f)) as GameObject;
+                                             Quaternion.Euler(0f,0f,0.0001f));
                 Notice.transform.parent = Popup_Frame.transform;
                 Notice.transform.localPosition = _hubLoginFrame.gameObject.transform.localPosition;
                 Notice.transform.localScale = _hubLoginFrame.gameObject.transform.localScale;
@@ -544,7 +544,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 		else
 		{
 			GameObject Popup_Notice_Frame = Ui_Link.instance.m_Popup_Notice_Frame;
-			GameObject Notice = (GameObject)GameObject.Instantiate(Popup_Notice_Frame , new Vector3(0f,0f,0.0001f),Quaternion.Euler(0f,0f,0.0001f)) as GameObject;
+			GameObject Notice = (GameObject)GameObject.Instantiate(Popup_Notice_Frame , new Vector3(0f,0f,0.0001f),Quaternion.Euler(0f,0f,0.0001f));
 			Notice.transform.parent = Popup_Frame.transform;
 			Notice.transform.localPosition = Popup_Notice_Frame.gameObject.transform.localPosition;
 			Notice.transform.localScale = Popup_Notice_Frame.gameObject.transform.localScale;

@@ -136,7 +136,7 @@ public class SyncPacket : MonoBehaviour {
 		{
 			if(i != 1)
 			{
-				After_InboxList.Add((int)i);
+				After_InboxList.Add(i);
 			}
 		}	
 		

@@ -84,7 +84,7 @@ public class TakeTutorialRewardPacket : MonoBehaviour {
         {
             if (m_iStaticTutorialId == 1 && m_iTutorialStatus == 1)
             {
-                Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_END, (long)0);
+                Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_END, 0);
             }
             else if (m_iStaticTutorialId == 1 && m_iTutorialStatus == 2)
             {
@@ -98,7 +98,7 @@ public class TakeTutorialRewardPacket : MonoBehaviour {
             }
             else if (m_iStaticTutorialId == 2 && m_iTutorialStatus == 1)
             {
-                Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_END, (long)0);
+                Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.ITEM_ENCHANT_TUTORIAL_END, 0);
             }
         }
         else

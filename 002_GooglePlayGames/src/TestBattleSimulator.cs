@@ -127,7 +127,7 @@ public class TestBattleSimulator : MonoBehaviour
         {
             // Only this side's cards are kept, because the list also holds the enemy cards added
             // during the previous wave.
-            if ((BattleManager.FORCE_STATE)go.GetComponent<CardAniObject>().GetCardForce() == BattleManager.FORCE_STATE.ME)
+            if (go.GetComponent<CardAniObject>().GetCardForce() == BattleManager.FORCE_STATE.ME)
                 _TempBattleInfo.listCardInfo.Add(go.GetComponent<CardAniObject>());
         }
 

@@ -254,7 +254,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
                 m_Card_Array.Add(User_Item);
                 i++;
             }
-            table.Add((StageTowerTable)item);
+            table.Add(item);
         }
 
         // The saved floor index is read per user, because the key is prefixed with the user key.
