@@ -264,7 +264,8 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the tower list again after help closed over the battle lobby, when it holds cards.
+	/// Shows the tower list, when it holds cards, or hides it; help closed over the battle lobby
+	/// keeps it hidden.
 	/// </summary>
 	public void ShowTowerScroll(bool bShow)
 	{
