@@ -25,8 +25,7 @@ public class Setting_Tower_Hero_Sub_Equip_Controller : MonoBehaviour {
 		Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_OBJECT,
 			Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 
-		// Makes the same call as the second-hero tower button, with true as the last argument.
-		Total_Scroll_Manager.instance.Set_Setting_Second_Hero(m_UnitInfo, bSoldier_Equip, true);
+		Total_Scroll_Manager.instance.Set_Setting_Sub_Hero(m_UnitInfo);
 
 	}
 }

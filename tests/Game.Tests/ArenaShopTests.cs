@@ -532,6 +532,14 @@ public class ArenaShopTests
 			Assert.True(Game_Ui_Controller.instance.m_N_Out_Soldier_Setting_Bar.activeInHierarchy);
 			Assert.Contains("_name: Floor 2", Player.Screen.Render());
 			Assert.Equal(4002, Popup_UI_Controller.instance.GetSecondStaticNumber());
+
+			// A sub hero card's equip button fills the sub hero slot, not a second hero's.
+			host.Click("Tab_Tower_3");
+			Total_Scroll_Manager.instance.Create_Setting_Tower_Sub_Hero_Scroll_Frame();
+			ArmyManager.UnitDto sub = Total_Scroll_Manager.instance.m_obj_Setting_Tower_02_Grid.GetComponentsInChildren<Setting_Tower_Hero_Sub_Equip_Controller>().First().Get_UnitInfo();
+			host.Click("m_Script_Setting_Tower_Sub_Hero", 1);
+			Assert.Same(sub, Total_Scroll_Manager.instance.GetSubHeroEquipInfo().UnitInfo);
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
